@@ -1,0 +1,25 @@
+using System;
+using System.IO;
+using InteropDependencies.ApplicationInfo;
+
+namespace WPFPropertiesPanel.DeviceFrames
+{
+    /// <summary>
+    /// Gives the DeviceFrames folder under the application's local app data path.
+    /// </summary>
+    public class DeviceFramePathProvider : IDeviceFramePathProvider
+    {
+        private readonly IProgramInfoGate _programInfoGate;
+
+
+        public DeviceFramePathProvider(IProgramInfoGate programInfoGate)
+        {
+            _programInfoGate = programInfoGate ?? throw new ArgumentNullException(nameof(programInfoGate));
+        }
+
+        /// <summary>
+        /// Built again on every read, so it follows whatever the gate returns at that time.
+        /// </summary>
+        public string FilePath => Path.Combine(_programInfoGate.GetCamtasiaLocalAppDataPath(), "DeviceFrames");
+    }
+}

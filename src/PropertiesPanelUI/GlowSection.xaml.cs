@@ -1,0 +1,15 @@
+using System.Windows.Controls;
+
+namespace WPFPropertiesPanel.PropertiesPanelUI
+{
+    public partial class GlowSection : UserControl
+    {
+        /// <summary>
+        /// Only loads the XAML layout. The control adds no behaviour of its own.
+        /// </summary>
+        public GlowSection()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace WPFPropertiesPanel.QuickProperties
+{
+    using System.Windows.Controls;
+
+    public partial class QuickPropertiesMultipleSelected : UserControl
+    {
+        public QuickPropertiesMultipleSelected()
+        {
+            InitializeComponent();
+        }
+    }
+}

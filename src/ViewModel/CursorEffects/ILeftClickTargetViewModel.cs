@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using System.Windows.Input;
+using System.Windows.Media;
+using InteropDependencies;
+using InteropDependencies.PropertiesPanel;
+using WPFPropertiesPanel.Effects;
+
+namespace WPFPropertiesPanel.ViewModel.CursorEffects
+{
+    /// <summary>
+    /// Contract for the left-click target settings; like the scope contract but with a ring count.
+    /// </summary>
+    public interface ILeftClickTargetViewModel
+    {
+        IBypassableEffectViewModel BypassableEffectViewModel { get; }
+        Color Color { get; set; }
+        bool ShouldShowColorSwatch { get; set; }
+        bool IsColorRevertable { get; set; }
+        double Opacity { get; set; }
+        bool IsOpacityRevertable { get; set; }
+        double Size { get; set; }
+        bool IsSizeRevertable { get; set; }
+        /// <summary>
+        /// Integer, unlike the other numeric settings, because it counts rings.
+        /// </summary>
+        int Rings { get; set; }
+        bool IsRingsRevertable { get; set; }
+        double Duration { get; set; }
+        bool IsDurationRevertable { get; set; }
+        /// <summary>
+        /// Nullable so mixed values across a selection can be shown as indeterminate.
+        /// </summary>
+        bool? ShouldShowBefore { get; set; }
+        bool IsShouldShowBeforeRevertable { get; set; }
+        ICommand RevertAllCommand { get; }
+        ICommand RevertColorCommand { get; }
+        ICommand RevertOpacityCommand { get; }
+        ICommand RevertSizeCommand { get; }
+        ICommand RevertRingsCommand { get; }
+        ICommand RevertDurationCommand { get; }
+        ICommand RevertShouldShowBeforeCommand { get; }
+        /// <summary>
+        /// Takes the properties that can currently be reverted; an empty sequence leaves nothing
+        /// revertable.
+        /// </summary>
+        void UpdateRevertableProperties(IEnumerable<PropertyType> revertableProperties);
+    }
+}

@@ -1,0 +1,67 @@
+using System.Collections.Generic;
+using System.Windows.Input;
+using System.Windows.Media;
+using InteropDependencies;
+using InteropDependencies.PropertiesPanel;
+using WPFPropertiesPanel.Effects;
+
+namespace WPFPropertiesPanel.ViewModel.CursorEffects
+{
+    /// <summary>
+    /// Contract for the right-click rings settings; adds Width alongside Size, each with its own
+    /// revert.
+    /// </summary>
+    public interface IRightClickRingsViewModel
+    {
+        IBypassableEffectViewModel BypassableEffectViewModel { get; }
+
+        Color Color { get; set; }
+
+        bool ShouldShowColorSwatch { get; set; }
+
+        bool IsColorRevertable { get; set; }
+
+        double Opacity { get; set; }
+
+        bool IsOpacityRevertable { get; set; }
+
+        double Size { get; set; }
+
+        bool IsSizeRevertable { get; set; }
+
+        double Width { get; set; }
+
+        bool IsWidthRevertable { get; set; }
+
+        double Duration { get; set; }
+
+        bool IsDurationRevertable { get; set; }
+
+        /// <summary>
+        /// Nullable so mixed values across a selection can be shown as indeterminate.
+        /// </summary>
+        bool? ShouldShowBefore { get; set; }
+
+        bool IsShouldShowBeforeRevertable { get; set; }
+
+        ICommand RevertAllCommand { get; }
+
+        ICommand RevertColorCommand { get; }
+
+        ICommand RevertOpacityCommand { get; }
+
+        ICommand RevertSizeCommand { get; }
+
+        ICommand RevertWidthCommand { get; }
+
+        ICommand RevertDurationCommand { get; }
+
+        ICommand RevertShouldShowBeforeCommand { get; }
+
+        /// <summary>
+        /// Takes the properties that can currently be reverted; an empty sequence leaves nothing
+        /// revertable.
+        /// </summary>
+        void UpdateRevertableProperties(IEnumerable<PropertyType> revertableProperties);
+    }
+}

@@ -1,0 +1,12 @@
+namespace WPFPropertiesPanel.ViewModel
+{
+	public interface IPropertiesPanelViewModel
+	{
+		bool AudioEditingMode { get; set; }
+
+		/// <summary>
+		/// Resets the panel.
+		/// </summary>
+		void Clear();
+	}
+}
