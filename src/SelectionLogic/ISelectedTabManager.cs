@@ -1,6 +1,7 @@
 using InteropDependencies.PropertiesPanel;
 using System;
 using WPFCommonFiles.DataTypes;
+using WPFPropertiesPanel.ViewModel;
 
 namespace WPFPropertiesPanel.SelectionLogic
 {

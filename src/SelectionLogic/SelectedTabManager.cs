@@ -4,6 +4,7 @@ using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Interfaces;
 using WPFCommonViewModel.ViewModel;
 using InteropDependencies.PropertiesPanel;
+using WPFPropertiesPanel.ViewModel;
 
 namespace WPFPropertiesPanel.SelectionLogic
 {
@@ -15,18 +16,6 @@ namespace WPFPropertiesPanel.SelectionLogic
     {
         public int SelectedTabIndex { get; set; }
         public bool ManuallySelectingTab { get; set; }
-    }
-
-    public interface ISelectedTabManager
-    {
-        MediaTabType GetCurrentTab();
-        void SetManuallySelectedTabForEffect(string effectCategoryName, string effectModelName);
-        void SetManuallySelectedTab(MediaTabType mediaTabType);
-        void ResetManuallySelectedTab();
-        event EventHandler<SelectedTabChangedEventArgs> SelectedTabChanged;
-        int SelectedTabIndex { get; set; }
-        void SetSelectedTab();
-        void UpdateSelectedTabs(BasicEventArgs args);
     }
 
     public class SelectedTabManager : ViewModelBase, ISelectedTabManager

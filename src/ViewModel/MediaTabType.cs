@@ -19,6 +19,21 @@ namespace WPFPropertiesPanel.ViewModel
         /// <summary>
         /// Members take values 0 to 6 by position, so reordering changes their underlying numbers.
         /// </summary>
-        None
+        None,
+
+        /// <summary>
+        /// The names the selection logic uses: the tabs above stand under both names, so a tab
+        /// index casts to the same tab either way.
+        /// </summary>
+        Visual = VisualTab,
+        Audio = AudioTab,
+        Text = TextTab,
+        Annotation = AnnotationTab,
+        Cursor = CursorTab,
+        Behaviors = BehaviorsTab,
+        Undefined = None,
+        QuickProperties,
+        Placeholder,
+        Media
     }
 }

@@ -1,0 +1,26 @@
+// Plain stand-ins of the editor's smaller services that the panel calls.
+using WPFCommonFiles.Analytics;
+using WPFCommonFiles.EditAllAnimations;
+using WPFCommonFiles.ProjectEditRate;
+
+namespace EditorHost
+{
+    public class EditorEditAllAnimations : IEditAllAnimationsViewModel
+    {
+        public bool EditAllAnimations { get; set; }
+    }
+
+    public class EditorProjectRates : IProjectRatesProvider
+    {
+        /// <summary>Timeline units a second.</summary>
+        public long EditRate { get; set; } = 30;
+    }
+
+    /// <summary>Counts usage events on this machine; sends nothing anywhere.</summary>
+    public class EditorAnalytics : IProjectAnalyticsEventTracker
+    {
+        public int NewPresetCount { get; private set; }
+
+        public void NewPreset() => NewPresetCount++;
+    }
+}

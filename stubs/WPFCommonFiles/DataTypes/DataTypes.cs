@@ -1,0 +1,65 @@
+// Stand-in for the maker's WPFCommonFiles data types that the panel names.
+using Prism.Events;
+using WPFCommonViewModel.ViewModel;
+
+namespace WPFCommonFiles.DataTypes
+{
+    /// <summary>The editor's id of an object on the timeline (marker, behavior, ...).</summary>
+    public readonly record struct ObjectId(long Value);
+}
+
+namespace WPFCommonFiles.EditAllAnimations
+{
+    /// <summary>Whether the editor is in edit-all-animations mode; the editor hands it in.</summary>
+    public interface IEditAllAnimationsViewModel
+    {
+        bool EditAllAnimations { get; }
+    }
+}
+
+namespace WPFCommonFiles.Analytics
+{
+    /// <summary>Usage events of the open project; the editor hands it in.</summary>
+    public interface IProjectAnalyticsEventTracker
+    {
+        void NewPreset();
+    }
+}
+
+namespace WPFCommonFiles.ProjectEditRate
+{
+    /// <summary>The project's edit rate (timeline units a second); the editor hands it in.</summary>
+    public interface IProjectRatesProvider
+    {
+        long EditRate { get; }
+    }
+}
+
+namespace WPFCommonFiles.Events
+{
+    /// <summary>Asks the panel to focus the name of the selected marker.</summary>
+    public class FocusOnMarkerNameEvent : PubSubEvent
+    {
+    }
+}
+
+namespace WPFCommonFiles.Transitions.Data
+{
+    /// <summary>A transition on the timeline.</summary>
+    public class Transition
+    {
+    }
+}
+
+namespace WPFCommonFiles.ViewModel
+{
+    public class PropertiesPanelMarkerViewModel : ViewModelBase
+    {
+        private bool _isMarkerNameFocused;
+        public bool IsMarkerNameFocused
+        {
+            get { return _isMarkerNameFocused; }
+            set { SetProperty(ref _isMarkerNameFocused, value); }
+        }
+    }
+}
