@@ -27,37 +27,37 @@ namespace WPFPropertiesPanel
         };
         public static List<PropertyType> ColorTintLightToneColorProperties => new List<PropertyType>
         {
-            PropertyType.PropColorTintLightToneRed,
-            PropertyType.PropColorTintLightToneGreen,
-            PropertyType.PropColorTintLightToneBlue,
-            PropertyType.PropColorTintLightToneAlpha
+            PropertyType.TintColorL1,
+            PropertyType.TintColorL2,
+            PropertyType.TintColorL3,
+            PropertyType.TintColorL4
         };
         public static List<PropertyType> ColorTintDarkToneColorProperties => new List<PropertyType>
         {
-            PropertyType.PropColorTintDarkToneRed,
-            PropertyType.PropColorTintDarkToneGreen,
-            PropertyType.PropColorTintDarkToneBlue,
-            PropertyType.PropColorTintDarkToneAlpha
+            PropertyType.TintColorD1,
+            PropertyType.TintColorD2,
+            PropertyType.TintColorD3,
+            PropertyType.TintColorD4
         };
         /// <summary>
-        /// Only the RGB channels; alpha for the blur tint is a separate enable flag listed in
+        /// Only the RGB channels; alpha for the blur colour is its opacity, listed in
         /// BlurRegionProperties.
         /// </summary>
         public static List<PropertyType> BlurRegionColorProperties => new List<PropertyType>
         {
-            PropertyType.PropBlurTintColorRed,
-            PropertyType.PropBlurTintColorGreen,
-            PropertyType.PropBlurTintColorBlue
+            PropertyType.BlurRegionTargetColorR,
+            PropertyType.BlurRegionTargetColorG,
+            PropertyType.BlurRegionTargetColorB
         };
         public static List<PropertyType> FreezeRegionProperties => new List<PropertyType>
         {
-            PropertyType.PropFreezeRegionBlending,
-            PropertyType.PropFreezeRegionPowerStretch,
-            PropertyType.PropFreezeRegionNoiseReduction,
-            PropertyType.PropFreezeRegionMotionReduction,
-            PropertyType.PropFreezeRegionSharpness,
-            PropertyType.PropFreezeRegionFineDetail,
-            PropertyType.PropFreezeRegionAdvancedOptionsEnable
+            PropertyType.FreezeRegionIntRect,
+            PropertyType.FreezeRegionIntInvert,
+            PropertyType.FreezeRegionIntFreezeEndFrame,
+            PropertyType.FreezeRegionDoubleOpacity,
+            PropertyType.FreezeRegionDoubleRotation,
+            PropertyType.FreezeRegionDoubleRectRadius,
+            PropertyType.FreezeRegionDoubleBlend
         };
 
         /// <summary>
@@ -66,16 +66,16 @@ namespace WPFPropertiesPanel
         /// </summary>
         private static readonly List<PropertyType> _colorTintProperties = new List<PropertyType>
         {
-            PropertyType.PropColorTintLightToneRed,
-            PropertyType.PropColorTintLightToneGreen,
-            PropertyType.PropColorTintLightToneBlue,
-            PropertyType.PropColorTintLightToneAlpha,
-            PropertyType.PropColorTintDarkToneRed,
-            PropertyType.PropColorTintDarkToneGreen,
-            PropertyType.PropColorTintDarkToneBlue,
-            PropertyType.PropColorTintDarkToneAlpha,
-            PropertyType.PropColorTintLightDarkBalance,
-            PropertyType.PropColorTintOversaturation
+            PropertyType.TintColorL1,
+            PropertyType.TintColorL2,
+            PropertyType.TintColorL3,
+            PropertyType.TintColorL4,
+            PropertyType.TintColorD1,
+            PropertyType.TintColorD2,
+            PropertyType.TintColorD3,
+            PropertyType.TintColorD4,
+            PropertyType.TintIntensity,
+            PropertyType.TintDesaturate
         };
         /// <summary>
         /// Repeats the RGB tint channels of BlurRegionColorProperties; keep both in step when a
@@ -83,20 +83,20 @@ namespace WPFPropertiesPanel
         /// </summary>
         private static readonly List<PropertyType> BlurRegionProperties = new List<PropertyType>
         {
-            PropertyType.PropBlurTintColorDesaturation,
-            PropertyType.PropBlurTintColorAlphaEnable,
-            PropertyType.PropBlurRegionAdvancedOptionsEnable,
-            PropertyType.PropBlurRegionMaskInvert,
-            PropertyType.PropBlurTintColorEnable,
-            PropertyType.PropBlurRegionPower,
-            PropertyType.PropBlurRegionFeathering,
-            PropertyType.PropBlurRegionEdgeTreatment,
-            PropertyType.PropBlurRegionBlurType,
-            PropertyType.PropBlurRegionBlurEnable,
-            PropertyType.PropBlurTintColorRed,
-            PropertyType.PropBlurTintColorGreen,
-            PropertyType.PropBlurTintColorBlue,
-            PropertyType.PropBlurTintOpacity
+            PropertyType.BlurRegionShape,
+            PropertyType.BlurRegionInvertRegion,
+            PropertyType.BlurRegionShapeRotationAngle,
+            PropertyType.BlurRegionCornerRadius,
+            PropertyType.BlurRegionBlurStrength,
+            PropertyType.BlurRegionFeather,
+            PropertyType.BlurRegionWidth,
+            PropertyType.BlurRegionHeight,
+            PropertyType.BlurRegionPositionX,
+            PropertyType.BlurRegionPositionY,
+            PropertyType.BlurRegionTargetColorR,
+            PropertyType.BlurRegionTargetColorG,
+            PropertyType.BlurRegionTargetColorB,
+            PropertyType.BlurRegionTargetColorA
         };
 
         /// <summary>

@@ -70,7 +70,7 @@ namespace WPFPropertiesPanel.BlendMode
 
             BypassableEffectViewModel = new BypassableEffectViewModel(_propertiesPanel, EffectDef);
             PropertiesExpander = new PropertiesExpander();
-            BlendingRangeViewModel = new BlendingRangeViewModel("BlendModeEffect", _propertiesPanel, _propertySetterProvider, programInfoGate, HistoryFreezer, parentUseCollapsedViewOptimization: true);
+            BlendingRangeViewModel = new BlendingRangeViewModel("BlendModeEffect", _propertiesPanel, _propertySetterProvider, programInfoGate, HistoryFreezer, hasIntensity: true);
 
             BlendModes = new ObservableCollection<IBlendMode>
             {

@@ -13,6 +13,7 @@ using WPFCommonFiles.Interfaces;
 using InteropDependencies.ApplicationInfo;
 using InteropDependencies.PropertiesPanel;
 using InteropDependencies.Project;
+using Range = WPFCommonFiles.BlendingRange.Range;
 
 namespace WPFPropertiesPanel.BlendingRange
 {

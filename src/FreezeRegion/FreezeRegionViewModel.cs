@@ -12,7 +12,6 @@ using Theming.Colors;
 using WPFCommonFiles.AttachedBehaviors;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Effects;
-using WPFCommonFiles.Extensions;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.ViewModel;
 using WPFPropertiesPanel.Effects;

@@ -16,11 +16,9 @@ using System.Windows.Input;
 using WPFCommonFiles.AttachedBehaviors;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Effects;
-using WPFCommonFiles.Extensions;
 using WPFCommonFiles.Helpers;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.LUTs;
-using WPFCommonViewModel.ExtensionMethods;
 using WPFPropertiesPanel.BlendingRange;
 using WPFPropertiesPanel.Effects;
 using WPFPropertiesPanel.Interfaces;
@@ -128,7 +126,11 @@ namespace WPFPropertiesPanel.LUTs
 
             // The previous choice is found again by display name, not by reference; if no match
             // remains, Source becomes null.
-            Source = source != null ? Sources.FirstOrDefault(s => s.DisplayName == source.DisplayName) : null;
+            var match = source != null ? Sources.FirstOrDefault(s => s.DisplayName == source.DisplayName) : null;
+            if (match != null)
+                Source = match;
+            else
+                SetSourceNull();
         }
 
         private void RemoveFiles()

@@ -8,5 +8,7 @@ namespace EditorHost
         public EditorEditAllAnimations EditAllAnimations { get; } = new EditorEditAllAnimations();
         public EditorProjectRates ProjectRates { get; } = new EditorProjectRates();
         public EditorAnalytics Analytics { get; } = new EditorAnalytics();
+        public EditorProgramInfo ProgramInfo { get; } = new EditorProgramInfo();
+        public EditorHistoryFreezer HistoryFreezer { get; } = new EditorHistoryFreezer();
     }
 }

@@ -1,9 +1,11 @@
 // Plain stand-in of the editor's IPropertiesPanel: keeps the effects of its selection, the property values, ease in
 // and out and presets, and changes them as the panel asks.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using InteropDependencies.Annotations;
 using InteropDependencies.Effects;
+using InteropDependencies.Model;
 using InteropDependencies.PropertiesPanel;
 
 namespace EditorHost
@@ -52,5 +54,79 @@ namespace EditorHost
         public void MakeAnnotationPreset() => AnnotationPresetCount++;
 
         public void ChangeTransitionName(string transitionName) => TransitionName = transitionName;
+
+        public void ChangeEffectIntPropertyValue(PropertyType property, int value, PropertySetter propertySetter) =>
+            SetValue(property, value, propertySetter);
+
+        public void ChangeEffectDoublePropertyValue(PropertyType property, double value, PropertySetter propertySetter) =>
+            SetValue(property, value, propertySetter);
+
+        public void ChangeEffectDoublePropertyValues(Dictionary<PropertyType, double> values, PropertySetter propertySetter)
+        {
+            foreach (var pair in values)
+            {
+                SetValue(pair.Key, pair.Value, propertySetter);
+            }
+        }
+
+        public void ChangeEffectStringPropertyValue(PropertyType property, string value, PropertySetter propertySetter) =>
+            SetValue(property, value, propertySetter);
+
+        private void SetValue(PropertyType property, object value, PropertySetter propertySetter)
+        {
+            Values[property] = value;
+            LastPropertySetter = propertySetter;
+        }
+
+        public void ChangeEffectEaseIn(string effectModelName, double seconds) => EaseIn[effectModelName] = seconds;
+
+        public void ChangeEffectEaseOut(string effectModelName, double seconds) => EaseOut[effectModelName] = seconds;
+
+        /// <summary>Values of the properties of effects that the editor describes at run time, by effect and property name.</summary>
+        public Dictionary<(string Effect, string Property), object> EffectPropertyValues { get; } = new Dictionary<(string, string), object>();
+
+        public void ChangeEffectPropertyValue(string effectModelName, DynamicProperty property, PropertySetter propertySetter)
+        {
+            EffectPropertyValues[(effectModelName, property.Name)] = property.Value;
+            LastPropertySetter = propertySetter;
+        }
+
+        public void RevertEffectPropertyValue(string effectModelName, DynamicProperty property, PropertySetter propertySetter)
+        {
+            EffectPropertyValues.Remove((effectModelName, property.Name));
+            LastPropertySetter = propertySetter;
+        }
+
+        public void RevertAllEffectProperties(string effectModelName, PropertySetter propertySetter)
+        {
+            foreach (var key in EffectPropertyValues.Keys.Where(k => k.Effect == effectModelName).ToList())
+            {
+                EffectPropertyValues.Remove(key);
+            }
+            LastPropertySetter = propertySetter;
+        }
+
+        /// <summary>Model names of the bypassed effects.</summary>
+        public HashSet<string> BypassedEffects { get; } = new HashSet<string>();
+
+        public void SetEffectBypassAttributeValues(string effectModelName, bool bypass)
+        {
+            if (bypass)
+            {
+                BypassedEffects.Add(effectModelName);
+            }
+            else
+            {
+                BypassedEffects.Remove(effectModelName);
+            }
+            ForceUIUpdate();
+        }
+
+        public bool IsEffectBypassed(string effectModelName) => BypassedEffects.Contains(effectModelName);
+
+        /// <summary>Raised with the editor's state after a change the panel shows, and when the panel asks for it.</summary>
+        public event EventHandler<UpdateUIEventArgs> UpdateUI;
+
+        public void ForceUIUpdate() => UpdateUI?.Invoke(this, new UpdateUIEventArgs());
     }
 }

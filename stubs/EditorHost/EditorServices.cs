@@ -1,4 +1,6 @@
 // Plain stand-ins of the editor's smaller services that the panel calls.
+using InteropDependencies.ApplicationInfo;
+using InteropDependencies.Project;
 using WPFCommonFiles.Analytics;
 using WPFCommonFiles.EditAllAnimations;
 using WPFCommonFiles.ProjectEditRate;
@@ -22,5 +24,18 @@ namespace EditorHost
         public int NewPresetCount { get; private set; }
 
         public void NewPreset() => NewPresetCount++;
+    }
+}
+
+namespace EditorHost
+{
+    /// <summary>Where the editor keeps its files.</summary>
+    public class EditorProgramInfo : IProgramInfoGate
+    {
+    }
+
+    /// <summary>The editor's undo history.</summary>
+    public class EditorHistoryFreezer : IHistoryFreezer
+    {
     }
 }

@@ -163,7 +163,7 @@ namespace WPFPropertiesPanel.Tests
         {
             var panel = _editor.PropertiesPanel;
             var reverter = new PropertyReverter(panel, new GetPropertySetterProvider(_editor.EditAllAnimations));
-            panel.Values[PropertyType.PropColorTintOversaturation] = 0.5;
+            panel.Values[PropertyType.TintDesaturate] = 0.5;
             panel.Values[PropertyType.TonalBlendingRangeShadowEnd] = 0.2;
             panel.Values[PropertyType.Intensity] = 0.7;
 

@@ -2,6 +2,7 @@
 // with the members the panel calls. stubs/EditorHost implements it.
 using System.Collections.Generic;
 using InteropDependencies.Annotations;
+using InteropDependencies.Model;
 
 namespace InteropDependencies.PropertiesPanel
 {
@@ -17,5 +18,18 @@ namespace InteropDependencies.PropertiesPanel
         void MakeEffectPreset(string effectModelName, string presetName);
         void MakeAnnotationPreset();
         void ChangeTransitionName(string transitionName);
+        void ChangeEffectIntPropertyValue(PropertyType property, int value, PropertySetter propertySetter);
+        void ChangeEffectDoublePropertyValue(PropertyType property, double value, PropertySetter propertySetter);
+        void ChangeEffectDoublePropertyValues(Dictionary<PropertyType, double> values, PropertySetter propertySetter);
+        void ChangeEffectStringPropertyValue(PropertyType property, string value, PropertySetter propertySetter);
+        void ChangeEffectEaseIn(string effectModelName, double seconds);
+        void ChangeEffectEaseOut(string effectModelName, double seconds);
+        void ChangeEffectPropertyValue(string effectModelName, DynamicProperty property, PropertySetter propertySetter);
+        void RevertEffectPropertyValue(string effectModelName, DynamicProperty property, PropertySetter propertySetter);
+        void RevertAllEffectProperties(string effectModelName, PropertySetter propertySetter);
+        void SetEffectBypassAttributeValues(string effectModelName, bool bypass);
+        bool IsEffectBypassed(string effectModelName);
+        /// <summary>Has the editor send the panel its current state again (UpdateUI).</summary>
+        void ForceUIUpdate();
     }
 }

@@ -436,5 +436,15 @@ namespace InteropDependencies.PropertiesPanel
         TonalBlendingRangeShadowEnd,
         TonalBlendingRangeHighlightStart,
         TonalBlendingRangeHighlightEnd,
+        BlendModeEffectBlendingRangeChannel,
+        BlendModeEffectBlendingRangeShadowStart,
+        BlendModeEffectBlendingRangeShadowEnd,
+        BlendModeEffectBlendingRangeHighlightStart,
+        BlendModeEffectBlendingRangeHighlightEnd,
+        LutEffectBlendingRangeChannel,
+        LutEffectBlendingRangeShadowStart,
+        LutEffectBlendingRangeShadowEnd,
+        LutEffectBlendingRangeHighlightStart,
+        LutEffectBlendingRangeHighlightEnd,
     }
 }

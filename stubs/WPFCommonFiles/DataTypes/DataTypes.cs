@@ -6,6 +6,18 @@ namespace WPFCommonFiles.DataTypes
 {
     /// <summary>The editor's id of an object on the timeline (marker, behavior, ...).</summary>
     public readonly record struct ObjectId(long Value);
+
+    /// <summary>The effects whose editors the panel's template selectors pick.</summary>
+    public enum EffectType
+    {
+        None,
+        DropShadow, Colorize, ColorAdjustment, Border, ChromaKey, Hotspot, DeviceFrame,
+        NoiseRemoval, VolumeLeveling,
+        CursorHighlight, CursorSpotlight, CursorMagnify,
+        LeftClickRings, LeftClickRipple, LeftClickWarp, LeftClickScope, LeftClickTarget, LeftClickSound,
+        RightClickRings, RightClickRipple, RightClickWarp, RightClickScope, RightClickTarget, RightClickSound,
+        RightClickSoundVariant, RightClickTargetVariant
+    }
 }
 
 namespace WPFCommonFiles.EditAllAnimations

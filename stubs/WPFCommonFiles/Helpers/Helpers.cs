@@ -18,6 +18,22 @@ namespace WPFCommonFiles.Helpers
             return new[] { "Channel", "ShadowStart", "ShadowEnd", "HighlightStart", "HighlightEnd" }
                 .Select(part => Enum.Parse<PropertyType>(effectModelName + "BlendingRange" + part));
         }
+
+        /// <summary>The property of an effect's intensity, which its blending range pointers follow.</summary>
+        public static PropertyType GetBlendingRangeIntensityPropertyType(string effectModelName)
+        {
+            switch (effectModelName)
+            {
+                case "LutEffect":
+                    return PropertyType.LutIntensity;
+                case "Colorize":
+                    return PropertyType.ColorizeIntensity;
+                case "Tonal":
+                    return PropertyType.TintIntensity;
+                default:
+                    return PropertyType.Intensity;
+            }
+        }
     }
 
     public static class CalloutUINameProvider
