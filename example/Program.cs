@@ -1,22 +1,12 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using EditorHost;
-using InteropDependencies.Effects;
-using InteropDependencies.Model;
+using InteropDependencies.PropertiesPanel;
 using Prism.Events;
-using SystemWrapper.IO;
 using Theming.Colors;
 using WPFCommonFiles.Interfaces;
-using WPFCommonFiles.LUTs;
-using WPFPropertiesPanel.BackgroundRemoval;
-using WPFPropertiesPanel.BlendMode;
-using WPFPropertiesPanel.BlurRegion;
-using WPFPropertiesPanel.FreezeRegion;
-using WPFPropertiesPanel.LUTs;
+using WPFCommonFiles.ViewModel;
 using WPFPropertiesPanel;
 using WPFPropertiesPanel.Effects;
 using WPFPropertiesPanel.Presets;
@@ -30,7 +20,7 @@ namespace WPFPropertiesPanel.Example
     /// Does the editor's part: creates the editor stand-in, creates the panel's classes with it as the editor
     /// would, and shows their views in one window.
     /// </summary>
-    public class Host
+    public partial class Host
     {
         public Editor Editor { get; } = new Editor();
         public IEventAggregator EventAggregator { get; } = new EventAggregator();
@@ -46,17 +36,6 @@ namespace WPFPropertiesPanel.Example
         public PropertiesExpander PropertiesExpander { get; } = new PropertiesExpander();
         public HeaderTitleViewModel HeaderTitle { get; } = new HeaderTitleViewModel();
         public TimelineLengthViewModel TimelineLength { get; }
-        public ColorPickerStateViewModel ColorPickerState { get; } = new ColorPickerStateViewModel();
-        public ThemeColorPaletteFactory ThemeColorPaletteFactory { get; } = new ThemeColorPaletteFactory();
-        public OpenFileDialogWrapper OpenFileDialog { get; } = new OpenFileDialogWrapper();
-        public BackgroundRemovalViewModel BackgroundRemoval { get; }
-        public BlendModeViewModel BlendMode { get; }
-        public BlurRegionViewModel BlurRegion { get; }
-        public FreezeRegionViewModel FreezeRegion { get; }
-        public LUTViewModel LUT { get; }
-        public DynamicEffectViewModelFactory DynamicEffectFactory { get; }
-        public List<DynamicEffectViewModel> DynamicEffects { get; }
-
         public Host()
         {
             var panel = Editor.PropertiesPanel;
@@ -70,68 +49,98 @@ namespace WPFPropertiesPanel.Example
             PresetableAnnotation = new PresetableAnnotationViewModel(panel, TimelineSelectionState, Editor.Analytics);
             TimelineLength = new TimelineLengthViewModel(Editor.ProjectRates);
 
-            // Effect modules.
-            var history = Editor.HistoryFreezer;
-            BackgroundRemoval = new BackgroundRemovalViewModel(EffectModifier, TimelineSelectionState, panel);
-            BlendMode = new BlendModeViewModel(EffectModifier, TimelineSelectionState, PresetableEffect, history, Editor.ProgramInfo, panel, PropertySetterProvider);
-            BlurRegion = new BlurRegionViewModel(EffectModifier, TimelineSelectionState, history, PresetableEffect, ColorPickerState,
-                                                 ThemeColorPaletteFactory, PropertyReverter, panel, PropertySetterProvider);
-            FreezeRegion = new FreezeRegionViewModel(EffectModifier, TimelineSelectionState, history, PresetableEffect, ColorPickerState,
-                                                     ThemeColorPaletteFactory, PropertyReverter, panel, PropertySetterProvider);
-            var lutFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "WPFPropertiesPanel.Example", "LUTs");
-            var lutPopulator = new LUTFileSourcePopulator(new DirectoryWrap(), Path.Combine(AppContext.BaseDirectory, "LUTs"), lutFolder);
-            LUT = new LUTViewModel(EffectModifier, TimelineSelectionState, PresetableEffect, history, Editor.ProgramInfo, panel, PropertySetterProvider,
-                                   lutPopulator, new LUTFileImporter(new FileWrap(), new DirectoryWrap(), OpenFileDialog, EventAggregator, lutFolder),
-                                   EventAggregator, new LUTFileRemover(new FileWrap(), lutPopulator, ConfirmLutRemoval));
-            DynamicEffectFactory = new DynamicEffectViewModelFactory(panel, TimelineSelectionState, history, EffectModifier, ColorPickerState,
-                                                                     PropertySetterProvider, PresetableEffect, ThemeColorPaletteFactory);
-            panel.Effects.Add(new PropertiesEffectDef
-            {
-                ModelName = "Blinds", Category = "categoryVisualEffects",
-                Properties =
-                {
-                    new DynamicProperty { Name = "NumBlinds", DefaultValue = 8.0, Value = 8.0, MinValue = 1.0, MaxValue = 40.0 },
-                    new DynamicProperty { Name = "Angle", DefaultValue = 0.0, Value = 0.0, UserInterfaceType = ParameterUserInterfaceType.Directional },
-                    new DynamicProperty { Name = "Shadow", DefaultValue = true, Value = true }
-                }
-            });
-            DynamicEffects = panel.Effects.OfType<PropertiesEffectDef>().Select(DynamicEffectFactory.Create).ToList();
-            panel.UpdateUI += (s, e) => UpdateBypassableEffects();
+            ColorPickerState = new ColorPickerStateViewModel();
+            ThemeColorPaletteFactory = new ThemeColorPaletteFactory();
+            OpenFileDialog = new OpenFileDialogWrapper();
+            CreateEffectModules();
+            CreateVisualEffects();
+            CreateDeviceFrames();
+            CreateCursorEffects();
+            CreateCursorPath();
+            CreateAudio();
+            CreateAnnotations();
+            CreateBehaviors();
+            CreateQuiz();
+            CreateQuickProperties();
+            Editor.PropertiesPanel.UpdateUI += (sender, args) => OnUpdateUI(args);
         }
 
-        private void UpdateBypassableEffects()
+        public ColorPickerStateViewModel ColorPickerState { get; }
+        public ThemeColorPaletteFactory ThemeColorPaletteFactory { get; }
+        public OpenFileDialogWrapper OpenFileDialog { get; }
+
+        /// <summary>Hands the editor's state to the view models, as the panel does on UpdateUI.</summary>
+        private void OnUpdateUI(UpdateUIEventArgs args)
         {
-            var bypassables = new[] { BackgroundRemoval.BypassableEffectViewModel, BlendMode.BypassableEffectViewModel, BlurRegion.BypassableEffectViewModel,
-                                      FreezeRegion.BypassableEffectViewModel, LUT.BypassableEffectViewModel }
-                .Concat(DynamicEffects.Select(d => d.BypassableEffectViewModel));
-            foreach (var bypassable in bypassables)
-            {
-                bypassable.UpdateIsBypassed();
-            }
+            Editor.PropertiesPanel.UIUpdating = true;
+            UpdateEffectModules(args);
+            UpdateVisualEffects(args);
+            UpdateDeviceFrames(args);
+            UpdateCursorEffects(args);
+            UpdateCursorPath(args);
+            UpdateAudio(args);
+            UpdateAnnotations(args);
+            UpdateBehaviors(args);
+            UpdateQuiz(args);
+            UpdateQuickProperties(args);
+            Editor.PropertiesPanel.UIUpdating = false;
         }
 
-        /// <summary>The LUT remover's dialog: asks for each of the user's LUT files whether to remove it.</summary>
-        private static IEnumerable<LUTFileSource> ConfirmLutRemoval(IReadOnlyList<LUTFileSource> userFiles) =>
-            userFiles.Where(f => MessageBox.Show("Remove " + f.DisplayName + "?", "LUT", MessageBoxButton.YesNo) == MessageBoxResult.Yes).ToList();
+        // Each area of the panel creates its view models, adds their views and takes the editor's updates in its own
+        // file (Host.<Area>.cs).
+        partial void CreateEffectModules();
+        partial void CreateVisualEffects();
+        partial void CreateDeviceFrames();
+        partial void CreateCursorEffects();
+        partial void CreateCursorPath();
+        partial void CreateAudio();
+        partial void CreateAnnotations();
+        partial void CreateBehaviors();
+        partial void CreateQuiz();
+        partial void CreateQuickProperties();
+        partial void AddEffectModuleViews(Panel views);
+        partial void AddVisualEffectViews(Panel views);
+        partial void AddDeviceFrameViews(Panel views);
+        partial void AddCursorEffectViews(Panel views);
+        partial void AddCursorPathViews(Panel views);
+        partial void AddAudioViews(Panel views);
+        partial void AddAnnotationViews(Panel views);
+        partial void AddBehaviorViews(Panel views);
+        partial void AddQuizViews(Panel views);
+        partial void AddQuickPropertyViews(Panel views);
+        partial void UpdateEffectModules(UpdateUIEventArgs args);
+        partial void UpdateVisualEffects(UpdateUIEventArgs args);
+        partial void UpdateDeviceFrames(UpdateUIEventArgs args);
+        partial void UpdateCursorEffects(UpdateUIEventArgs args);
+        partial void UpdateCursorPath(UpdateUIEventArgs args);
+        partial void UpdateAudio(UpdateUIEventArgs args);
+        partial void UpdateAnnotations(UpdateUIEventArgs args);
+        partial void UpdateBehaviors(UpdateUIEventArgs args);
+        partial void UpdateQuiz(UpdateUIEventArgs args);
+        partial void UpdateQuickProperties(UpdateUIEventArgs args);
 
         public Window CreateWindow()
         {
             var views = new StackPanel();
-            views.Children.Add(new BackgroundRemovalView { DataContext = BackgroundRemoval });
-            views.Children.Add(new BlendModeView { DataContext = BlendMode });
-            views.Children.Add(new ContentControl { Content = BlurRegion });
-            views.Children.Add(new FreezeRegionView { DataContext = FreezeRegion });
-            views.Children.Add(new LUTView { DataContext = LUT });
-            foreach (var dynamicEffect in DynamicEffects)
-            {
-                views.Children.Add(new ContentControl { Content = dynamicEffect });
-            }
+            AddEffectModuleViews(views);
+            AddVisualEffectViews(views);
+            AddDeviceFrameViews(views);
+            AddCursorEffectViews(views);
+            AddCursorPathViews(views);
+            AddAudioViews(views);
+            AddAnnotationViews(views);
+            AddBehaviorViews(views);
+            AddQuizViews(views);
+            AddQuickPropertyViews(views);
             var window = new Window { Title = "Properties", Width = 360, Height = 720, DataContext = this,
                                       Content = new ScrollViewer { Content = views } };
-            window.Resources.MergedDictionaries.Add(new ResourceDictionary
+            foreach (var templates in new[] { "Effects/EffectModuleTemplates.xaml", "Effects/VisualEffectTemplates.xaml" })
             {
-                Source = new Uri("pack://application:,,,/WPFPropertiesPanel;component/Effects/EffectModuleTemplates.xaml")
-            });
+                window.Resources.MergedDictionaries.Add(new ResourceDictionary
+                {
+                    Source = new Uri("pack://application:,,,/WPFPropertiesPanel;component/" + templates)
+                });
+            }
             return window;
         }
     }

@@ -10,7 +10,7 @@ using InteropDependencies.PropertiesPanel;
 
 namespace EditorHost
 {
-    public class EditorPropertiesPanel : IPropertiesPanel
+    public partial class EditorPropertiesPanel : IPropertiesPanel
     {
         /// <summary>Effects on the selected media.</summary>
         public List<EffectDef> Effects { get; } = new List<EffectDef>();

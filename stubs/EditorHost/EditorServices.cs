@@ -16,6 +16,9 @@ namespace EditorHost
     {
         /// <summary>Timeline units a second.</summary>
         public long EditRate { get; set; } = 30;
+        public double FrameRate { get; set; } = 30;
+        /// <summary>Timeline units a frame.</summary>
+        public long DurationPerFrame => (long)(EditRate / FrameRate);
     }
 
     /// <summary>Counts usage events on this machine; sends nothing anywhere.</summary>

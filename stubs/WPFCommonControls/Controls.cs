@@ -6,4 +6,14 @@ namespace WPFCommonControls
     public class CustomTabControl : TabControl
     {
     }
+
+    /// <summary>The nine cells of a direction picker; MiddleMiddle is the centre.</summary>
+    public enum Direction
+    {
+        Unknown,
+        TopLeft, Top, TopRight,
+        MiddleLeft, MiddleMiddle, Right,
+        BottomLeft, Bottom, BottomRight,
+        Left
+    }
 }

@@ -319,7 +319,7 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
             {
                 ShowQuickDropShadowAngle = false;
             }
-            else
+            else if (direction != Direction.MiddleMiddle)
             {
                 DropShadowAngle = _dropShadowAngleToDirectionConverter.GetAngleFromDirection(direction);
             }

@@ -2,21 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
-using Downloads;
 using InteropDependencies.Effects;
 using InteropDependencies.PropertiesPanel;
 using InteropDependencies.Project;
-using Microsoft.Xaml.Behaviors;
 using Prism.Commands;
 using Prism.Mvvm;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Effects;
 using WPFCommonFiles.Interfaces;
-using WPFCommonViewModel.AttachedProperties;
 using WPFCommonViewModel.Command;
-using WPFPropertiesPanel.Behaviors;
 using WPFPropertiesPanel.Effects;
-using WPFPropertiesPanel.Extensions;
 using WPFPropertiesPanel.Presets;
 
 namespace WPFPropertiesPanel.ViewModel.VisualEffects

@@ -2,20 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
-using Downloads;
 using InteropDependencies.Effects;
 using InteropDependencies.PropertiesPanel;
 using InteropDependencies.Project;
-using Microsoft.Xaml.Behaviors;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Effects;
 using WPFCommonFiles.Interfaces;
-using WPFCommonViewModel.AttachedProperties;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
-using WPFPropertiesPanel.Behaviors;
 using WPFPropertiesPanel.Effects;
-using WPFPropertiesPanel.Extensions;
 using WPFPropertiesPanel.Presets;
 
 namespace WPFPropertiesPanel.ViewModel.VisualEffects

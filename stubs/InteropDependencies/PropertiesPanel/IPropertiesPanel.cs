@@ -6,7 +6,7 @@ using InteropDependencies.Model;
 
 namespace InteropDependencies.PropertiesPanel
 {
-    public interface IPropertiesPanel
+    public partial interface IPropertiesPanel
     {
         void RemoveEffectsWithName(string effectModelName);
         void RevertEffect(string effectModelName, IEnumerable<PropertyType> properties, PropertySetter propertySetter);

@@ -446,5 +446,15 @@ namespace InteropDependencies.PropertiesPanel
         LutEffectBlendingRangeShadowEnd,
         LutEffectBlendingRangeHighlightStart,
         LutEffectBlendingRangeHighlightEnd,
+        ColorAdjustmentBlendingRangeChannel,
+        ColorAdjustmentBlendingRangeShadowStart,
+        ColorAdjustmentBlendingRangeShadowEnd,
+        ColorAdjustmentBlendingRangeHighlightStart,
+        ColorAdjustmentBlendingRangeHighlightEnd,
+        ColorizeBlendingRangeChannel,
+        ColorizeBlendingRangeShadowStart,
+        ColorizeBlendingRangeShadowEnd,
+        ColorizeBlendingRangeHighlightStart,
+        ColorizeBlendingRangeHighlightEnd,
     }
 }

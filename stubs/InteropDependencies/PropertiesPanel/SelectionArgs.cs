@@ -38,17 +38,6 @@ namespace InteropDependencies.PropertiesPanel
     {
     }
 
-    /// <summary>Ease in and ease out, in seconds, of each effect on the selection.</summary>
-    public class EaseInOutEventArgs
-    {
-        public double BlendModeEaseIn { get; set; }
-        public double BlendModeEaseOut { get; set; }
-        public double BlurRegionEaseIn { get; set; }
-        public double BlurRegionEaseOut { get; set; }
-        public double FreezeRegionEaseIn { get; set; }
-        public double FreezeRegionEaseOut { get; set; }
-    }
-
     public class VisualEffectEventArgs
     {
     }

@@ -44,6 +44,10 @@ namespace WPFCommonFiles.ProjectEditRate
     public interface IProjectRatesProvider
     {
         long EditRate { get; }
+        /// <summary>Frames a second.</summary>
+        double FrameRate { get; }
+        /// <summary>Timeline units a frame.</summary>
+        long DurationPerFrame { get; }
     }
 }
 

@@ -19,6 +19,23 @@ namespace WPFCommonFiles.Helpers
                 .Select(part => Enum.Parse<PropertyType>(effectModelName + "BlendingRange" + part));
         }
 
+        /// <summary>
+        /// Trims the URL a person typed and puts "http://" before a host name typed without a protocol
+        /// ("www.example.com"); text that is no host name yet (no dot, or white space in it) stays as it is.
+        /// </summary>
+        public static void FixUpHotspotURL(ref string url)
+        {
+            url = url?.Trim() ?? string.Empty;
+            if (!HasHotspotProtocol(url) && url.Contains(".") && !url.Any(char.IsWhiteSpace))
+            {
+                url = "http://" + url;
+            }
+        }
+
+        /// <summary>Whether the URL starts with a protocol, such as "https://" or "mailto:".</summary>
+        public static bool HasHotspotProtocol(string url) =>
+            Regex.IsMatch(url ?? string.Empty, "^[A-Za-z][A-Za-z0-9+.-]*:");
+
         /// <summary>The property of an effect's intensity, which its blending range pointers follow.</summary>
         public static PropertyType GetBlendingRangeIntensityPropertyType(string effectModelName)
         {
@@ -34,6 +51,11 @@ namespace WPFCommonFiles.Helpers
                     return PropertyType.Intensity;
             }
         }
+    }
+
+    public static class EffectTypeHelper
+    {
+        public static void FixUpHotspotURL(ref string url) => EffectHelper.FixUpHotspotURL(ref url);
     }
 
     public static class CalloutUINameProvider
@@ -76,5 +98,27 @@ namespace WPFCommonFiles.ValidationRules
                 ? ValidationResult.ValidResult
                 : new ValidationResult(false, ErrorMessage?.ErrorMessage);
         }
+    }
+}
+
+namespace SharedManagedTypes
+{
+    /// <summary>Timeline units, frames, and minutes, seconds and frames at a frame rate.</summary>
+    public static class TimeHelper
+    {
+        public static long TimeUnitsToFrame(long timeUnits, long durationPerFrame) => durationPerFrame == 0 ? 0 : timeUnits / durationPerFrame;
+
+        public static long FrameToTimeUnits(long frames, long durationPerFrame) => frames * durationPerFrame;
+
+        public static int GetMinutesOnly(double frameRate, long frames) => (int)(frames / FramesPerSecond(frameRate) / 60);
+
+        public static int GetSecondsOnly(double frameRate, long frames) => (int)(frames / FramesPerSecond(frameRate) % 60);
+
+        public static int GetFramesOnly(double frameRate, long frames) => (int)(frames % FramesPerSecond(frameRate));
+
+        public static long CalculateMediaDurationFramesFromParts(double frameRate, int minutes, int seconds, int frames) =>
+            ((long)minutes * 60 + seconds) * FramesPerSecond(frameRate) + frames;
+
+        private static long FramesPerSecond(double frameRate) => Math.Max(1, (long)Math.Round(frameRate));
     }
 }

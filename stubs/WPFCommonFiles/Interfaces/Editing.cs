@@ -1,4 +1,4 @@
-// Stand-in for the maker's editing interfaces (WPFCommonFiles.Interfaces, .AttachedBehaviors): history grouping, the
+// Stand-in for the maker's editing interfaces (WPFCommonFiles.Interfaces, .ViewModel, .AttachedBehaviors): history grouping, the
 // colour picker state and live preview of hovered items.
 using InteropDependencies.Project;
 using WPFCommonViewModel.ViewModel;
@@ -10,7 +10,10 @@ namespace WPFCommonFiles.Interfaces
     {
         IHistoryFreezer HistoryFreezer { get; }
     }
+}
 
+namespace WPFCommonFiles.ViewModel
+{
     public interface IColorPickerStateViewModel
     {
         bool IsColorPickerOpen { get; set; }

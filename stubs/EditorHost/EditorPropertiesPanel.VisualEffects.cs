@@ -1,0 +1,96 @@
+// Plain stand-in of the editor's IPropertiesPanel: the visual effects' part (clip speed and the hotspot).
+using System.Collections.Generic;
+using InteropDependencies.PropertiesPanel;
+
+namespace EditorHost
+{
+    public partial class EditorPropertiesPanel
+    {
+        /// <summary>True while the editor pushes its state into the panel; the panel then writes nothing back.</summary>
+        public bool UIUpdating { get; set; }
+
+        public bool IsUIUpdating() => UIUpdating;
+
+        /// <summary>Speed of the selected clip; 1 is normal speed.</summary>
+        public double ClipSpeed { get; private set; } = 1;
+
+        public void ChangeClipSpeedValue(double clipSpeed) => ClipSpeed = clipSpeed;
+
+        /// <summary>The hotspot of the selection, in the form the editor reports it back.</summary>
+        public HotspotEventArgs Hotspot { get; } = new HotspotEventArgs();
+        /// <summary>Markers on the timeline.</summary>
+        public List<Marker> Markers { get; } = new List<Marker>();
+        /// <summary>Where the playhead is, in timeline units.</summary>
+        public long PlayheadTime { get; set; }
+        /// <summary>What TestHotspot ran, e.g. "Url http://www.example.com".</summary>
+        public List<string> TestedHotspotActions { get; } = new List<string>();
+
+        public bool CanRevertHotspot() =>
+            Hotspot.HotspotJumpType != HotspotJumpTypes.ClickToContinue || Hotspot.HotspotPauseAtEnd ||
+            !string.IsNullOrEmpty(Hotspot.HotspotJumpURL) || Hotspot.HotspotOpenInNewTab ||
+            Hotspot.CurrentMarker != null || Hotspot.HotspotJumpTime != 0;
+
+        public void RevertHotSpot()
+        {
+            Hotspot.HotspotJumpType = HotspotJumpTypes.ClickToContinue;
+            Hotspot.HotspotPauseAtEnd = false;
+            Hotspot.HotspotJumpURL = null;
+            Hotspot.HotspotOpenInNewTab = false;
+            Hotspot.CurrentMarker = null;
+            Hotspot.HotspotJumpTime = 0;
+            ForceUIUpdate();
+        }
+
+        public void ChangeHotspotType(HotspotJumpTypes jumpType) => Hotspot.HotspotJumpType = jumpType;
+
+        public void ChangeHotspotPauseAtEndValue(bool pauseAtEnd) => Hotspot.HotspotPauseAtEnd = pauseAtEnd;
+
+        public void ChangeHotspotURL(string url) => Hotspot.HotspotJumpURL = url;
+
+        public void ChangeHotspotOpenInNewTab(bool openInNewTab) => Hotspot.HotspotOpenInNewTab = openInNewTab;
+
+        /// <summary>A marker or a time the person chooses makes the hotspot jump there.</summary>
+        public void ChangeHotspotGotoMarker(Marker marker)
+        {
+            Hotspot.CurrentMarker = marker;
+            if (!UIUpdating)
+            {
+                Hotspot.HotspotJumpType = HotspotJumpTypes.Marker;
+            }
+        }
+
+        public void ChangeHotspotGotoTime(long time)
+        {
+            Hotspot.HotspotJumpTime = time;
+            if (!UIUpdating)
+            {
+                Hotspot.HotspotJumpType = HotspotJumpTypes.FrameTime;
+            }
+        }
+
+        public void HotspotCurrentPosition()
+        {
+            Hotspot.HotspotJumpTime = PlayheadTime;
+            ForceUIUpdate();
+        }
+
+        public void TestHotspot()
+        {
+            switch (Hotspot.HotspotJumpType)
+            {
+                case HotspotJumpTypes.Url:
+                    TestedHotspotActions.Add("Url " + Hotspot.HotspotJumpURL);
+                    break;
+                case HotspotJumpTypes.Marker:
+                    TestedHotspotActions.Add("Marker " + Hotspot.CurrentMarker?.Name);
+                    break;
+                case HotspotJumpTypes.FrameTime:
+                    TestedHotspotActions.Add("Time " + Hotspot.HotspotJumpTime);
+                    break;
+                default:
+                    TestedHotspotActions.Add("Continue");
+                    break;
+            }
+        }
+    }
+}
