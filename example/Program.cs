@@ -6,6 +6,7 @@ using InteropDependencies.PropertiesPanel;
 using Prism.Events;
 using Theming.Colors;
 using WPFCommonFiles.Interfaces;
+using WPFSharedFiles.Dialogs;
 using WPFCommonFiles.ViewModel;
 using WPFPropertiesPanel;
 using WPFPropertiesPanel.Effects;

@@ -2,7 +2,7 @@
 // that. No rendering, no video. One class per host interface that the panel calls; Editor holds one of each.
 namespace EditorHost
 {
-    public class Editor
+    public partial class Editor
     {
         public EditorPropertiesPanel PropertiesPanel { get; } = new EditorPropertiesPanel();
         public EditorEditAllAnimations EditAllAnimations { get; } = new EditorEditAllAnimations();

@@ -37,8 +37,27 @@ namespace EditorHost
     {
     }
 
-    /// <summary>The editor's undo history.</summary>
+    /// <summary>The editor's undo history: each control edit that changed something is one undo step.</summary>
     public class EditorHistoryFreezer : IHistoryFreezer
     {
+        private readonly System.Collections.Generic.Stack<FreezeType> _openEdits = new System.Collections.Generic.Stack<FreezeType>();
+
+        public System.Collections.Generic.List<FreezeType> UndoSteps { get; } = new System.Collections.Generic.List<FreezeType>();
+
+        public bool IsEditing => _openEdits.Count > 0;
+
+        public void StartControlEdit(FreezeType freezeType) => _openEdits.Push(freezeType);
+
+        public void EndControlEdit(FreezeType freezeType, bool discard)
+        {
+            if (_openEdits.Count > 0)
+            {
+                _openEdits.Pop();
+            }
+            if (!discard)
+            {
+                UndoSteps.Add(freezeType);
+            }
+        }
     }
 }

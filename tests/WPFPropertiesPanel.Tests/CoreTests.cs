@@ -4,6 +4,7 @@ using EditorHost;
 using InteropDependencies.Effects;
 using InteropDependencies.PropertiesPanel;
 using Prism.Events;
+using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Events;
 using WPFCommonFiles.ViewModel;
 using WPFPropertiesPanel;

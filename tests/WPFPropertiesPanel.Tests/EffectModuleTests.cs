@@ -12,6 +12,7 @@ using SystemWrapper.IO;
 using Theming.Colors;
 using WPFCommonFiles.BlendingRange;
 using WPFCommonFiles.Interfaces;
+using WPFSharedFiles.Dialogs;
 using WPFCommonFiles.ViewModel;
 using WPFCommonFiles.LUTs;
 using WPFPropertiesPanel.BackgroundRemoval;

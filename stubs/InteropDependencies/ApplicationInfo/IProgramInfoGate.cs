@@ -1,7 +1,7 @@
 // Stand-in for the host's InteropDependencies.ApplicationInfo.IProgramInfoGate: where the editor keeps its files.
 namespace InteropDependencies.ApplicationInfo
 {
-    public interface IProgramInfoGate
+    public partial interface IProgramInfoGate
     {
     }
 }

@@ -6,7 +6,7 @@ using InteropDependencies.Media;
 
 namespace InteropDependencies.PropertiesPanel
 {
-    public class BasicEventArgs
+    public partial class BasicEventArgs
     {
         public string HeaderTitle { get; set; }
         public MediaTypes HeaderMediaType { get; set; }
@@ -18,7 +18,7 @@ namespace InteropDependencies.PropertiesPanel
         public bool ShowBehaviorsTab { get; set; }
     }
 
-    public class EffectSelectionArgs
+    public partial class EffectSelectionArgs
     {
         public Dictionary<EffectDef, int> EffectsSelected { get; set; } = new Dictionary<EffectDef, int>();
         public Dictionary<EffectDef, int> EffectsOnSelectedMedia { get; set; } = new Dictionary<EffectDef, int>();
@@ -34,11 +34,11 @@ namespace InteropDependencies.PropertiesPanel
         public bool IsSelectedQuizBlocked { get; set; }
     }
 
-    public class UpdateUIEventArgs
+    public partial class UpdateUIEventArgs
     {
     }
 
-    public class VisualEffectEventArgs
+    public partial class VisualEffectEventArgs
     {
     }
 }

@@ -4,9 +4,6 @@ using WPFCommonViewModel.ViewModel;
 
 namespace WPFCommonFiles.DataTypes
 {
-    /// <summary>The editor's id of an object on the timeline (marker, behavior, ...).</summary>
-    public readonly record struct ObjectId(long Value);
-
     /// <summary>The effects whose editors the panel's template selectors pick.</summary>
     public enum EffectType
     {
@@ -41,7 +38,7 @@ namespace WPFCommonFiles.Analytics
 namespace WPFCommonFiles.ProjectEditRate
 {
     /// <summary>The project's edit rate (timeline units a second); the editor hands it in.</summary>
-    public interface IProjectRatesProvider
+    public partial interface IProjectRatesProvider
     {
         long EditRate { get; }
         /// <summary>Frames a second.</summary>

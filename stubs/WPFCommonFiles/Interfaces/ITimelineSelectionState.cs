@@ -1,7 +1,7 @@
 // Stand-in for the maker's WPFCommonFiles.Interfaces.ITimelineSelectionState: what the panel reads of the timeline selection.
 namespace WPFCommonFiles.Interfaces
 {
-    public interface ITimelineSelectionState
+    public partial interface ITimelineSelectionState
     {
         bool Multiselect { get; }
         bool AnnotationSelected { get; }

@@ -8,7 +8,7 @@ using System.Windows.Input;
 using Prism.Events;
 using PropertyPanel.Interfaces;
 using SystemInterface.IO;
-using WPFCommonFiles.Interfaces;
+using WPFSharedFiles.Dialogs;
 
 namespace PropertyPanel.Interfaces
 {

@@ -1,8 +1,8 @@
-// Stand-in for the maker's open-file dialog wrapper (WPFCommonFiles.Interfaces): a plain stand-in with no window;
+// Stand-in for the maker's open-file dialog wrapper (WPFSharedFiles.Dialogs): a plain stand-in with no window;
 // the files it answers with are set by the host (the example) or a test.
 using System.Linq;
 
-namespace WPFCommonFiles.Interfaces
+namespace WPFSharedFiles.Dialogs
 {
     public interface IOpenFileDialogWrapper
     {

@@ -1,0 +1,46 @@
+// Stand-in for the maker's WPFCommonFiles.DataTypes.PropertyCategory: the kind of control a change comes from, which
+// picks the property setter while all animations are edited.
+namespace WPFCommonFiles.DataTypes
+{
+    public enum PropertyCategory
+    {
+        AnimationProperty,
+        Annotation,
+        Basic,
+        BlendModeCategory,
+        Color,
+        ColorPicker,
+        ConstantValue,
+        Cursor,
+        CursorHighlight,
+        CursorMagnify,
+        CursorSpotlight,
+        Double,
+        Effect,
+        EffectData,
+        EffectsControl,
+        Image,
+        Invalid,
+        LeftClickRings,
+        LeftClickRipple,
+        LeftClickScope,
+        LeftClickSound,
+        LeftClickTarget,
+        LeftClickWarp,
+        Live,
+        Media,
+        MouseEffects,
+        PanelPopulation,
+        RightClick,
+        RightClickRings,
+        RightClickRipple,
+        RightClickScope,
+        RightClickScopeVariant,
+        RightClickSound,
+        RightClickSoundVariant,
+        RightClickTarget,
+        RightClickTargetVariant,
+        RightClickWarp,
+        VisualProperty,
+    }
+}
