@@ -61,7 +61,6 @@ namespace WPFPropertiesPanel.Controls
                                                   // the lines below dereference.
                                                   UpdateControlPreview();
 
-                                                  _PreviewVideo.MediaEnded += OnPreviewMediaEnded;
                                                   // Lets a paused MediaElement render a frame, so Play
                                                   // then Pause shows the first frame as a still.
                                                   _PreviewVideo.ScrubbingEnabled = true;
@@ -77,6 +76,8 @@ namespace WPFPropertiesPanel.Controls
         protected override void ShowPreviewVideo()
         {
             // Relies on the deferred Loaded callback having created the element.
+            // Loops until the hover ends; CleanUpAndHidePreview detaches it again.
+            _PreviewVideo.MediaEnded += OnPreviewMediaEnded;
             _PreviewVideo.Play();
         }
 

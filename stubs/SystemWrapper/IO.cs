@@ -7,6 +7,7 @@ namespace SystemInterface.IO
     public interface IFile
     {
         bool Exists(string path);
+        void Copy(string sourceFileName, string destFileName);
         void Copy(string sourceFileName, string destFileName, bool overwrite);
         void Delete(string path);
     }
@@ -15,6 +16,7 @@ namespace SystemInterface.IO
     {
         bool Exists(string path);
         DirectoryInfo CreateDirectory(string path);
+        string[] GetFiles(string path);
         string[] GetFiles(string path, string searchPattern);
     }
 }
@@ -24,6 +26,7 @@ namespace SystemWrapper.IO
     public class FileWrap : SystemInterface.IO.IFile
     {
         public bool Exists(string path) => File.Exists(path);
+        public void Copy(string sourceFileName, string destFileName) => File.Copy(sourceFileName, destFileName);
         public void Copy(string sourceFileName, string destFileName, bool overwrite) => File.Copy(sourceFileName, destFileName, overwrite);
         public void Delete(string path) => File.Delete(path);
     }
@@ -32,6 +35,7 @@ namespace SystemWrapper.IO
     {
         public bool Exists(string path) => Directory.Exists(path);
         public DirectoryInfo CreateDirectory(string path) => Directory.CreateDirectory(path);
+        public string[] GetFiles(string path) => Directory.GetFiles(path);
         public string[] GetFiles(string path, string searchPattern) => Directory.GetFiles(path, searchPattern);
     }
 }

@@ -1,0 +1,81 @@
+using System;
+using System.Linq;
+using System.Windows.Controls;
+using InteropDependencies.PropertiesPanel;
+using SharedManagedTypes.IOHelpers;
+using SystemWrapper.IO;
+using SystemWrapper.IO.Compression;
+using WPFCommonFiles.Zip;
+using WPFPropertiesPanel.DeviceFrames;
+using WPFPropertiesPanel.PlaceholderMedia;
+using WPFSharedFiles.DownloadAssets;
+using WPFSharedFiles.Logging;
+
+namespace WPFPropertiesPanel.Example
+{
+    /// <summary>The device frames and the placeholder media.</summary>
+    public partial class Host
+    {
+        public ErrorLogger ErrorLogger { get; private set; }
+        public AssetStoreDownloadMediator AssetStoreDownloadMediator { get; private set; }
+        public DeviceFrameImporter DeviceFrameImporter { get; private set; }
+        public DeviceFramesViewModel DeviceFrames { get; private set; }
+        public PlaceholderMediaPropertiesViewModel PlaceholderMedia { get; private set; }
+
+        partial void CreateDeviceFrames()
+        {
+            var panel = Editor.PropertiesPanel;
+            var directory = new DirectoryWrap();
+            var file = new FileWrap();
+            ErrorLogger = new ErrorLogger();
+            AssetStoreDownloadMediator = new AssetStoreDownloadMediator();
+            // The user's frames of the previous version are carried over before the first listing.
+            new DeviceFrameMigrator(directory, new HardLink(), new DeviceFramePathProvider(Editor.ProgramInfo), ErrorLogger,
+                                    Editor.ShouldMigrateBasedOnLocation).Migrate();
+            DeviceFrameImporter = new DeviceFrameImporter(new ZipSlipChecker(), Editor.ProgramInfo, directory, file, new ZipFileWrap(),
+                                                          AssetStoreDownloadMediator);
+            DeviceFrames = new DeviceFramesViewModel(panel, PropertySetterProvider, new DeviceFramePopulator(directory, panel, Editor.ProgramInfo),
+                                                     DeviceFrameImporter, new DeviceFrameDialogDisplayer(file));
+            DeviceFrames.Initialize();
+            PlaceholderMedia = new PlaceholderMediaPropertiesViewModel(Editor.PlaceholderMedia);
+        }
+
+        partial void UpdateDeviceFrames(UpdateUIEventArgs args)
+        {
+            var panel = Editor.PropertiesPanel;
+            DeviceFrames.UpdateDeviceFrameRevertableProperties(panel.Values.Keys.ToList());
+            DeviceFrames.SetDeviceFrame(panel.Values.TryGetValue(PropertyType.DeviceFrameType, out var frame) ? (string)frame : null);
+            DeviceFrames.BypassableEffectViewModel.UpdateIsBypassed();
+            PlaceholderMedia.MultipleSelected = TimelineSelectionState.Multiselect;
+            PlaceholderMedia.Name = Editor.PlaceholderMedia.Name;
+            PlaceholderMedia.Note = Editor.PlaceholderMedia.Note;
+        }
+
+        partial void AddDeviceFrameViews(Panel views)
+        {
+            views.Children.Add(new DeviceFrameSection { DataContext = DeviceFrames });
+            // The editor's import: packages (.zip) are unpacked, frame videos (.mp4) copied.
+            var import = new Button { Content = "Import device frames..." };
+            import.Click += (sender, e) =>
+            {
+                var dialog = new Microsoft.Win32.OpenFileDialog { Multiselect = true, Filter = "Device frames (*.zip;*.mp4)|*.zip;*.mp4" };
+                if (dialog.ShowDialog() != true)
+                {
+                    return;
+                }
+                var packages = dialog.FileNames.Where(f => f.EndsWith(".zip", StringComparison.OrdinalIgnoreCase)).ToList();
+                var videos = dialog.FileNames.Except(packages).ToList();
+                if (packages.Any())
+                {
+                    DeviceFrameImporter.ImportDeviceFrames(packages);
+                }
+                if (videos.Any())
+                {
+                    DeviceFrameImporter.CopyDeviceFrameFiles(videos);
+                }
+            };
+            views.Children.Add(import);
+            views.Children.Add(new PlaceholderMediaTab { DataContext = PlaceholderMedia });
+        }
+    }
+}
