@@ -37,6 +37,7 @@ namespace EditorHost
                 Values.Remove(property);
             }
             LastPropertySetter = propertySetter;
+            ForceUIUpdate();
         }
 
         public void RevertPropertyValue(PropertyType property, PropertySetter propertySetter) =>
@@ -74,8 +75,16 @@ namespace EditorHost
 
         private void SetValue(PropertyType property, object value, PropertySetter propertySetter)
         {
-            Values[property] = value;
+            if (Defaults.TryGetValue(property, out var defaultValue) && Equals(defaultValue, value))
+            {
+                Values.Remove(property);
+            }
+            else
+            {
+                Values[property] = value;
+            }
             LastPropertySetter = propertySetter;
+            ForceUIUpdate();
         }
 
         public void ChangeEffectEaseIn(string effectModelName, double seconds) => EaseIn[effectModelName] = seconds;

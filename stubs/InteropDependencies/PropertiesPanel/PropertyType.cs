@@ -456,5 +456,11 @@ namespace InteropDependencies.PropertiesPanel
         ColorizeBlendingRangeShadowEnd,
         ColorizeBlendingRangeHighlightStart,
         ColorizeBlendingRangeHighlightEnd,
+        NoiseRemovalSensitivity,
+        NoiseRemovalAmount,
+        EmphasizeAmount,
+        EmphasizeRampInTime,
+        EmphasizeRampOutTime,
+        EmphasizeRampPosition,
     }
 }

@@ -59,7 +59,7 @@ namespace WPFCommonFiles.Events
 namespace WPFCommonFiles.Transitions.Data
 {
     /// <summary>A transition on the timeline.</summary>
-    public class Transition
+    public partial class Transition
     {
     }
 }

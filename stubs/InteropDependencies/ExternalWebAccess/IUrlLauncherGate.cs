@@ -1,0 +1,13 @@
+// Stand-in for the host's InteropDependencies.ExternalWebAccess: opens the maker's online help.
+namespace InteropDependencies.ExternalWebAccess
+{
+    public enum HelpTopics
+    {
+        AudiateIntegrationMore
+    }
+
+    public partial interface IUrlLauncherGate
+    {
+        void LaunchOnlineHelp(HelpTopics helpTopic);
+    }
+}
