@@ -135,7 +135,7 @@ namespace WPFPropertiesPanel.Example
             AddQuickPropertyViews(views);
             var window = new Window { Title = "Properties", Width = 360, Height = 720, DataContext = this,
                                       Content = new ScrollViewer { Content = views } };
-            foreach (var templates in new[] { "Effects/EffectModuleTemplates.xaml", "Effects/VisualEffectTemplates.xaml" })
+            foreach (var templates in new[] { "Effects/EffectModuleTemplates.xaml", "Effects/VisualEffectTemplates.xaml", "PropertiesPanelUI/AudioAndTransitionTemplates.xaml" })
             {
                 window.Resources.MergedDictionaries.Add(new ResourceDictionary
                 {
