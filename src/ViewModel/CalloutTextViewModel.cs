@@ -159,9 +159,13 @@ namespace WPFPropertiesPanel.ViewModel
         public bool IsAutoResizeTextRevertable
         {
             get { return _isAutoResizeTextRevertable; }
-            // No section notification is raised here, so a change to this flag alone does not
-            // refresh IsCalloutTextSectionRevertable.
-            set { SetProperty(ref _isAutoResizeTextRevertable, value); }
+            set
+            {
+                if (SetProperty(ref _isAutoResizeTextRevertable, value))
+                {
+                    RaisePropertyChanged("IsCalloutTextSectionRevertable");
+                }
+            }
         }
 
         /// <summary>

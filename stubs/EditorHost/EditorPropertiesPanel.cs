@@ -43,7 +43,7 @@ namespace EditorHost
             RevertPropertyValues(new[] { property }, propertySetter);
 
         public void RevertCalloutSectionPropertyValue(PropertyType property, CalloutType calloutType, PropertySetter propertySetter) =>
-            RevertPropertyValues(new[] { property }, propertySetter);
+            RevertCalloutSectionPropertyValues(new[] { property }, calloutType, propertySetter);
 
         public void RevertEffectEaseIn(string effectModelName) => EaseIn.Remove(effectModelName);
 

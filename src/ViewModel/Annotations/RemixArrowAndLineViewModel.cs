@@ -345,7 +345,7 @@ namespace WPFPropertiesPanel.ViewModel.Annotations
 			// BorderOpacity is taken to be a percentage here, because the setter divides it by
 			// 100.
 			RemixLineBorderOpacity = args.BorderOpacity;
-			ShowRemixLineBorderColorSwatch = args.BorderColorIsIndeterminate;
+			ShowRemixLineBorderColorSwatch = !args.BorderColorIsIndeterminate;
 			// The cast truncates toward zero, e.g. 2.9 becomes 2.
 			RemixLineBorderThickness = (int)args.BorderThickness;
 

@@ -7,14 +7,8 @@ using WPFCommonFiles.DataTypes;
 using Theming;
 using Theming.Colors;
 using Theming.PickerControl;
-using WPFPropertiesPanel.Interfaces.Annotations;
 using WPFPropertiesPanel.Presets;
-using WPFPropertiesPanel.State;
-using WPFPropertiesPanel.Services.Interfaces;
 using WPFPropertiesPanel.ViewModel.Annotations;
-using WPFPropertiesPanel.ViewModel.Annotations.Base;
-using WPFPropertiesPanel.View;
-using WPFPropertiesPanel.ViewModel.Interfaces;
 using WPFPropertiesPanel.ViewModel;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
@@ -651,14 +645,14 @@ namespace WPFPropertiesPanel.ViewModel.Annotations
             // current one is sent back to the properties panel as a change, so a refresh is not
             // purely a read.
             UpdateCurrentRemixShape(args);
-            // Set from the annotation's indeterminate state for fill colour.
-            ShowRemixShapeFillColorSwatch = args.FillColorIsIndeterminate;
+            // Hidden while the selected callouts' fill colours differ.
+            ShowRemixShapeFillColorSwatch = !args.FillColorIsIndeterminate;
             RemixShapeFillColor = args.FillColor;
             RemixShapeFillOpacity = args.FillOpacity;
             RemixShapeBorderColor = args.BorderColor;
             RemixShapeBorderOpacity = args.BorderOpacity;
-            // Set from the annotation's indeterminate state for border colour.
-            ShowRemixShapeBorderColorSwatch = args.BorderColorIsIndeterminate;
+            // Hidden while the selected callouts' border colours differ.
+            ShowRemixShapeBorderColorSwatch = !args.BorderColorIsIndeterminate;
             // The checked cast to int drops the fractional part, so a thickness of 2.7 is stored
             // as 2. A value outside the int range, or NaN, throws OverflowException instead of
             // wrapping, and the refresh stops at this line.

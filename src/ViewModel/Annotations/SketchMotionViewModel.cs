@@ -1,6 +1,5 @@
 using Interop.UICore.Annotations;
 using NeverTranslateNS;
-using SharedManagedTypes.Enums;
 using System;
 using System.Collections.Generic;
 using System.Windows.Input;
@@ -308,8 +307,8 @@ namespace WPFPropertiesPanel.ViewModel.Annotations
         public void UpdateSketchMotionCalloutSectionProperties(SketchMotionCalloutEventArgs args)
         {
             SketchMotionCalloutBorderColor = args.BorderColor;
-            // The swatch flag is copied straight from BorderColorIsIndeterminate.
-            ShowSketchMotionCalloutBorderColorSwatch = args.BorderColorIsIndeterminate;
+            // The swatch is hidden while the selected callouts' border colours differ.
+            ShowSketchMotionCalloutBorderColorSwatch = !args.BorderColorIsIndeterminate;
             SketchMotionCalloutBorderThickness = args.SketchMotionThickness;
             SketchMotionCalloutFlipHorizontally = args.FlipX;
             SketchMotionCalloutFlipVertically = args.FlipY;
