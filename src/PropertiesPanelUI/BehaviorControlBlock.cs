@@ -44,6 +44,7 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
             };
 
             textBox.SetBinding(TextBox.TextProperty, textBinding);
+            textBox.LostKeyboardFocus += (sender, e) => textBox.GetBindingExpression(TextBox.TextProperty)?.UpdateSource();
         }
     }
 }

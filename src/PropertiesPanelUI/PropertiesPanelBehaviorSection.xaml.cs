@@ -4,8 +4,8 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using WPFElementsRes.Properties;
-using WPFCommonControls.ConverterClasses;
-using WPFPropertiesPanel.Loggers;
+using InteropDependencies.Effects;
+using Properties = WPFElementsRes.Properties;
 using WPFPropertiesPanel.ViewModel;
 using WPFCommonFiles.Helpers;
 using WPFCommonFiles.DataTypes;
@@ -43,7 +43,7 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
 		private List<string> _InSubBehaviorNames = new List<string>();
 		private List<string> _CenterSubBehaviorNames = new List<string>();
 		private List<string> _OutSubBehaviorNames = new List<string>();
-		private ViewModel.BehaviorSectionViewModel BehaviorSectionVM;
+		private ViewModel.Behaviors.BehaviorSectionViewModel BehaviorSectionVM;
 
 		public PropertiesPanelBehaviorSection()
 		{
@@ -71,7 +71,7 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
 
 		private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
 		{
-			BehaviorSectionVM = this.DataContext as BehaviorSectionViewModel;
+			BehaviorSectionVM = this.DataContext as ViewModel.Behaviors.BehaviorSectionViewModel;
 		}
 
 		private bool AnyParentMediaAllowPerCharacterBehavior()

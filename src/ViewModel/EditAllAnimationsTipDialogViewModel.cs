@@ -1,4 +1,4 @@
-using WPFCommonFiles.ViewModel;
+using WPFSharedFiles.Dialogs;
 using WPFElementsRes.Properties;
 
 namespace WPFPropertiesPanel.ViewModel

@@ -25,7 +25,11 @@ namespace EditorHost
         /// <summary>The setter the panel asked for with its last change.</summary>
         public PropertySetter LastPropertySetter { get; private set; }
 
-        public void RemoveEffectsWithName(string effectModelName) => Effects.RemoveAll(e => e.ModelName == effectModelName);
+        public void RemoveEffectsWithName(string effectModelName)
+        {
+            Effects.RemoveAll(e => e.ModelName == effectModelName);
+            RemoveBehaviorsWithName(effectModelName);
+        }
 
         public void RevertEffect(string effectModelName, IEnumerable<PropertyType> properties, PropertySetter propertySetter) =>
             RevertPropertyValues(properties, propertySetter);

@@ -273,6 +273,9 @@ namespace WPFPropertiesPanel.ViewModel.Behaviors
             }
         }
 
+        /// <summary>How many behaviors of this model the selection holds, for the header's count.</summary>
+        public int PanelTypeSelectedTotal => TimelineSelectionState.NumBehaviorsWithName(PanelModelName);
+
         /// <summary>
         /// A new list is built on each read, so it is only used for iteration and adding to it has
         /// no effect.

@@ -6,6 +6,7 @@ using InteropDependencies;
 using InteropDependencies.Effects;
 using InteropDependencies.PropertiesPanel;
 using InteropDependencies.Project;
+using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.ProjectEditRate;
 using WPFCommonFiles.ViewModel;

@@ -22,7 +22,7 @@ namespace WPFCommonFiles.EditAllAnimations
     /// <summary>Whether the editor is in edit-all-animations mode; the editor hands it in.</summary>
     public interface IEditAllAnimationsViewModel
     {
-        bool EditAllAnimations { get; }
+        bool EditAllAnimations { get; set; }
     }
 }
 

@@ -53,7 +53,7 @@ namespace WPFCommonFiles.Helpers
         }
     }
 
-    public static class EffectTypeHelper
+    public static partial class EffectTypeHelper
     {
         public static void FixUpHotspotURL(ref string url) => EffectHelper.FixUpHotspotURL(ref url);
     }
