@@ -37,6 +37,7 @@ namespace EditorHost
                 Values.Remove(property);
             }
             LastPropertySetter = propertySetter;
+            RefreshPanel();
         }
 
         public void RevertPropertyValue(PropertyType property, PropertySetter propertySetter) =>
@@ -76,6 +77,16 @@ namespace EditorHost
         {
             Values[property] = value;
             LastPropertySetter = propertySetter;
+            RefreshPanel();
+        }
+
+        /// <summary>After a change the panel made, the editor sends it its state again (not while it is sending it).</summary>
+        private void RefreshPanel()
+        {
+            if (!UIUpdating)
+            {
+                ForceUIUpdate();
+            }
         }
 
         public void ChangeEffectEaseIn(string effectModelName, double seconds) => EaseIn[effectModelName] = seconds;

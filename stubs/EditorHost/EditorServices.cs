@@ -33,7 +33,7 @@ namespace EditorHost
 namespace EditorHost
 {
     /// <summary>Where the editor keeps its files.</summary>
-    public class EditorProgramInfo : IProgramInfoGate
+    public partial class EditorProgramInfo : IProgramInfoGate
     {
     }
 

@@ -8,7 +8,6 @@ using System.Windows.Input;
 using Prism.Commands;
 using Prism.Mvvm;
 using WPFCommonFiles.DataTypes;
-using WPFCommonFiles.ExtensionMethods;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.ViewModel;
 using WPFPropertiesPanel.Effects;

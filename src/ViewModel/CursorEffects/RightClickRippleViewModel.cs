@@ -4,7 +4,6 @@ using InteropDependencies.Project;
 using System;
 using System.Collections.Generic;
 using WPFCommonFiles.DataTypes;
-using WPFCommonFiles.ExtensionMethods;
 using WPFCommonFiles.Interfaces;
 using Prism.Mvvm;
 using WPFCommonViewModel.Command;

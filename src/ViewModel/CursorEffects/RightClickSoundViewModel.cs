@@ -102,7 +102,7 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects {
                 if (SetProperty(ref _volume, value)) {
                     // Volume is a percentage in the UI and a fraction in the panel: 50 is sent as
                     // 0.5. The division is by a double field, so it is never integer division.
-                    _propertiesPanel.ChangeEffectDoublePropertyValue(PropType.ClickSoundVolume, _volume / 100, _getPropertySetterProvider.GetPropertySetter(PropertyCategory.Cursor));
+                    _propertiesPanel.ChangeEffectDoublePropertyValue(PropType.RightClickSoundVolume, _volume / 100, _getPropertySetterProvider.GetPropertySetter(PropertyCategory.Cursor));
                 }
             }
         }
@@ -127,7 +127,7 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects {
         /// </summary>
         private void RevertAll() {
             List<PropType> properties = new List<PropType>() {  
-                    PropType.ClickSoundVolume, 
+                    PropType.RightClickSoundVolume, 
                     PropType.ClickSoundPath
                 };
 
@@ -157,7 +157,7 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects {
             get {
                 return _revertVolumeCommand ??
                     (_revertVolumeCommand = new RelayCommand(
-                        () => _propertiesPanel.RevertPropertyValue(PropType.ClickSoundVolume, _getPropertySetterProvider.GetRevertPropertySetter()),
+                        () => _propertiesPanel.RevertPropertyValue(PropType.RightClickSoundVolume, _getPropertySetterProvider.GetRevertPropertySetter()),
                         () => true));
             }
         }
@@ -187,7 +187,7 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects {
         /// </summary>
         public void UpdateRevertableProperties(IEnumerable<PropType> revertableProperties) {
             IsFileNameRevertable = revertableProperties.Contains(PropType.ClickSoundPath);
-            IsVolumeRevertable = revertableProperties.Contains(PropType.ClickSoundVolume);
+            IsVolumeRevertable = revertableProperties.Contains(PropType.RightClickSoundVolume);
         }
     }
 }

@@ -1,0 +1,127 @@
+using System;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using InteropDependencies.Effects;
+using InteropDependencies.PropertiesPanel;
+using WPFCommonFiles.DataTypes;
+using WPFCommonFiles.Effects;
+using WPFPropertiesPanel.ViewModel.CursorEffects;
+
+namespace WPFPropertiesPanel.Example
+{
+    /// <summary>The cursor effects (highlight, magnify, spotlight) and the left- and right-click effects.</summary>
+    public partial class Host
+    {
+        public CursorHighlightViewModel CursorHighlight { get; private set; }
+        public CursorMagnifyViewModel CursorMagnify { get; private set; }
+        public CursorSpotlightViewModel CursorSpotlight { get; private set; }
+        public LeftClickRingsViewModel LeftClickRings { get; private set; }
+        public LeftClickRippleViewModel LeftClickRipple { get; private set; }
+        public LeftClickScopeViewModel LeftClickScope { get; private set; }
+        public LeftClickSoundViewModel LeftClickSound { get; private set; }
+        public LeftClickTargetViewModel LeftClickTarget { get; private set; }
+        public LeftClickWarpViewModel LeftClickWarp { get; private set; }
+        public RightClickRingsViewModel RightClickRings { get; private set; }
+        public RightClickRippleViewModel RightClickRipple { get; private set; }
+        public RightClickScopeViewModel RightClickScope { get; private set; }
+        public RightClickSoundViewModel RightClickSound { get; private set; }
+        public RightClickTargetViewModel RightClickTarget { get; private set; }
+        public RightClickWarpViewModel RightClickWarp { get; private set; }
+
+        partial void CreateCursorEffects()
+        {
+            var panel = Editor.PropertiesPanel;
+            var history = Editor.HistoryFreezer;
+            var selection = TimelineSelectionState;
+            var setters = PropertySetterProvider;
+            var palettes = ThemeColorPaletteFactory;
+            CursorHighlight = new CursorHighlightViewModel(panel, setters, EffectModifier, selection, palettes, ColorPickerState, history, PresetableEffect);
+            CursorMagnify = new CursorMagnifyViewModel(panel, setters, EffectModifier, selection, palettes, ColorPickerState, history, PresetableEffect);
+            CursorSpotlight = new CursorSpotlightViewModel(panel, setters, EffectModifier, selection, palettes, ColorPickerState, history, PresetableEffect);
+            LeftClickRings = new LeftClickRingsViewModel(panel, setters, EffectModifier, selection, palettes, ColorPickerState, history, PresetableEffect);
+            LeftClickRipple = new LeftClickRippleViewModel(panel, setters, EffectModifier, selection, palettes, ColorPickerState, history, PresetableEffect);
+            LeftClickScope = new LeftClickScopeViewModel(panel, setters, EffectModifier, selection, palettes, ColorPickerState, history, PresetableEffect);
+            LeftClickSound = new LeftClickSoundViewModel(panel, setters, Editor.ProgramInfo, EffectModifier, selection, palettes, ColorPickerState, history, PresetableEffect);
+            LeftClickTarget = new LeftClickTargetViewModel(panel, setters, EffectModifier, selection, palettes, ColorPickerState, history, PresetableEffect);
+            LeftClickWarp = new LeftClickWarpViewModel(panel, setters, EffectModifier, selection, palettes, ColorPickerState, history, PresetableEffect);
+            RightClickRings = new RightClickRingsViewModel(panel, setters, EffectModifier, selection, palettes, ColorPickerState, history, PresetableEffect);
+            RightClickRipple = new RightClickRippleViewModel(panel, setters, EffectModifier, selection, palettes, ColorPickerState, history, PresetableEffect);
+            RightClickScope = new RightClickScopeViewModel(panel, setters, EffectModifier, selection, palettes, ColorPickerState, history, PresetableEffect);
+            RightClickSound = new RightClickSoundViewModel(panel, setters, Editor.ProgramInfo, EffectModifier, selection, palettes, ColorPickerState, history, PresetableEffect);
+            RightClickTarget = new RightClickTargetViewModel(panel, setters, EffectModifier, selection, palettes, ColorPickerState, history, PresetableEffect);
+            RightClickWarp = new RightClickWarpViewModel(panel, setters, EffectModifier, selection, palettes, ColorPickerState, history, PresetableEffect);
+
+            // The selected media carries every cursor and click effect; the click sounds play the mouse click, as the editor
+            // reports a sound effect with its sound.
+            panel.Effects.AddRange(new[]
+            {
+                EffectCollections.CursorHighlightDef, EffectCollections.CursorMagnifyDef, EffectCollections.CursorSpotlightDef,
+                EffectCollections.LeftClickRingsDef, EffectCollections.LeftClickRippleDef, EffectCollections.LeftClickScopeDef,
+                EffectCollections.LeftClickSoundDef, EffectCollections.LeftClickTargetDef, EffectCollections.LeftClickWarpDef,
+                EffectCollections.RightClickRingsDef, EffectCollections.RightClickRippleDef, EffectCollections.RightClickScopeDef,
+                EffectCollections.RightClickSoundDef, EffectCollections.RightClickTargetDef, EffectCollections.RightClickWarpDef
+            });
+            selection.UpdateEffectSelectionProperties(new EffectSelectionArgs { EffectsOnSelectedMedia = panel.Effects.ToDictionary(e => e, e => 1) });
+            LeftClickSound.FileName = RightClickSound.FileName = new ClickSound(ClickSoundType.MouseClick).FileName;
+        }
+
+        partial void UpdateCursorEffects(UpdateUIEventArgs args)
+        {
+            var panel = Editor.PropertiesPanel;
+            var revertable = panel.Values.Keys.ToList();
+            double EaseIn(EffectDef effect) => panel.EaseIn.TryGetValue(effect.ModelName, out var seconds) ? seconds : 0;
+            double EaseOut(EffectDef effect) => panel.EaseOut.TryGetValue(effect.ModelName, out var seconds) ? seconds : 0;
+            var ease = new EaseInOutEventArgs
+            {
+                CursorHighlightEaseIn = EaseIn(EffectCollections.CursorHighlightDef), CursorHighlightEaseOut = EaseOut(EffectCollections.CursorHighlightDef),
+                CursorMagnifyEaseIn = EaseIn(EffectCollections.CursorMagnifyDef), CursorMagnifyEaseOut = EaseOut(EffectCollections.CursorMagnifyDef),
+                CursorSpotlightEaseIn = EaseIn(EffectCollections.CursorSpotlightDef), CursorSpotlightEaseOut = EaseOut(EffectCollections.CursorSpotlightDef)
+            };
+            CursorHighlight.UpdateEaseInOutProperties(ease);
+            CursorMagnify.UpdateEaseInOutProperties(ease);
+            CursorSpotlight.UpdateEaseInOutProperties(ease);
+            CursorHighlight.UpdateRevertableProperties(revertable);
+            CursorMagnify.UpdateRevertableProperties(revertable);
+            CursorSpotlight.UpdateRevertableProperties(revertable);
+            LeftClickRings.UpdateRevertableProperties(revertable);
+            LeftClickRipple.UpdateRevertableProperties(revertable);
+            LeftClickScope.UpdateRevertableProperties(revertable);
+            LeftClickSound.UpdateRevertableProperties(revertable);
+            LeftClickTarget.UpdateRevertableProperties(revertable);
+            LeftClickWarp.UpdateRevertableProperties(revertable);
+            RightClickRings.UpdateRevertableProperties(revertable);
+            RightClickRipple.UpdateRevertableProperties(revertable);
+            RightClickScope.UpdateRevertableProperties(revertable);
+            RightClickSound.UpdateRevertableProperties(revertable);
+            RightClickTarget.UpdateRevertableProperties(revertable);
+            RightClickWarp.UpdateRevertableProperties(revertable);
+            foreach (var bypassable in new[] { CursorHighlight.BypassableEffectViewModel, CursorMagnify.BypassableEffectViewModel, CursorSpotlight.BypassableEffectViewModel,
+                                               LeftClickRings.BypassableEffectViewModel, LeftClickRipple.BypassableEffectViewModel, LeftClickScope.BypassableEffectViewModel,
+                                               LeftClickSound.BypassableEffectViewModel, LeftClickTarget.BypassableEffectViewModel, LeftClickWarp.BypassableEffectViewModel,
+                                               RightClickRings.BypassableEffectViewModel, RightClickRipple.BypassableEffectViewModel, RightClickScope.BypassableEffectViewModel,
+                                               RightClickSound.BypassableEffectViewModel, RightClickTarget.BypassableEffectViewModel, RightClickWarp.BypassableEffectViewModel })
+            {
+                bypassable.UpdateIsBypassed();
+            }
+        }
+
+        partial void AddCursorEffectViews(Panel views)
+        {
+            views.Resources.MergedDictionaries.Add(new ResourceDictionary
+            {
+                Source = new Uri("pack://application:,,,/WPFPropertiesPanel;component/Effects/CursorEffectTemplates.xaml")
+            });
+            foreach (var effectType in new[] { EffectType.CursorHighlight, EffectType.CursorMagnify, EffectType.CursorSpotlight,
+                                               EffectType.LeftClickRings, EffectType.LeftClickRipple, EffectType.LeftClickScope,
+                                               EffectType.LeftClickSound, EffectType.LeftClickTarget, EffectType.LeftClickWarp,
+                                               EffectType.RightClickRings, EffectType.RightClickRipple, EffectType.RightClickScope,
+                                               EffectType.RightClickSound, EffectType.RightClickTarget, EffectType.RightClickWarp })
+            {
+                var view = new ContentControl { Content = effectType };
+                view.SetResourceReference(ContentControl.ContentTemplateSelectorProperty, "CursorEffectTemplateSelector");
+                views.Children.Add(view);
+            }
+        }
+    }
+}
