@@ -171,7 +171,7 @@ namespace WPFPropertiesPanel.CursorPath
         /// <returns>An enumerable list of cursor ids and bitmaps</returns>
         /// <remarks>Avoiding model bindings directly in the cursor dictionaries in this class as 
         /// these dictionaries can be modified from another thread later on.</remarks>
-        public IList<(string cursorTypeId, BitmapSource? bitmap)> GetAllImages(CursorImagePackType imagePackType)
+        public IList<(string name, BitmapSource? cursorImage)> GetAllImages(CursorImagePackType imagePackType)
             => DictionaryForImagePackType(imagePackType)!.Select(item => (item.Key, item.Value)).ToList(); 
 
         /// <summary>

@@ -21,6 +21,14 @@ namespace WPFPropertiesPanel.CursorPath
         {
             switch (Type)
             {
+                case CursorPathInterpolaterType.Bezier:
+                    return Resources.IDS_Cursor_Path_Interpolater_Type_Bezier;
+                case CursorPathInterpolaterType.Adaptive:
+                    return Resources.IDS_Cursor_Path_Interpolater_Type_Adaptive;
+                case CursorPathInterpolaterType.Minimal:
+                    return Resources.IDS_Cursor_Path_Interpolater_Type_Minimal;
+                case CursorPathInterpolaterType.Averaged:
+                    return Resources.IDS_Cursor_Path_Interpolater_Type_Averaged;
                 case CursorPathInterpolaterType.EaseBoth:
                     return Resources.IDS_Cursor_Path_Interpolater_Type_EaseBoth;
                 case CursorPathInterpolaterType.EaseIn:

@@ -387,8 +387,8 @@ namespace WPFPropertiesPanel.CursorPath
         public bool IsFinishEditState => AllowCursorPathEditing && IsAnySelectedMediaInCursorPathEditingMode;
 
         /// <summary>
-        /// These four flags are computed on each read. They only refresh in the view when
-        /// CurrentCursorPathLineType raises them.
+        /// These four flags are computed on each read. They refresh in the view when the
+        /// CurrentCursorPathLineType setter or UpdateUI raises them.
         /// </summary>
         public bool IsLineTypeLinearInLinearOutEnabled => CanChangeAnySelectedKeyframeToLineType(CursorPathLineType.LinearInLinearOut);
         public bool IsLineTypeLinearInCurvedOutEnabled => CanChangeAnySelectedKeyframeToLineType(CursorPathLineType.LinearInCurvedOut);
@@ -464,6 +464,10 @@ namespace WPFPropertiesPanel.CursorPath
             {
                 _currentCursorPathLineType = args.CursorPathLineType;
                 RaisePropertyChanged(nameof(CurrentCursorPathLineType));
+                RaisePropertyChanged(nameof(IsLineTypeLinearInLinearOutEnabled));
+                RaisePropertyChanged(nameof(IsLineTypeLinearInCurvedOutEnabled));
+                RaisePropertyChanged(nameof(IsLineTypeCurvedInLinearOutEnabled));
+                RaisePropertyChanged(nameof(IsLineTypeCurvedInCurvedOutEnabled));
 
                 _currentCursorPathInterpolaterType = args.CursorPathInterpolaterType;
                 RaisePropertyChanged(nameof(CurrentCursorPathInterpolaterType));

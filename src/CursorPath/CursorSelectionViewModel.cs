@@ -228,6 +228,7 @@ namespace WPFPropertiesPanel.CursorPath
                 // Packs and images are rebuilt only when the media selection changed.
                 RefreshCustomAndRecordedCursors();
             }
+            UpdateCursorImageProperties();
         }
 
         public void SelectionChanges()

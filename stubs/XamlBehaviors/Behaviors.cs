@@ -1,14 +1,17 @@
 // Stand-in for Microsoft.Xaml.Behaviors.Wpf and System.Windows.Interactivity (not served here): a behavior attaches to
-// one element and is attached from XAML through Interaction.Behaviors.
-using System.Collections.ObjectModel;
+// one element and is attached from XAML through Interaction.Behaviors. Behaviors are freezables held in a freezable
+// collection, so bindings on them see the element's data context.
+using System;
+using System.Collections.Specialized;
 using System.Windows;
 using System.Windows.Markup;
+using System.Windows.Media.Animation;
 
 [assembly: XmlnsDefinition("http://schemas.microsoft.com/xaml/behaviors", "Microsoft.Xaml.Behaviors")]
 
 namespace Microsoft.Xaml.Behaviors
 {
-    public abstract class Behavior : DependencyObject
+    public abstract class Behavior : Animatable
     {
         public DependencyObject AssociatedObject { get; private set; }
 
@@ -31,6 +34,8 @@ namespace Microsoft.Xaml.Behaviors
         protected virtual void OnDetaching()
         {
         }
+
+        protected override Freezable CreateInstanceCore() => (Freezable)Activator.CreateInstance(GetType());
     }
 
     public abstract class Behavior<T> : Behavior where T : DependencyObject
@@ -39,26 +44,41 @@ namespace Microsoft.Xaml.Behaviors
     }
 
     /// <summary>The behaviors of an element: each is attached when added and detached when removed.</summary>
-    public class BehaviorCollection : Collection<Behavior>
+    public class BehaviorCollection : FreezableCollection<Behavior>
     {
-        private readonly DependencyObject _owner;
+        private DependencyObject _owner;
 
-        public BehaviorCollection(DependencyObject owner)
+        public BehaviorCollection()
+        {
+            ((INotifyCollectionChanged)this).CollectionChanged += OnCollectionChanged;
+        }
+
+        internal void Attach(DependencyObject owner)
         {
             _owner = owner;
+            foreach (var behavior in this)
+            {
+                behavior.Attach(owner);
+            }
         }
 
-        protected override void InsertItem(int index, Behavior item)
+        private void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            base.InsertItem(index, item);
-            item.Attach(_owner);
+            foreach (Behavior behavior in e.OldItems ?? Array.Empty<Behavior>())
+            {
+                behavior.Detach();
+            }
+            if (_owner == null)
+            {
+                return;
+            }
+            foreach (Behavior behavior in e.NewItems ?? Array.Empty<Behavior>())
+            {
+                behavior.Attach(_owner);
+            }
         }
 
-        protected override void RemoveItem(int index)
-        {
-            this[index].Detach();
-            base.RemoveItem(index);
-        }
+        protected override Freezable CreateInstanceCore() => new BehaviorCollection();
     }
 
     public static class Interaction
@@ -71,8 +91,9 @@ namespace Microsoft.Xaml.Behaviors
             var behaviors = (BehaviorCollection)obj.GetValue(BehaviorsProperty);
             if (behaviors == null)
             {
-                behaviors = new BehaviorCollection(obj);
+                behaviors = new BehaviorCollection();
                 obj.SetValue(BehaviorsProperty, behaviors);
+                behaviors.Attach(obj);
             }
             return behaviors;
         }

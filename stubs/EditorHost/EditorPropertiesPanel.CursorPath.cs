@@ -1,0 +1,14 @@
+// Plain stand-in of the editor's IPropertiesPanel: the cursor tab's part.
+using InteropDependencies.PropertiesPanel;
+
+namespace EditorHost
+{
+    public partial class EditorPropertiesPanel
+    {
+        public void ChangeDoublePropertyValue(PropertyType property, double value, PropertySetter propertySetter) =>
+            SetValue(property, value, propertySetter);
+
+        /// <summary>Sends the panel an UpdateUI that says what changed, as on a new selection.</summary>
+        public void RaiseUpdateUI(UpdateUIEventArgs args) => UpdateUI?.Invoke(this, args);
+    }
+}

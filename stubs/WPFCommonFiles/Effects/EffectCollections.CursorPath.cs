@@ -1,0 +1,10 @@
+// Stand-in for the maker's WPFCommonFiles.Effects.EffectCollections: cursor smoothing.
+using InteropDependencies.Effects;
+
+namespace WPFCommonFiles.Effects
+{
+    public static partial class EffectCollections
+    {
+        public static EffectDef CursorSmoothingDef { get; } = new EffectDef { ModelName = "CursorSmoothing", Category = Cursor };
+    }
+}
