@@ -41,7 +41,7 @@ namespace EditorHost
                 Values.Remove(property);
             }
             LastPropertySetter = propertySetter;
-            ForceUIUpdate();
+            RefreshPanel();
         }
 
         public void RevertPropertyValue(PropertyType property, PropertySetter propertySetter) =>
@@ -88,7 +88,16 @@ namespace EditorHost
                 Values[property] = value;
             }
             LastPropertySetter = propertySetter;
-            ForceUIUpdate();
+            RefreshPanel();
+        }
+
+        /// <summary>After a change the panel made, the editor sends it its state again (not while it is sending it).</summary>
+        private void RefreshPanel()
+        {
+            if (!UIUpdating)
+            {
+                ForceUIUpdate();
+            }
         }
 
         public void ChangeEffectEaseIn(string effectModelName, double seconds) => EaseIn[effectModelName] = seconds;
