@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using InteropDependencies;
 using InteropDependencies.QuickProperties;
+using WPFCommonFiles.DataTypes;
 
 namespace WPFPropertiesPanel.QuickProperties
 {

@@ -91,7 +91,7 @@ namespace WPFPropertiesPanel.QuickProperties
             SetRemixShapeFromString(shape);
         }
 
-        public Color FillColor { get { return _fillColor; } }
+        public Color FillColor { get { return _fillColor; } private set { SetProperty(ref _fillColor, value); } }
 
         public bool HasFill
         {
@@ -111,7 +111,7 @@ namespace WPFPropertiesPanel.QuickProperties
             }
         }
 
-        public Color OutlineColor { get { return _outlineColor; } }
+        public Color OutlineColor { get { return _outlineColor; } private set { SetProperty(ref _outlineColor, value); } }
 
         public override void CopyProperties(BaseQuickPropertyViewModel vm)
         {

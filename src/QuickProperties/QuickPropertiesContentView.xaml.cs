@@ -5,7 +5,6 @@ namespace WPFPropertiesPanel.QuickProperties
     using System.Windows.Controls;
 
     using WPFCommonFiles.ViewModel;
-    using WPFPropertiesPanel.Automation.Peers;
 
     public partial class QuickPropertiesContentView : ScrollViewer
     {

@@ -4,7 +4,6 @@ namespace WPFPropertiesPanel.QuickProperties
     using InteropDependencies.QuickProperties;
     using InteropDependencies.Text;
     using Prism.Commands;
-    using SharedManagedTypes.Controllers;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
     using System.Diagnostics;
@@ -13,13 +12,11 @@ namespace WPFPropertiesPanel.QuickProperties
     using System.Runtime.CompilerServices;
     using System.Windows.Input;
     using System.Windows.Media;
-    using WPFCommonControls.Helpers;
     using Theming;
     using WPFCommonFiles.Analytics;
     using WPFCommonFiles.Fonts;
     using WPFCommonFiles.Interfaces;
     using WPFCommonFiles.ViewModel;
-    using WPFCommonControls.ViewModels;
     using WPFCommonViewModel.Command;
     using WPFCommonViewModel.ViewModel;
     using WPFElementsRes.Properties;
@@ -168,6 +165,7 @@ namespace WPFPropertiesPanel.QuickProperties
         public string Text
         {
             get { return _text; }
+            private set { SetProperty(ref _text, value); }
         }
 
         /// <summary>
@@ -180,6 +178,7 @@ namespace WPFPropertiesPanel.QuickProperties
             {
                 return AvailableFontFamilyMenuItems.FirstOrDefault(f => f.StringVal == _fontName);
             }
+            private set { SetProperty(ref _fontName, value?.StringVal); }
         }
         /// <summary>
         /// Clear then refill keeps the same ObservableCollection instance, so existing bindings see
@@ -201,6 +200,7 @@ namespace WPFPropertiesPanel.QuickProperties
         public Color TextSelectionColor
         {
             get { return _textColor; }
+            private set { SetProperty(ref _textColor, value); }
         }
 
         /// <summary>
@@ -222,32 +222,38 @@ namespace WPFPropertiesPanel.QuickProperties
             {
                 return GetFontStyleComboBoxItemFromFontStyle(_fontStyle);
             }
+            private set { SetProperty(ref _fontStyle, value.textFontStyle); }
         }
 
         public int FontSize
         {
             get { return _fontSize; }
+            private set { SetProperty(ref _fontSize, value); }
         }
 
         public bool TextSelectionUnderline
         {
             get { return _textSelectionUnderline; }
+            private set { SetProperty(ref _textSelectionUnderline, value); }
         }
 
         public bool TextSelectionStrikethrough
         {
             get { return _textSelectionStrikethrough; }
+            private set { SetProperty(ref _textSelectionStrikethrough, value); }
 
         }
 
         public FontHorizontalAlignment TextSelectionHAlign
         {
             get { return _textSelectionHAlign; }
+            private set { SetProperty(ref _textSelectionHAlign, value); }
         }
 
         public FontVerticalAlignment TextSelectionVAlign
         {
             get { return _textSelectionVAlign; }
+            private set { SetProperty(ref _textSelectionVAlign, value); }
         }
 
         /// <summary>

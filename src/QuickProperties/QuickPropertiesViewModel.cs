@@ -1,6 +1,5 @@
 namespace WPFPropertiesPanel.QuickProperties
 {
-    using Annotations;
     using InteropDependencies.Thumbnail;
     using Prism.Commands;
     using System.Collections.ObjectModel;

@@ -1,8 +1,5 @@
 namespace WPFPropertiesPanel.QuickProperties
 {
-    using WPFElementsRes.ViewModel;
-    using WPFSharedFiles.UserControl;
-
     public partial class QuickPropertiesVisualControl
     {
         /// <summary>

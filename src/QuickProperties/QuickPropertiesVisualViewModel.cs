@@ -5,8 +5,6 @@ namespace WPFPropertiesPanel.QuickProperties
     using InteropDependencies.QuickProperties;
     using InteropDependencies.Thumbnail;
     using Prism.Commands;
-    using SharedManagedTypes.Controllers;
-    using SharedManagedTypes.Enums;
     using SharedManagedTypes.SupportedFileExtensions;
     using System.Diagnostics;
     using System.Linq;

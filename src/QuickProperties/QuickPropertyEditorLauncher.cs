@@ -1,6 +1,5 @@
 using InteropDependencies.ExternalWebAccess;
 using InteropDependencies.QuickProperties;
-using InteropDependencies.ValueObject;
 using System;
 using WPFCommonFiles.Interfaces;
 using WPFSharedFiles;

@@ -7,6 +7,7 @@ using InteropDependencies;
 using InteropDependencies.AssetLibrary;
 using InteropDependencies.PropertiesPanel;
 using InteropDependencies.QuickProperties;
+using WPFCommonFiles.DataTypes;
 using WPFCommonControls.ExtensionMethods;
 using WPFSharedFiles.Dialogs;
 using WPFCommonViewModel.Command;

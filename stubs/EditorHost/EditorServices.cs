@@ -22,7 +22,7 @@ namespace EditorHost
     }
 
     /// <summary>Counts usage events on this machine; sends nothing anywhere.</summary>
-    public class EditorAnalytics : IProjectAnalyticsEventTracker
+    public partial class EditorAnalytics : IProjectAnalyticsEventTracker
     {
         public int NewPresetCount { get; private set; }
 

@@ -1,14 +1,18 @@
 // Stand-in for Microsoft.Xaml.Behaviors.Wpf and System.Windows.Interactivity (not served here): a behavior attaches to
-// one element and is attached from XAML through Interaction.Behaviors.
-using System.Collections.ObjectModel;
+// one element and is attached from XAML through Interaction.Behaviors. Behaviors and their collection are freezables
+// (never frozen), so that bindings on a behavior see the element's DataContext and ancestors.
+using System;
+using System.Collections.Specialized;
+using System.Linq;
 using System.Windows;
 using System.Windows.Markup;
+using System.Windows.Media.Animation;
 
 [assembly: XmlnsDefinition("http://schemas.microsoft.com/xaml/behaviors", "Microsoft.Xaml.Behaviors")]
 
 namespace Microsoft.Xaml.Behaviors
 {
-    public abstract class Behavior : DependencyObject
+    public abstract class Behavior : Animatable
     {
         public DependencyObject AssociatedObject { get; private set; }
 
@@ -31,6 +35,10 @@ namespace Microsoft.Xaml.Behaviors
         protected virtual void OnDetaching()
         {
         }
+
+        protected override Freezable CreateInstanceCore() => (Freezable)Activator.CreateInstance(GetType());
+
+        protected override bool FreezeCore(bool isChecking) => false;
     }
 
     public abstract class Behavior<T> : Behavior where T : DependencyObject
@@ -39,26 +47,35 @@ namespace Microsoft.Xaml.Behaviors
     }
 
     /// <summary>The behaviors of an element: each is attached when added and detached when removed.</summary>
-    public class BehaviorCollection : Collection<Behavior>
+    public class BehaviorCollection : FreezableCollection<Behavior>
     {
         private readonly DependencyObject _owner;
+
+        public BehaviorCollection()
+        {
+        }
 
         public BehaviorCollection(DependencyObject owner)
         {
             _owner = owner;
+            ((INotifyCollectionChanged)this).CollectionChanged += OnCollectionChanged;
         }
 
-        protected override void InsertItem(int index, Behavior item)
+        private void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            base.InsertItem(index, item);
-            item.Attach(_owner);
+            foreach (var item in e.OldItems?.Cast<Behavior>() ?? Enumerable.Empty<Behavior>())
+            {
+                item.Detach();
+            }
+            foreach (var item in e.NewItems?.Cast<Behavior>() ?? Enumerable.Empty<Behavior>())
+            {
+                item.Attach(_owner);
+            }
         }
 
-        protected override void RemoveItem(int index)
-        {
-            this[index].Detach();
-            base.RemoveItem(index);
-        }
+        protected override Freezable CreateInstanceCore() => new BehaviorCollection();
+
+        protected override bool FreezeCore(bool isChecking) => false;
     }
 
     public static class Interaction

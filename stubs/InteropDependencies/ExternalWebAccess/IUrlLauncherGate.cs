@@ -3,7 +3,8 @@ namespace InteropDependencies.ExternalWebAccess
 {
     public enum HelpTopics
     {
-        AudiateIntegrationMore
+        AudiateIntegrationMore,
+        QUICK_PROPERTIES
     }
 
     public partial interface IUrlLauncherGate

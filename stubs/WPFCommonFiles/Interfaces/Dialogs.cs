@@ -13,7 +13,7 @@ namespace WPFCommonFiles.Interfaces
         Window Window { get; }
     }
 
-    public interface IReusableDialogWrapper
+    public partial interface IReusableDialogWrapper
     {
         string ShowModal(Window owner, string title, string label, IEnumerable<ValidationRule> validationRules, int maxLength, string initialText);
     }
@@ -23,7 +23,7 @@ namespace WPFCommonFiles.Interfaces
         public Window Window => Application.Current?.MainWindow;
     }
 
-    public class ReusableDialogWrapper : IReusableDialogWrapper
+    public partial class ReusableDialogWrapper : IReusableDialogWrapper
     {
         /// <summary>Returns the text typed, or null when the dialog is cancelled; OK stays disabled while a rule fails.</summary>
         public string ShowModal(Window owner, string title, string label, IEnumerable<ValidationRule> validationRules, int maxLength, string initialText)

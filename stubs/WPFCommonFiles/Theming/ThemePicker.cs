@@ -9,6 +9,7 @@ namespace Theming.PickerControl
     public interface IThemePickerFactory
     {
         IThemePickerViewModel CreateCalloutThemePicker();
+        IThemePickerViewModel CreateQuickPropertiesThemePicker();
     }
 
     public class ThemePickerViewModel : IThemePickerViewModel
@@ -18,5 +19,6 @@ namespace Theming.PickerControl
     public class ThemePickerFactory : IThemePickerFactory
     {
         public IThemePickerViewModel CreateCalloutThemePicker() => new ThemePickerViewModel();
+        public IThemePickerViewModel CreateQuickPropertiesThemePicker() => new ThemePickerViewModel();
     }
 }
