@@ -1,8 +1,9 @@
 // Stand-in for Microsoft.Xaml.Behaviors.Wpf and System.Windows.Interactivity (not served here): a behavior attaches to
-// one element and is attached from XAML through Interaction.Behaviors. Behaviors are freezables held in a freezable
-// collection, so bindings on them see the element's data context.
+// one element and is attached from XAML through Interaction.Behaviors. Behaviors and their collection are freezables
+// (never frozen), so that bindings on a behavior see the element's DataContext and ancestors.
 using System;
 using System.Collections.Specialized;
+using System.Linq;
 using System.Windows;
 using System.Windows.Markup;
 using System.Windows.Media.Animation;
@@ -36,6 +37,8 @@ namespace Microsoft.Xaml.Behaviors
         }
 
         protected override Freezable CreateInstanceCore() => (Freezable)Activator.CreateInstance(GetType());
+
+        protected override bool FreezeCore(bool isChecking) => false;
     }
 
     public abstract class Behavior<T> : Behavior where T : DependencyObject
@@ -46,39 +49,33 @@ namespace Microsoft.Xaml.Behaviors
     /// <summary>The behaviors of an element: each is attached when added and detached when removed.</summary>
     public class BehaviorCollection : FreezableCollection<Behavior>
     {
-        private DependencyObject _owner;
+        private readonly DependencyObject _owner;
 
         public BehaviorCollection()
         {
-            ((INotifyCollectionChanged)this).CollectionChanged += OnCollectionChanged;
         }
 
-        internal void Attach(DependencyObject owner)
+        public BehaviorCollection(DependencyObject owner)
         {
             _owner = owner;
-            foreach (var behavior in this)
-            {
-                behavior.Attach(owner);
-            }
+            ((INotifyCollectionChanged)this).CollectionChanged += OnCollectionChanged;
         }
 
         private void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            foreach (Behavior behavior in e.OldItems ?? Array.Empty<Behavior>())
+            foreach (var item in e.OldItems?.Cast<Behavior>() ?? Enumerable.Empty<Behavior>())
             {
-                behavior.Detach();
+                item.Detach();
             }
-            if (_owner == null)
+            foreach (var item in e.NewItems?.Cast<Behavior>() ?? Enumerable.Empty<Behavior>())
             {
-                return;
-            }
-            foreach (Behavior behavior in e.NewItems ?? Array.Empty<Behavior>())
-            {
-                behavior.Attach(_owner);
+                item.Attach(_owner);
             }
         }
 
         protected override Freezable CreateInstanceCore() => new BehaviorCollection();
+
+        protected override bool FreezeCore(bool isChecking) => false;
     }
 
     public static class Interaction
@@ -91,9 +88,8 @@ namespace Microsoft.Xaml.Behaviors
             var behaviors = (BehaviorCollection)obj.GetValue(BehaviorsProperty);
             if (behaviors == null)
             {
-                behaviors = new BehaviorCollection();
+                behaviors = new BehaviorCollection(obj);
                 obj.SetValue(BehaviorsProperty, behaviors);
-                behaviors.Attach(obj);
             }
             return behaviors;
         }
