@@ -57,57 +57,14 @@ namespace WPFPropertiesPanel.Example
             Transitions = new TransitionsViewModel(panel, TimelineSelectionState, Editor.Transitions, Editor.HistoryFreezer, ColorPickerState,
                                                    ThemeColorPaletteFactory);
             Transitions.ShowUseTrimmedContentCheckBox = true;
-            // The editor hands the panel the state of the selection it starts with.
-            UpdateAudio(new UpdateUIEventArgs());
-        }
-
-        partial void UpdateAudio(UpdateUIEventArgs args)
-        {
-            var panel = Editor.PropertiesPanel;
-            var audioArgs = panel.GetAudioArgs();
-            audioArgs.SingleSelectedMediaHasAudiateMetadata = Editor.AudiateGate.SingleMediaSelectedHasMetadata();
-            AudioProperties.UpdateAudioProperties(audioArgs);
-
-            var revertable = panel.Values.Keys.ToList();
-            AudioCompression.Ratio = Convert.ToInt32(panel.GetValue(PropertyType.CompressionRatio));
-            AudioCompression.Threshold = Convert.ToInt32(panel.GetValue(PropertyType.CompressionThreshold));
-            AudioCompression.Gain = Convert.ToInt32(panel.GetValue(PropertyType.CompressionGain));
-            AudioCompression.UpdateVariationPreset();
-            AudioCompression.UpdateRevertableProperties(revertable);
-            NoiseRemoval.Sensitivity = (double)panel.GetValue(PropertyType.NoiseRemovalSensitivity);
-            NoiseRemoval.Amount = (double)panel.GetValue(PropertyType.NoiseRemovalAmount);
-            NoiseRemoval.UpdateNoiseTrainingType((string)panel.GetValue(PropertyType.NoiseRemovalTrainingType));
-            NoiseRemoval.UpdateRevertableProperties(revertable);
-            AudioEmphasize.EmphasizeAmount = (double)panel.GetValue(PropertyType.EmphasizeAmount);
-            AudioEmphasize.RampInTime = (double)panel.GetValue(PropertyType.EmphasizeRampInTime);
-            AudioEmphasize.RampOutTime = (double)panel.GetValue(PropertyType.EmphasizeRampOutTime);
-            AudioEmphasize.CurrentRampValue = (int)panel.GetValue(PropertyType.EmphasizeRampPosition);
-            AudioEmphasize.UpdateRevertableProperties(revertable);
-            foreach (var bypassable in new[] { AudioCompression.BypassableEffectViewModel, NoiseRemoval.BypassableEffectViewModel,
-                                               AudioEmphasize.BypassableEffectViewModel })
-            {
-                bypassable.UpdateIsBypassed();
-            }
-
-            TimelineSelectionState.TransitionName = panel.TransitionName;
-            Transitions.IsBypassed = panel.TransitionBypassed;
-            Transitions.IsReversed = panel.TransitionReversed;
-            Transitions.UseTrimmedContent = panel.TransitionUseTrimmedContent;
-            Transitions.UpdateTransitionAttributes(panel.TransitionAttributes);
         }
 
         partial void AddAudioViews(Panel views)
         {
             views.Children.Add(new ContentControl { Content = AudioProperties });
-            // The audio effects AudioEffectTemplateSelector names are shown through it; emphasize through its template.
-            foreach (var effectType in new[] { EffectType.VolumeLeveling, EffectType.NoiseRemoval })
-            {
-                var view = new ContentControl { Content = effectType };
-                view.SetResourceReference(ContentControl.ContentTemplateSelectorProperty, "AudioEffectTemplateSelector");
-                views.Children.Add(view);
-            }
+            // The audio effects AudioEffectTemplateSelector names are shown through it by the audio tab; emphasize through its
+            // template. The transitions show when a transition is selected.
             views.Children.Add(new ContentControl { Content = AudioEmphasize });
-            views.Children.Add(new ContentControl { Content = Transitions });
         }
     }
 }

@@ -23,37 +23,11 @@ namespace WPFPropertiesPanel.Example
                                                TimelineSelectionState, PresetableEffect);
             EditAllAnimationsToggle = new EditAllAnimationsToggle(Editor.EditAllAnimations, new ReusableDialogDisplayer());
 
-            // The selection: two media with a behavior of one model (one of them a text that can animate per character,
-            // word or line) and a text with another behavior.
+            // The selected clip's behaviors: two media with a behavior of one model (one of them a text that can animate per
+            // character, word or line) and a text with another behavior.
             panel.AddBehavior(1, "sliding", true);
             panel.AddBehavior(2, "sliding", false);
             panel.AddBehavior(3, "popUp", true);
-            ShowEditorBehaviors();
-        }
-
-        partial void UpdateBehaviors(UpdateUIEventArgs args) => ShowEditorBehaviors();
-
-        /// <summary>Hands the editor's behaviors to the panel: the selection's count of each model, the sections and their values.</summary>
-        private void ShowEditorBehaviors()
-        {
-            var behaviors = Editor.PropertiesPanel.GetBehaviorPropertyArgs();
-            TimelineSelectionState.UpdateBehaviorSelectionProperties(new EffectSelectionArgs
-            {
-                BehaviorsSelected = behaviors.GroupBy(b => b.BehaviorDef.ModelName).ToDictionary(g => g.First().BehaviorDef, g => g.Count())
-            });
-            Behaviors.PopulateBehaviorSections(behaviors);
-            Behaviors.UpdateBehaviorProperties(behaviors);
-        }
-
-        partial void AddBehaviorViews(Panel views)
-        {
-            views.Resources.MergedDictionaries.Add(new ResourceDictionary
-            {
-                Source = new Uri("pack://application:,,,/WPFPropertiesPanel;component/ViewModel/Behaviors/BehaviorTemplates.xaml")
-            });
-            var view = new ContentControl { Content = Behaviors };
-            view.SetBinding(UIElement.VisibilityProperty, new Binding("TimelineSelectionState.ShowBehaviorsPanel") { Converter = new BooleanToVisibilityConverter() });
-            views.Children.Add(view);
         }
     }
 }

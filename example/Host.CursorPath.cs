@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
+using EditorHost;
 using FeatureSwitching;
 using InteropDependencies.PropertiesPanel;
 using SharedManagedTypes.SupportedFileExtensions;
@@ -52,21 +53,11 @@ namespace WPFPropertiesPanel.Example
                                                        CursorReplacement);
         }
 
-        partial void UpdateCursorPath(UpdateUIEventArgs args)
-        {
-            CursorSection.UpdateUI(Editor.Cursor.CreateUpdateUIEventArgs(args.MediaSelectionChanged));
-        }
-
-        /// <summary>Selects the recording: a media with a recorded cursor path of five points and two recorded cursors.</summary>
-        private void SelectRecording() => Editor.Cursor.SelectMediaWithCursor(5, "Recorded1", "Recorded2");
+        /// <summary>Selects the recording: a video clip with a recorded cursor path of five points and two recorded cursors.</summary>
+        private void SelectRecording() => Editor.Selection.Select(SelectionKind.VideoClip);
 
         partial void AddCursorPathViews(Panel views)
         {
-            views.Resources.MergedDictionaries.Add(new ResourceDictionary
-            {
-                Source = new Uri("pack://application:,,,/WPFPropertiesPanel;component/CursorPath/CursorPathTemplates.xaml")
-            });
-
             // The editor's part: selecting the recording, its cursor path points while the path is edited, and the playhead.
             var path = Editor.Interop.CursorPath;
             var images = Editor.Interop.CursorImages;
@@ -84,9 +75,6 @@ namespace WPFPropertiesPanel.Example
             views.Children.Add(new TextBlock { Text = "Editor: playhead" });
             views.Children.Add(playhead);
             views.Children.Add(new ContentControl { Content = CursorSection });
-
-            // The recording is selected once the window shows, when the cursor images have loaded.
-            views.Loaded += (s, e) => views.Dispatcher.BeginInvoke(new Action(SelectRecording), DispatcherPriority.ApplicationIdle);
         }
     }
 }

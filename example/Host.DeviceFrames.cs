@@ -5,6 +5,7 @@ using InteropDependencies.PropertiesPanel;
 using SharedManagedTypes.IOHelpers;
 using SystemWrapper.IO;
 using SystemWrapper.IO.Compression;
+using WPFCommonFiles.Effects;
 using WPFCommonFiles.Zip;
 using WPFPropertiesPanel.DeviceFrames;
 using WPFPropertiesPanel.PlaceholderMedia;
@@ -37,15 +38,13 @@ namespace WPFPropertiesPanel.Example
             DeviceFrames = new DeviceFramesViewModel(panel, PropertySetterProvider, new DeviceFramePopulator(directory, panel, Editor.ProgramInfo),
                                                      DeviceFrameImporter, new DeviceFrameDialogDisplayer(file));
             DeviceFrames.Initialize();
+            // The selected clip has a device frame, which the visual tab shows through its template selector.
+            panel.Effects.Add(EffectCollections.DeviceFrameDef);
             PlaceholderMedia = new PlaceholderMediaPropertiesViewModel(Editor.PlaceholderMedia);
         }
 
         partial void UpdateDeviceFrames(UpdateUIEventArgs args)
         {
-            var panel = Editor.PropertiesPanel;
-            DeviceFrames.UpdateDeviceFrameRevertableProperties(panel.Values.Keys.ToList());
-            DeviceFrames.SetDeviceFrame(panel.Values.TryGetValue(PropertyType.DeviceFrameType, out var frame) ? (string)frame : null);
-            DeviceFrames.BypassableEffectViewModel.UpdateIsBypassed();
             PlaceholderMedia.MultipleSelected = TimelineSelectionState.Multiselect;
             PlaceholderMedia.Name = Editor.PlaceholderMedia.Name;
             PlaceholderMedia.Note = Editor.PlaceholderMedia.Note;
@@ -53,7 +52,6 @@ namespace WPFPropertiesPanel.Example
 
         partial void AddDeviceFrameViews(Panel views)
         {
-            views.Children.Add(new DeviceFrameSection { DataContext = DeviceFrames });
             // The editor's import: packages (.zip) are unpacked, frame videos (.mp4) copied.
             var import = new Button { Content = "Import device frames..." };
             import.Click += (sender, e) =>
@@ -75,7 +73,6 @@ namespace WPFPropertiesPanel.Example
                 }
             };
             views.Children.Add(import);
-            views.Children.Add(new PlaceholderMediaTab { DataContext = PlaceholderMedia });
         }
     }
 }

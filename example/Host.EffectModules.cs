@@ -60,16 +60,6 @@ namespace WPFPropertiesPanel.Example
             DynamicEffects = panel.Effects.OfType<PropertiesEffectDef>().Select(DynamicEffectFactory.Create).ToList();
         }
 
-        partial void UpdateEffectModules(UpdateUIEventArgs args)
-        {
-            var bypassables = new[] { BackgroundRemoval.BypassableEffectViewModel, BlendMode.BypassableEffectViewModel, BlurRegion.BypassableEffectViewModel,
-                                      FreezeRegion.BypassableEffectViewModel, LUT.BypassableEffectViewModel }
-                .Concat(DynamicEffects.Select(d => d.BypassableEffectViewModel));
-            foreach (var bypassable in bypassables)
-            {
-                bypassable.UpdateIsBypassed();
-            }
-        }
 
         /// <summary>The LUT remover's dialog: asks for each of the user's LUT files whether to remove it.</summary>
         private static IEnumerable<LUTFileSource> ConfirmLutRemoval(IReadOnlyList<LUTFileSource> userFiles) =>
@@ -82,10 +72,10 @@ namespace WPFPropertiesPanel.Example
             views.Children.Add(new ContentControl { Content = BlurRegion });
             views.Children.Add(new FreezeRegionView { DataContext = FreezeRegion });
             views.Children.Add(new LUTView { DataContext = LUT });
-            foreach (var dynamicEffect in DynamicEffects)
-            {
-                views.Children.Add(new ContentControl { Content = dynamicEffect });
-            }
+            // The dynamic effects the selection holds.
+            var dynamicEffects = new ItemsControl();
+            dynamicEffects.SetBinding(ItemsControl.ItemsSourceProperty, "VisualEffects.VisibleDynamicEffects");
+            views.Children.Add(dynamicEffects);
         }
     }
 }

@@ -58,71 +58,17 @@ namespace WPFPropertiesPanel.Example
                 EffectCollections.MotionBlurDef, EffectCollections.OutlineEdgesDef, EffectCollections.CornerRoundingDef, EffectCollections.SpotlightDef
             });
             selection.UpdateEffectSelectionProperties(new EffectSelectionArgs { EffectsOnSelectedMedia = panel.Effects.ToDictionary(e => e, e => 1) });
-            panel.Markers.AddRange(new[] { new Marker { Name = "Intro", Time = 0 }, new Marker { Name = "Summary", Time = 300 } });
+            panel.Markers.AddRange(new[] { new Marker { Name = "Intro", Time = 0, Id = new ObjectId(101), Uuid = "marker-intro" },
+                                            new Marker { Name = "Summary", Time = 300, Id = new ObjectId(102), Uuid = "marker-summary" } });
             Hotspot.UpdateMarkerProperties(new MarkersEventArgs { Markers = panel.Markers });
             TimelineLength.TimelineLength = 9000;
             ClipSpeed.ClipSpeedOriginalDuration = 900;
             ClipSpeed.ClipSpeedValue = panel.ClipSpeed;
         }
 
-        partial void UpdateVisualEffects(UpdateUIEventArgs args)
-        {
-            var panel = Editor.PropertiesPanel;
-            var revertable = panel.Values.Keys.ToList();
-            double EaseIn(string effect) => panel.EaseIn.TryGetValue(effect, out var seconds) ? seconds : 0;
-            double EaseOut(string effect) => panel.EaseOut.TryGetValue(effect, out var seconds) ? seconds : 0;
-            var ease = new EaseInOutEventArgs
-            {
-                ColorAdjustmentEaseIn = EaseIn("ColorAdjustment"), ColorAdjustmentEaseOut = EaseOut("ColorAdjustment"),
-                ColorTintEaseIn = EaseIn("Tonal"), ColorTintEaseOut = EaseOut("Tonal"),
-                ColorizeEaseIn = EaseIn("Colorize"), ColorizeEaseOut = EaseOut("Colorize"),
-                DropShadowEaseIn = EaseIn("DropShadow"), DropShadowEaseOut = EaseOut("DropShadow"),
-                DropShadowEaseInRevertable = panel.EaseIn.ContainsKey("DropShadow"), DropShadowEaseOutRevertable = panel.EaseOut.ContainsKey("DropShadow"),
-                GlowEaseIn = EaseIn("Glow"), GlowEaseOut = EaseOut("Glow"),
-                MediaMatteEaseIn = EaseIn("MediaMatte"), MediaMatteEaseOut = EaseOut("MediaMatte"),
-                OutlineEaseIn = EaseIn("Sketch"), OutlineEaseOut = EaseOut("Sketch"),
-                SpotlightEaseIn = EaseIn("Spotlight"), SpotlightEaseOut = EaseOut("Spotlight")
-            };
-            Border.UpdateBorderRevertableProperties(revertable);
-            ChromaKey.UpdateChromaKeyRevertableProperties(revertable);
-            ColorAdjustment.UpdateColorAdjustmentRevertableProperties(revertable);
-            ColorAdjustment.UpdateColorAdjustmentEaseInOutProperties(ease);
-            ColorTint.UpdateColorTintRevertableProperties(revertable);
-            ColorTint.UpdateEaseInOutProperties(ease);
-            Colorize.UpdateColorizeRevertableProperties(revertable);
-            Colorize.UpdateColorizeEaseInOutProperties(ease);
-            DropShadow.UpdateDropShadowRevertableProperties(revertable);
-            DropShadow.UpdateDropShadowEaseInOutProperties(ease);
-            Glow.UpdateGlowRevertableProperties(revertable);
-            Glow.UpdateGlowEaseInOutProperties(ease);
-            MediaMatte.UpdateRevertableProperties(revertable);
-            MediaMatte.UpdateEaseInOutProperties(ease);
-            MotionBlur.UpdateRevertableProperties(revertable);
-            OutlineEdges.UpdateRevertableProperties(revertable);
-            OutlineEdges.UpdateEaseInOutProperties(ease);
-            RoundedCorners.UpdateRoundedCornersRevertableProperties(revertable);
-            Spotlight.UpdateRevertableProperties(revertable);
-            Spotlight.UpdateEaseInOutProperties(ease);
-            Hotspot.UpdateHotspotProperties(panel.Hotspot);
-            foreach (var bypassable in new[] { Border.BypassableEffectViewModel, ChromaKey.BypassableEffectViewModel, ColorAdjustment.BypassableEffectViewModel,
-                                               ColorTint.BypassableEffectViewModel, Colorize.BypassableEffectViewModel, DropShadow.BypassableEffectViewModel,
-                                               Glow.BypassableEffectViewModel, MediaMatte.BypassableEffectViewModel, MotionBlur.BypassableEffectViewModel,
-                                               OutlineEdges.BypassableEffectViewModel, RoundedCorners.BypassableEffectViewModel, Spotlight.BypassableEffectViewModel })
-            {
-                bypassable.UpdateIsBypassed();
-            }
-        }
-
         partial void AddVisualEffectViews(Panel views)
         {
-            // The effects VisualEffectTemplateSelector names are shown through it; the others through their templates.
-            foreach (var effectType in new[] { EffectType.DropShadow, EffectType.Colorize, EffectType.ColorAdjustment, EffectType.Border,
-                                               EffectType.ChromaKey, EffectType.Hotspot })
-            {
-                var view = new ContentControl { Content = effectType };
-                view.SetResourceReference(ContentControl.ContentTemplateSelectorProperty, "VisualEffectTemplateSelector");
-                views.Children.Add(view);
-            }
+            // The effects VisualEffectTemplateSelector names are shown through it by the visual tab; the others through their templates.
             foreach (var effect in new object[] { ClipSpeed, ColorTint, Glow, MediaMatte, MotionBlur, OutlineEdges, RoundedCorners, Spotlight })
             {
                 views.Children.Add(new ContentControl { Content = effect });

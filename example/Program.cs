@@ -11,6 +11,7 @@ using WPFCommonFiles.ViewModel;
 using WPFPropertiesPanel;
 using WPFPropertiesPanel.Effects;
 using WPFPropertiesPanel.Presets;
+using WPFPropertiesPanel.PropertiesPanelUI;
 using WPFPropertiesPanel.SelectionLogic;
 using WPFPropertiesPanel.ViewModel;
 using WPFPropertiesPanel.ViewModel.Annotations;
@@ -37,9 +38,12 @@ namespace WPFPropertiesPanel.Example
         public PropertiesExpander PropertiesExpander { get; } = new PropertiesExpander();
         public HeaderTitleViewModel HeaderTitle { get; } = new HeaderTitleViewModel();
         public TimelineLengthViewModel TimelineLength { get; }
+        /// <summary>The panel's view model: the editor creates it first, then the rest, and hands it the rest.</summary>
+        public PropertiesPanelViewModel Panel { get; }
         public Host()
         {
             var panel = Editor.PropertiesPanel;
+            Panel = new PropertiesPanelViewModel(panel, Editor.ProgramInfo, Editor.UrlLauncher, Editor.Interop);
             TimelineSelectionState = new TimelineSelectionState(CalloutSelectionState, panel, EventAggregator);
             SelectedTabManager = new SelectedTabManager(TimelineSelectionState, AvailableTabsState);
             PropertySetterProvider = new GetPropertySetterProvider(Editor.EditAllAnimations);
@@ -50,7 +54,7 @@ namespace WPFPropertiesPanel.Example
             PresetableAnnotation = new PresetableAnnotationViewModel(panel, TimelineSelectionState, Editor.Analytics);
             TimelineLength = new TimelineLengthViewModel(Editor.ProjectRates);
 
-            ColorPickerState = new ColorPickerStateViewModel();
+            ColorPickerState = Panel;
             ThemeColorPaletteFactory = new ThemeColorPaletteFactory();
             OpenFileDialog = new OpenFileDialogWrapper();
             CreateEffectModules();
@@ -63,28 +67,20 @@ namespace WPFPropertiesPanel.Example
             CreateBehaviors();
             CreateQuiz();
             CreateQuickProperties();
+            JoinPanel();
             Editor.PropertiesPanel.UpdateUI += (sender, args) => OnUpdateUI(args);
         }
 
-        public ColorPickerStateViewModel ColorPickerState { get; }
+        public IColorPickerStateViewModel ColorPickerState { get; }
         public ThemeColorPaletteFactory ThemeColorPaletteFactory { get; }
         public OpenFileDialogWrapper OpenFileDialog { get; }
 
-        /// <summary>Hands the editor's state to the view models, as the panel does on UpdateUI.</summary>
+        /// <summary>After the panel (which hands the editor's state to its sections), the host shows what the editor
+        /// reports outside UpdateUI: the placeholder media and the quick properties.</summary>
         private void OnUpdateUI(UpdateUIEventArgs args)
         {
-            Editor.PropertiesPanel.UIUpdating = true;
-            UpdateEffectModules(args);
-            UpdateVisualEffects(args);
             UpdateDeviceFrames(args);
-            UpdateCursorEffects(args);
-            UpdateCursorPath(args);
-            UpdateAudio(args);
-            UpdateAnnotations(args);
-            UpdateBehaviors(args);
-            UpdateQuiz(args);
             UpdateQuickProperties(args);
-            Editor.PropertiesPanel.UIUpdating = false;
         }
 
         // Each area of the panel creates its view models, adds their views and takes the editor's updates in its own
@@ -99,43 +95,40 @@ namespace WPFPropertiesPanel.Example
         partial void CreateBehaviors();
         partial void CreateQuiz();
         partial void CreateQuickProperties();
+        partial void JoinPanel();
         partial void AddEffectModuleViews(Panel views);
         partial void AddVisualEffectViews(Panel views);
         partial void AddDeviceFrameViews(Panel views);
-        partial void AddCursorEffectViews(Panel views);
         partial void AddCursorPathViews(Panel views);
         partial void AddAudioViews(Panel views);
         partial void AddAnnotationViews(Panel views);
-        partial void AddBehaviorViews(Panel views);
         partial void AddQuizViews(Panel views);
         partial void AddQuickPropertyViews(Panel views);
-        partial void UpdateEffectModules(UpdateUIEventArgs args);
-        partial void UpdateVisualEffects(UpdateUIEventArgs args);
         partial void UpdateDeviceFrames(UpdateUIEventArgs args);
-        partial void UpdateCursorEffects(UpdateUIEventArgs args);
-        partial void UpdateCursorPath(UpdateUIEventArgs args);
-        partial void UpdateAudio(UpdateUIEventArgs args);
-        partial void UpdateAnnotations(UpdateUIEventArgs args);
-        partial void UpdateBehaviors(UpdateUIEventArgs args);
-        partial void UpdateQuiz(UpdateUIEventArgs args);
         partial void UpdateQuickProperties(UpdateUIEventArgs args);
 
+        /// <summary>
+        /// The window: the editor's selection chooser, then the panel: its header, the media tabs with each area's views
+        /// where the tabs and template selectors put them, and the sections of a selection that is no media.
+        /// </summary>
         public Window CreateWindow()
         {
-            var views = new StackPanel();
-            AddEffectModuleViews(views);
-            AddVisualEffectViews(views);
-            AddDeviceFrameViews(views);
-            AddCursorEffectViews(views);
-            AddCursorPathViews(views);
-            AddAudioViews(views);
-            AddAnnotationViews(views);
-            AddBehaviorViews(views);
-            AddQuizViews(views);
-            AddQuickPropertyViews(views);
-            var window = new Window { Title = "Properties", Width = 360, Height = 720, DataContext = this,
-                                      Content = new ScrollViewer { Content = views } };
-            foreach (var templates in new[] { "Effects/EffectModuleTemplates.xaml", "Effects/VisualEffectTemplates.xaml", "PropertiesPanelUI/AudioAndTransitionTemplates.xaml" })
+            var media = new PropertiesPanelMedia { DataContext = Panel };
+            AddEffectModuleViews(Tab(media, "VisualTab"));
+            AddVisualEffectViews(Tab(media, "VisualTab"));
+            AddDeviceFrameViews(Tab(media, "VisualTab"));
+            AddAudioViews(Tab(media, "AudioTab"));
+            AddAnnotationViews(Tab(media, "AnnotationTab"));
+            AddCursorPathViews(Tab(media, "CursorTab"));
+            var quiz = new StackPanel();
+            AddQuizViews(quiz);
+            var quickProperties = new StackPanel();
+            AddQuickPropertyViews(quickProperties);
+            var window = new Window { Title = "Properties", Width = 380, Height = 760, DataContext = this,
+                                      Content = new ScrollViewer { Content = PanelView(media, quiz, quickProperties) } };
+            foreach (var templates in new[] { "Effects/EffectModuleTemplates.xaml", "Effects/VisualEffectTemplates.xaml", "PropertiesPanelUI/AudioAndTransitionTemplates.xaml",
+                                              "Effects/CursorEffectTemplates.xaml", "CursorPath/CursorPathTemplates.xaml", "ViewModel/Annotations/AnnotationTemplates.xaml",
+                                              "ViewModel/Behaviors/BehaviorTemplates.xaml", "PropertiesPanelUI/QuizTemplates.xaml", "PropertiesPanelUI/PanelTemplates.xaml" })
             {
                 window.Resources.MergedDictionaries.Add(new ResourceDictionary
                 {

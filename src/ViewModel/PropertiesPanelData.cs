@@ -1,4 +1,6 @@
 using WPFCommonFiles.DataTypes;
+using WPFPropertiesPanel.ViewModel.AudioEffects;
+using WPFPropertiesPanel.ViewModel.CursorEffects;
 
 namespace WPFPropertiesPanel.ViewModel
 {
@@ -7,7 +9,7 @@ namespace WPFPropertiesPanel.ViewModel
     /// </summary>
     public struct VolumeVariationBoxItem
     {
-        public PropertiesPanelViewModel.VariationPresets enumVal { get; set; }
+        public VariationPresets enumVal { get; set; }
         public string stringVal { get; set; }
     }
 

@@ -6,23 +6,21 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
-using WPFCommonFiles.Commands;
 using WPFCommonFiles.DataTypes;
-using WPFCommonFiles.DeviceFrames;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.ViewModel;
-using WPFCommonViewModel.DeviceFrames;
 using WPFElementsRes.Properties;
-using WPFPropertiesPanel.Interfaces.ViewModel;
-using WPFPropertiesPanel.Tests.Mock.ViewModel;
-using WPFPropertiesPanel.View;
 using System.Windows.Input;
 using ColorTable = System.Collections.Generic.Dictionary<string, System.Windows.Media.Color>;
 using ColorCategories = System.Collections.Generic.Dictionary<string, System.Collections.Generic.Dictionary<string, System.Windows.Media.Color>>;
-using PanelStyleInfo = System.Collections.Generic.Dictionary<string, WPFCommonFiles.DataTypes.StyleTable>;
-using DynamicTypes = System.Collections.Generic.Dictionary<string, System.Pair<WPFCommonFiles.ViewModel.StylePropertyUIData[], System.Collections.Generic.Dictionary<int, WPFCommonFiles.ViewModel.StylePropertyUIData[]>>>;
 using System.Windows.Controls;
 using WPFCommonFiles;
+using InteropDependencies;
+using InteropDependencies.ApplicationInfo;
+using InteropDependencies.ExternalWebAccess;
+using InteropDependencies.PropertiesPanel;
+using InteropDependencies.Thumbnail;
+using WPFPropertiesPanel.ViewModel.Annotations;
 #endregion
 
 namespace WPFPropertiesPanel.ViewModel
@@ -31,7 +29,6 @@ namespace WPFPropertiesPanel.ViewModel
     {
         #region Private properties
         
-        private List<BehaviorSectionViewModel> _BehaviorSections = new List<BehaviorSectionViewModel>();
         private bool _ShowRemixShapeFillColorSwatch = true;
         private bool _ShowRemixShapeBorderColorSwatch = true;
         /// <summary>
@@ -40,26 +37,10 @@ namespace WPFPropertiesPanel.ViewModel
         private bool _manuallySelectingTab = true;
         private MediaTabType _manuallySelectedTab = MediaTabType.None;
         /// <summary>
-        /// Filled and replaced through EffectsSelectedTotal; the constructor calls
-        /// UpdateEffectsSelectedTotal after Clear.
-        /// </summary>
-        private Dictionary<EffectType, int> _effectsSelectedTotal = new Dictionary<EffectType, int>();
-        private Dictionary<EffectType, int> _behaviorsSelectedTotal = new Dictionary<EffectType, int>();
-        /// <summary>
         /// Behavior ids from an earlier selection, kept so a later selection can be compared
         /// against them.
         /// </summary>
         private List<ObjectId> _prevBehaviorIdList = new List<ObjectId>();
-
-        private ObservableCollection<LegacyCalloutStyleComboBoxItem> _AvailableLegacyCalloutStyles = new ObservableCollection<LegacyCalloutStyleComboBoxItem>
-            {
-                // offering none doesn't make sense as legacy callouts are always styled
-                new LegacyCalloutStyleComboBoxItem {Style = LegacyCalloutStyle.Glow, DisplayString = Resources.IDS_Glow},
-                new LegacyCalloutStyleComboBoxItem {Style = LegacyCalloutStyle.Solid, DisplayString = Resources.IDS_Solid},
-                new LegacyCalloutStyleComboBoxItem {Style = LegacyCalloutStyle.Glossy, DisplayString = Resources.IDS_Glossy},
-                new LegacyCalloutStyleComboBoxItem {Style = LegacyCalloutStyle.ThreeDEdge, DisplayString = Resources.IDS_3D_Edge}
-            };
-
 
         /// <summary>
         /// Shape options are grouped by callout category, separately for legacy and remix callouts.
@@ -208,7 +189,6 @@ namespace WPFPropertiesPanel.ViewModel
         /// </summary>
         private double _SketchMotionDrawTimeSliderMax = 5;
 
-        private TransitionKind _TransitionKind = TransitionKind.Custom;
         #endregion
         #region Sound Effect Values
 
@@ -239,10 +219,6 @@ namespace WPFPropertiesPanel.ViewModel
         private int _VolumeLevelingGainHigh = 19;
         private int _VolumeLevelingGainCustom = 9;
 
-        /// <summary>
-        /// This structure holds the values for the volume adjustment variation
-        /// </summary>
-        private ObservableCollection<VolumeVariationBoxItem> _VariationPresetOptions = GenerateVariationPresets();
 
         #endregion
 
@@ -273,10 +249,6 @@ namespace WPFPropertiesPanel.ViewModel
 
         #region LeftClick:PlaySound
 
-        /// <summary>
-        /// This structure holds the values for the 'specific'/tailored Click Sounds
-        /// </summary>
-        private ObservableCollection<ClickSoundBoxItem> _LeftClickSoundOptions = GenerateClickSoundOptions();
         #endregion
 
         #region RightClick:RepeatiRightClick
@@ -296,22 +268,12 @@ namespace WPFPropertiesPanel.ViewModel
 
         #region RightClick:PlaySound
 
-        /// <summary>
-        /// This structure holds the values for the 'specific'/tailored RightClick Sounds
-        /// </summary>
-        private ObservableCollection<ClickSoundBoxItem> _RightClickSoundOptions = GenerateClickSoundOptions();
 
         #endregion
         #endregion
         #region Text-Font
-       /// <summary>
-       /// Built from four static style items, so those statics must already be set before this
-       /// field's initializer runs.
-       /// </summary>
-       private IEnumerable<FontStyleComboxItem> _AvailableFontStyles = new ObservableCollection<FontStyleComboxItem>{_regularStyle,_regularItalicStyle,_boldStyle,_boldItalicStyle};
         
         private int _fontSize=16;
-		private System.Windows.Media.Color _textSelectionColor = System.Windows.Media.Colors.White;
 
 		// Are we showing the compact color swatch?
 		private bool _showTextSelectionColorSwatch = true;
@@ -330,20 +292,17 @@ namespace WPFPropertiesPanel.ViewModel
         /// it has been overwritten.
         /// </summary>
         private double previousDropShadowOffsetCache = 4;
-        private Color _DropShadowColor = Colors.Black;
 
         // Are we showing the compact color swatch?
         private bool _showDropShadowColorSwatch = true;
         #endregion
         #region Colorize
 
-        private Color _ColorizeColor = System.Windows.Media.Colors.Green;
 
         // Are we showing the compact color swatch?
         private bool _showColorizeColorSwatch = true;
         #endregion
         #region Border
-        private Color _BorderColor = System.Windows.Media.Colors.Black;
 
         // Are we showing the compact color swatch?
         private bool _showBorderColorSwatch = true;
@@ -366,10 +325,8 @@ namespace WPFPropertiesPanel.ViewModel
 
         #region Constructor
         /// <summary>
-        /// The constructor's steps depend on each other in this order. The handlers are attached
-        /// before the defaults load, and Clear resets the selection state before the first totals
-        /// are computed from it. The four dictionaries are created first because Clear and the
-        /// update methods read them.
+        /// The handlers are attached first, then Clear resets the selection state. The editor hands
+        /// the panel its sections' view models afterwards (the joins).
         /// </summary>
         public PropertiesPanelViewModel(IPropertiesPanel propertiesPanel, IProgramInfoGate programInfoGate, IUrlLauncherGate urlLauncherGate, IEditorInterop editorGate)
         {
@@ -377,89 +334,15 @@ namespace WPFPropertiesPanel.ViewModel
             _programInfoGate = programInfoGate;
             _urlLauncherGate= urlLauncherGate;
             EditorGate = editorGate;
-
-            // These must be non-null before any reader runs, because EffectSelected and
-            // BehaviorSelected call Count without a null check.
-            EffectsSelected = new Dictionary<EffectType, int>();
-            EffectsOnSelectedMedia = new Dictionary<EffectType, int>();
-            BehaviorsSelected = new Dictionary<EffectType, int>();
-            BehaviorsOnSelectedMedia = new Dictionary<EffectType, int>();
-
-            _DeviceFramePopulator = new DeviceFramePopulator(new SystemWrapper.IO.DirectoryWrap(), _propertiesPanel);
+            _Markers = new ObservableCollection<MarkerItem>();
 
             _propertiesPanel.UpdateUI += new System.EventHandler<UpdateUIEventArgs>(UpdateUIHandler);
             _propertiesPanel.ParameterThumbnailLoaded += new System.EventHandler<ThumbnailLoadedEventArgs>(ParameterThumbnailLoadedHander);
-            PopulateDeviceFrames();
-            GetDefaultPropertiesValues();
-            GenerateTransitonCategoryOptions();
-            // Clear runs after the defaults are loaded, so the starting selection state is reset
-            // on top of settled default values.
             Clear();
-            UpdateEffectsSelectedTotal();
-            UpdateNumberOfUnsupportedEffectsSelected();
         }
         #endregion
 
         #region Local Properties
-        public bool NothingSelected
-        {
-            get
-            {
-                // Derived with no backing field, so every setter feeding it must raise
-                // "NothingSelected" itself; a new selection kind added here also needs that notice
-                // in its setter.
-                return !(MediaSelected || EffectSelected || BehaviorSelected || TransitionSelected || AnyQuizSelected || MarkerSelected);
-            }
-        }
-
-        public bool MediaSelected
-        {
-            get
-            {
-                // Derived only; the four setters named here raise "MediaSelected" and
-                // "NothingSelected" when they change, and a new media kind must do the same.
-                return (AnnotationSelected || UnsupportedMediaSelected || VisualMediaSelected || AudioMediaSelected);
-            }
-        }
-
-        public bool EffectSelected
-        {
-            get
-            {
-                // Counts entries, not the values stored in them, so an entry holding 0 still
-                // counts as selected. Changing the dictionary's contents in place raises no
-                // notice; only assigning a new dictionary updates the panels bound to this.
-                return EffectsSelected.Count > 0;
-            }
-        }
-
-        public bool BehaviorSelected
-        {
-            get
-            {
-                // Same rule as EffectSelected: this is true for any entry at all, and only
-                // assigning a new dictionary tells bound views.
-                return BehaviorsSelected.Count > 0;
-            }
-        }
-
-        public bool ShowEffectsPanel
-        {
-            get
-            {
-                // Behaviors take priority: while any behavior is selected the effects panel hides,
-                // even if effects are selected too, so the two panels never show at once.
-                return EffectSelected && !BehaviorSelected;
-            }
-        }
-        
-        public bool ShowBehaviorsPanel
-        {
-            get
-            {
-                return BehaviorSelected;
-            }
-        }
 
         #region Effect and Behavior Buttons
         private bool _editAllAnimationsButtonsAreVisible = false;
@@ -497,44 +380,6 @@ namespace WPFPropertiesPanel.ViewModel
         }
 
         #region What is selected
-        private bool _annotationSelected;
-        public bool AnnotationSelected
-        {
-            get { return _annotationSelected; }
-            set
-            {
-                if (SetProperty<bool>(ref _annotationSelected, value, "AnnotationSelected"))
-                {
-                    OnPropertyChanged("MediaSelected");
-                    OnPropertyChanged("NothingSelected");
-                }
-            }
-        }
-
-
-        private bool _unsupportedMediaSelected;
-        public bool UnsupportedMediaSelected
-        {
-            get { return _unsupportedMediaSelected; }
-            set
-            {
-                if (SetProperty<bool>(ref _unsupportedMediaSelected, value, "UnsupportedMediaSelected"))
-                {
-                    OnPropertyChanged("MediaSelected");
-                    OnPropertyChanged("NothingSelected");
-                }
-            }
-        }
-        
-        private bool _textOnlyCalloutSelected;
-        public bool TextOnlyCalloutSelected
-        {
-            get { return _textOnlyCalloutSelected; }
-            set
-            {
-                SetProperty<bool>(ref _textOnlyCalloutSelected, value, "TextOnlyCalloutSelected");
-            }
-        }
 
         private bool _hotspotOnlyCalloutSelected;
         public bool HotspotOnlyCalloutSelected
@@ -551,52 +396,6 @@ namespace WPFPropertiesPanel.ViewModel
         #endregion
 
         #region what tabs to show
-        private bool _showTextTab;
-        public bool ShowTextTab
-        {
-            get { return _showTextTab; }
-            set
-            {
-                SetProperty<bool>(ref _showTextTab, value, "ShowTextTab");
-            }
-        }
-
-        /// <summary>
-        /// This is used to programatically show or hide the Annotation tab.
-        /// </summary>
-        private bool _showAnnotationTab;
-        public bool ShowAnnotationTab
-        {
-            get { return _showAnnotationTab; }
-            set
-            {
-                SetProperty<bool>(ref _showAnnotationTab, value, "ShowAnnotationTab");
-            }
-        }
-
-        private bool _showBehaviorsTab;
-        public bool ShowBehaviorsTab
-        {
-            get { return _showBehaviorsTab; }
-            set
-            {
-                // Setting the same value returns before anything runs, so ShowMediaDefaultTab
-                // fires only when the tab actually goes from shown to hidden, not on every
-                // repeated false.
-                if (_showBehaviorsTab == value)
-                    return;
-
-                _showBehaviorsTab = value;
-
-                // The default media tab is picked before ShowBehaviorsTab is announced, so bound
-                // views see the replacement tab already chosen by the time the behaviors tab
-                // disappears.
-                if (!_showBehaviorsTab)
-                    ShowMediaDefaultTab();
-
-                OnPropertyChanged("ShowBehaviorsTab");
-            }
-        }
         
         private bool _showVisualMediaProperties;
         public bool ShowVisualMediaProperties
@@ -605,33 +404,6 @@ namespace WPFPropertiesPanel.ViewModel
             set 
             {
                 SetProperty<bool>(ref _showVisualMediaProperties, value, "ShowVisualMediaProperties");
-            }
-        }
-        private bool _visualMediaSelected;
-        public bool VisualMediaSelected 
-        {
-            get { return _visualMediaSelected; }
-            set
-            {
-                if (SetProperty<bool>(ref _visualMediaSelected, value, "VisualMediaSelected"))
-                {
-                    OnPropertyChanged("MediaSelected");
-                    OnPropertyChanged("NothingSelected");
-                }
-            }
-        }
-
-        private bool _audioMediaSelected;
-        public bool AudioMediaSelected
-        {
-            get { return _audioMediaSelected; }
-            set
-            {
-                if (SetProperty<bool>(ref _audioMediaSelected, value, "AudioMediaSelected"))
-                {
-                    OnPropertyChanged("MediaSelected");
-                    OnPropertyChanged("NothingSelected");
-                }
             }
         }
 
@@ -658,32 +430,6 @@ namespace WPFPropertiesPanel.ViewModel
 
 
         #region titles and multiple handling
-        /// <summary>
-        /// This holds the Properties List Header - Configuration based, viz. "Media:Effects"
-        /// </summary>
-        private string _headerTitle;
-        public string HeaderTitle
-        {
-            get { return _headerTitle; }
-            set
-            {
-                SetProperty<string>(ref _headerTitle, value, "HeaderTitle");
-            }
-        }
-
-        /// <summary>
-        /// This flag indicates if the current selection is a single item, or multiple items... 
-        /// (Determines whether to show 'Multiple' next to the HeaderTitle)
-        /// </summary>
-        private bool _multiselect;
-        public bool Multiselect
-        {
-            get { return _multiselect; }
-            set
-            {
-                SetProperty<bool>(ref _multiselect, value, "Multiselect");
-            }
-        }
 
 
         private bool _multipleAnnotationsSelected;
@@ -741,21 +487,6 @@ namespace WPFPropertiesPanel.ViewModel
             }
         }
 
-        /// <summary>
-        /// The current settings from the config
-        /// </summary>
-        private EditorConfig _config;
-        public EditorConfig Config
-        {
-            get { return _config; }
-            set
-            {
-                // Config sends no change notice, so only code that reads Config directly sees the
-                // new value.
-                if (_config == value) return;
-                _config = value;
-            }
-        }
         #endregion
 
         #region Unsupported Effect Properties
@@ -778,11 +509,6 @@ namespace WPFPropertiesPanel.ViewModel
             }
         }
 
-        /// <summary>
-        /// Plain auto property with no change notice, so bound views do not see later updates to
-        /// it.
-        /// </summary>
-        public int NumberOfUnsupportedEffectsSelected { get; set; }
 
         private bool _UnsupportedEffectSelected;
         public bool UnsupportedEffectSelected
@@ -814,72 +540,7 @@ namespace WPFPropertiesPanel.ViewModel
         }
         #endregion
 
-        /// <summary>
-        /// Refreshes each effect's state in a fixed order. A new effect needs an Update...State
-        /// call here, as well as a notice in ShowAllEffectsOnMedia.
-        /// </summary>
-        private void UpdateEffectStates()
-        {
-            UpdateDropShadowState();
-            UpdateColorizeState();
-            UpdateColorAdjustmentState();
-            UpdateBorderState();
-            UpdateChromaKeyState();
-            UpdateClipSpeedState();
-            UpdateHotSpotState();
-            UpdateVolumeLevelingState();
-            UpdateNoiseRemovalState();
-            UpdateCursorHighlightState();
-            UpdateCursorSpotlightState();
-            UpdateCursorMagnifyState();
-            UpdateLeftClickRingsState();
-            UpdateLeftClickRippleState();
-            UpdateLeftClickWarpState();
-            UpdateLeftClickScopeState();
-            UpdateLeftClickTargetState();
-            UpdateLeftClickSoundState();
-            UpdateRightClickRingsState();
-            UpdateRightClickRippleState();
-            UpdateRightClickWarpState();
-            UpdateRightClickScopeState();
-            UpdateRightClickTargetState();
-            UpdateRightClickSoundState();
-        }
 
-        private Dictionary<EffectType, int> _effectsSelected;
-        public Dictionary<EffectType, int> EffectsSelected
-        {
-            get { return _effectsSelected; }
-            set
-            {
-                // Change notices go out only when a different dictionary instance is set, which is
-                // why the panel and selection flags are raised here and not when the contents
-                // change.
-                if (SetProperty<Dictionary<EffectType, int>>(ref _effectsSelected, value, "EffectsSelected"))
-                {
-                    OnPropertyChanged("ShowEffectsPanel");
-                    OnPropertyChanged("ShowBehaviorsPanel");
-                    OnPropertyChanged("NothingSelected");
-                }
-            }
-        }
-
-        private Dictionary<EffectType, int> _behaviorsSelected;
-        public Dictionary<EffectType, int> BehaviorsSelected
-        {
-            get { return _behaviorsSelected; }
-            set
-            {
-                // Notices go out only when a new instance is assigned, as with EffectsSelected;
-                // both panels depend on this value, so both are raised.
-                if (SetProperty<Dictionary<EffectType, int>>(ref _behaviorsSelected, value, "BehaviorsSelected"))
-                {
-                    OnPropertyChanged("ShowEffectsPanel");
-                    OnPropertyChanged("ShowBehaviorsPanel");
-                    OnPropertyChanged("NothingSelected");
-                }
-            }
-        }
         #region Transition
         private bool _transitionSelected;
         public bool TransitionSelected
@@ -889,6 +550,7 @@ namespace WPFPropertiesPanel.ViewModel
             {
                 if (SetProperty<bool>(ref _transitionSelected, value, "TransitionSelected"))
                 {
+                    TimelineSelectionState.TransitionSelected = value;
                     OnPropertyChanged("NothingSelected");
                 }
             }
@@ -908,6 +570,7 @@ namespace WPFPropertiesPanel.ViewModel
             {
                 if (SetProperty<bool>(ref _singleQuizSelected, value, "SingleQuizSelected"))
                 {
+                    TimelineSelectionState.SingleQuizSelected = value;
                     OnPropertyChanged("AnyQuizSelected");
                     OnPropertyChanged("NothingSelected");
                 }
@@ -921,6 +584,7 @@ namespace WPFPropertiesPanel.ViewModel
             {
                 if (SetProperty<bool>(ref _multipleQuizzesSelected, value, "MultipleQuizzesSelected"))
                 {
+                    TimelineSelectionState.MultipleQuizzesSelected = value;
                     OnPropertyChanged("AnyQuizSelected");
                     OnPropertyChanged("NothingSelected");
                 }
@@ -934,6 +598,7 @@ namespace WPFPropertiesPanel.ViewModel
             {
                 if (SetProperty<bool>(ref _blockedQuizSelected, value, "BlockedQuizSelected"))
                 {
+                    TimelineSelectionState.BlockedQuizSelected = value;
                     OnPropertyChanged("AnyQuizSelected");
                     OnPropertyChanged("NothingSelected");
                 }
@@ -984,19 +649,6 @@ namespace WPFPropertiesPanel.ViewModel
             return oldList.SequenceEqual(newList);
         }
 
-        private Dictionary<EffectType, int> _effectsOnSelectedMedia;
-        public Dictionary<EffectType, int> EffectsOnSelectedMedia
-        {
-            get { return _effectsOnSelectedMedia; }
-            set { SetProperty<Dictionary<EffectType, int>>(ref _effectsOnSelectedMedia, value, "EffectsOnSelectedMedia"); }
-        }
-
-        private Dictionary<EffectType, int> _behaviorsOnSelectedMedia;
-        public Dictionary<EffectType, int> BehaviorsOnSelectedMedia
-        {
-            get { return _behaviorsOnSelectedMedia; }
-            set { SetProperty<Dictionary<EffectType, int>>(ref _behaviorsOnSelectedMedia, value, "BehaviorsOnSelectedMedia"); }
-        }
 
         private bool _editAllAnimations;
         public bool EditAllAnimations
@@ -1005,17 +657,6 @@ namespace WPFPropertiesPanel.ViewModel
             set { SetProperty<bool>(ref _editAllAnimations, value, "EditAllAnimations"); }
         }
 
-        public Dictionary<EffectType, int> EffectsSelectedTotal
-        {
-            get { return _effectsSelectedTotal; }
-            set { SetProperty<Dictionary<EffectType, int>>(ref _effectsSelectedTotal, value, "EffectsSelectedTotal"); }
-        }
-
-        public Dictionary<EffectType, int> BehaviorsSelectedTotal
-        {
-            get { return _behaviorsSelectedTotal; }
-            set { SetProperty<Dictionary<EffectType, int>>(ref _behaviorsSelectedTotal, value, "BehaviorsSelectedTotal"); }
-        }
         #endregion
     }
 }

@@ -7,17 +7,17 @@ using System.Windows.Input;
 using System.Windows.Media;
 using WPFCommonFiles.CustomControls;
 using WPFCommonFiles.DataTypes;
-using WPFCommonFiles.DataTypes.Effects;
-using WPFCommonFiles.DeviceFrames;
 using WPFCommonFiles.Interfaces;
-using WPFCommonFiles.Resources;
-using WPFCommonFiles.Services;
-using WPFCommonFiles.TypeExtensions;
 using WPFCommonFiles.ViewModel;
-using WPFCommonFiles.Win32Calls;
 using WPFCommonControls;
-using WPFCommonControls.DialogContainer;
-using WPFPropertiesPanel.Views;
+using InteropDependencies.Effects;
+using InteropDependencies.PropertiesPanel;
+using InteropDependencies.ApplicationInfo;
+using InteropDependencies.ExternalWebAccess;
+using WPFPropertiesPanel.DeviceFrames;
+using WPFPropertiesPanel.ViewModel.AudioEffects;
+using WPFPropertiesPanel.ViewModel.CursorEffects;
+using DeviceFrame = WPFPropertiesPanel.DeviceFrames.DeviceFrameViewModel;
 
 namespace WPFPropertiesPanel.ViewModel
 {
@@ -44,30 +44,6 @@ namespace WPFPropertiesPanel.ViewModel
         /// different moments.
         /// </summary>
         private bool _tempShouldScrollToBottom;
-        private bool _editAllAnimationsButtonsAreVisible;
-        private bool _editAllAnimationsButtonIsVisibleForEffects;
-        private bool _editAllAnimationsButtonIsVisibleForAnnotations;
-        private bool _shouldScrollToBottom;
-        private bool _annotationSelected;
-        private bool _unsupportedMediaSelected;
-
-        private bool _textOnlyCalloutSelected;
-        private bool _hotspotOnlyCalloutSelected;
-        private bool _showTextTab;
-        private bool _showAnnotationTab;
-
-        private bool _showBehaviorsTab;
-
-        private bool _showVisualMediaProperties;
-
-        private bool _visualMediaSelected;
-        private bool _audioMediaSelected;
-        private bool _audioEditingMode;
-        private string _headerTitle;
-
-        private bool _multiselect;
-        private bool _multipleAnnotationsSelected;
-        private bool _showAllEffectsOnMedia;
         /// <summary>
         /// Each remix shape setting comes as a group: the current value, an Is...Revertable flag,
         /// and a Revert...Command. Keep the flag and the command in step when adding a setting.
@@ -76,18 +52,12 @@ namespace WPFPropertiesPanel.ViewModel
         private bool _IsRemixShapeShapeRevertable;
         private ICommand _RevertRemixShapeShapeCommand;
         private RemixCalloutFillStyle _CurrentRemixShapeFillStyle;
-        /// <summary>
-        /// Color is a struct, so until it is assigned this field holds default(Color), which is all
-        /// channels zero.
-        /// </summary>
-        private Color _RemixShapeFillColor;
         private bool _IsRemixShapeFillColorRevertable;
         private ICommand _RevertRemixShapeFillColorCommand;
         private double _RemixShapeFillOpacity;
         private bool _IsRemixShapeFillOpacityRevertable;
         private ICommand _RevertRemixShapeFillOpacityCommand;
         private RemixCalloutStrokeStyle _CurrentRemixShapeStrokeStyle;
-        private Color _RemixShapeBorderColor;
         private bool _IsRemixShapeBorderRevertable;
         private ICommand _RevertRemixShapeBorderCommand;
         private double _RemixShapeBorderThickness;
@@ -102,28 +72,6 @@ namespace WPFPropertiesPanel.ViewModel
         /// </summary>
         private bool _IsRemixShapeRevertable;
         private ICommand _RevertRemixShapeCommand;
-        private EditorConfig _config;
-        private bool _UnsupportedEffectOnSelectedMedia;
-        private bool _UnsupportedEffectSelected;
-        private bool _IsColorPickerOpen;
-        /// <summary>
-        /// These maps are keyed by effect type with an int value per type. A type that is absent
-        /// from a map is not the same as one mapped to zero, so lookups must handle both cases.
-        /// </summary>
-        private Dictionary<EffectType, int> _effectsSelected;
-        private Dictionary<EffectType, int> _behaviorsSelected;
-        private bool _transitionSelected;
-        private bool _singleQuizSelected;
-        private bool _multipleQuizzesSelected;
-        private bool _blockedQuizSelected;
-        /// <summary>
-        /// List forms of the effect sets, kept beside the dictionaries. Update both if one changes.
-        /// </summary>
-        private List<EffectType> _listEffectsOnSelectedMedia;
-        private List<EffectType> _listEffectsSelected;
-        private Dictionary<EffectType, int> _effectsOnSelectedMedia;
-        private Dictionary<EffectType, int> _behaviorsOnSelectedMedia;
-        private bool _editAllAnimations;
         /// <summary>
         /// Ease-in and ease-out defaults are zero, and reverts of the ease sliders can fall back to
         /// these constants.
@@ -133,7 +81,6 @@ namespace WPFPropertiesPanel.ViewModel
         private int _selectedTabIndex;
         private ICommand _deleteEffectCommand;
         private ICommand _editAllAnimationsToggledCommand;
-        private IPropertiesState _propertiesState;
         private bool _HasRemixTextCallout;
         private bool _HasRemixLineCallout;
         private bool _HasRemixShapeCallout;
@@ -157,13 +104,11 @@ namespace WPFPropertiesPanel.ViewModel
         private bool? _InvertBlur;
         private bool _IsBlurRevertable;
         private ICommand _RevertBlurCommand;
-        private Color _HighlightCalloutFillColor;
         private bool _IsHighlightFillColorRevertable;
         private ICommand _RevertHighlightFillColorCommand;
         private bool? _InvertHighlight;
         private bool _IsHighlightCalloutRevertable;
         private ICommand _RevertHighlightCalloutCommand;
-        private CalloutManager _calloutManager;
         private CalloutShapeComboBoxItem _CurrentKeystrokeCalloutShape;
         /// <summary>
         /// These revertable flags are public fields, not properties, so setting them raises no
@@ -180,10 +125,8 @@ namespace WPFPropertiesPanel.ViewModel
         private double _LegacyArrowBorderThickness;
         private bool _IsLegacyArrowBorderThicknessRevertable;
         private ICommand _RevertLegacyArrowBorderThicknessCommand;
-        private Color _LegacyArrowFillColor;
         private bool _IsLegacyArrowFillColorRevertable;
         private ICommand _RevertLegacyArrowFillColorCommand;
-        private Color _LegacyArrowBorderColor;
         private bool _IsLegacyArrowBorderRevertable;
         private ICommand _RevertLegacyArrowBorderCommand;
         /// <summary>
@@ -192,7 +135,6 @@ namespace WPFPropertiesPanel.ViewModel
         /// </summary>
         private bool? _LegacyArrowFlipHorizontally;
         private bool? _LegacyArrowFlipVertically;
-        private LegacyCalloutStyle _CurrentLegacyArrowFillStyle;
         private CalloutShapeComboBoxItem _CurrentLegacyArrowShape;
         public bool _IsLegacyArrowShapeRevertable;
         private ICommand _RevertLegacyArrowShapeCommand;
@@ -201,15 +143,12 @@ namespace WPFPropertiesPanel.ViewModel
         private double _LegacyCalloutBorderThickness;
         private bool _IsLegacyCalloutBorderThicknessRevertable;
         private ICommand _RevertLegacyCalloutBorderThicknessCommand;
-        private Color _LegacyCalloutFillColor;
         private bool _IsLegacyCalloutFillColorRevertable;
         private ICommand _RevertLegacyCalloutFillColorCommand;
-        private Color _LegacyCalloutBorderColor;
         private bool _IsLegacyCalloutBorderRevertable;
         private ICommand _RevertLegacyCalloutBorderCommand;
         private bool? _LegacyCalloutFlipHorizontally;
         private bool? _LegacyCalloutFlipVertically;
-        private LegacyCalloutStyle _CurrentLegacyCalloutFillStyle;
         private CalloutShapeComboBoxItem _CurrentLegacyCalloutShape;
         public bool _IsLegacyCalloutShapeRevertable;
         private ICommand _RevertLegacyCalloutShapeCommand;
@@ -218,15 +157,8 @@ namespace WPFPropertiesPanel.ViewModel
         private double _LegacyLineBorderThickness;
         private bool _IsLegacyLineBorderThicknessRevertable;
         private ICommand _RevertLegacyLineBorderThicknessCommand;
-        private Color _LegacyLineBorderColor;
         private bool _IsLegacyLineBorderColorRevertable;
         private ICommand _RevertLegacyLineBorderCommand;
-        /// <summary>
-        /// Left and right line ends are stored on their own, so each end can be reverted or changed
-        /// without touching the other.
-        /// </summary>
-        private LegacyLineEnds _LegacyLeftEnd;
-        private LegacyLineEnds _LegacyRightEnd;
         private bool _IsLegacyLineStyleRevertable;
         private ICommand _RevertLegacyLineStyleCommand;
         private bool _IsLegacyLineRevertable;
@@ -247,10 +179,8 @@ namespace WPFPropertiesPanel.ViewModel
         private ICommand _RevertDeviceFrameCommand;
         private CalloutShapeComboBoxItem _CurrentRemixCallout;
         private RemixCalloutFillStyle _CurrentRemixCalloutFillStyle;
-        private Color _RemixCalloutFillColor;
         private double _RemixCalloutFillOpacity;
         private RemixCalloutStrokeStyle _CurrentRemixCalloutStrokeStyle;
-        private Color _RemixCalloutBorderColor;
         private double _RemixCalloutBorderThickness;
         private double _RemixCalloutBorderOpacity;
         public bool _IsRemixCalloutShapeRevertable;
@@ -271,7 +201,6 @@ namespace WPFPropertiesPanel.ViewModel
         private double _RemixLineBorderThickness;
         private bool _IsRemixLineBorderThicknessRevertable;
         private ICommand _RevertRemixLineBorderThicknessCommand;
-        private Color _RemixLineBorderColor;
         private bool _IsRemixLineBorderColorRevertable;
         private ICommand _RevertRemixLineBorderCommand;
         private double _RemixLineBorderOpacity;
@@ -292,7 +221,6 @@ namespace WPFPropertiesPanel.ViewModel
         private double _SketchMotionCalloutBorderThickness;
         private bool _IsSketchMotionBorderThicknessRevertable;
         private ICommand _RevertSketchMotionBorderThicknessCommand;
-        private Color _SketchMotionCalloutBorderColor;
         private bool _IsSketchMotionBorderRevertable;
         private ICommand _RevertSketchMotionBorderCommand;
         private bool? _SketchMotionCalloutFlipHorizontally;
@@ -393,7 +321,6 @@ namespace WPFPropertiesPanel.ViewModel
         private bool _ShowBasicCursorProperties;
         private double _CursorOpacity;
         private double _CursorScale;
-        private Color _CursorHighlightColor;
         private double _CursorHighlightSize;
         private double _CursorHighlightOpacity;
         private double _CursorHighlightSoftness;
@@ -403,7 +330,6 @@ namespace WPFPropertiesPanel.ViewModel
         /// </summary>
         private double _CursorHighlightEaseIn;
         private double _CursorHighlightEaseOut;
-        private Color _CursorSpotlightColor;
         private double _CursorSpotlightSize;
         private double _CursorSpotlightSoftness;
         private double _CursorSpotlightSaturation;
@@ -417,7 +343,6 @@ namespace WPFPropertiesPanel.ViewModel
         private double _CursorMagnifySoftness;
         private double _CursorMagnifyEaseIn;
         private double _CursorMagnifyEaseOut;
-        private Color _LeftClickRingsColor;
         private double _LeftClickRingsOpacity;
         private double _LeftClickRingsSize;
         private double _LeftClickRingsWidth;
@@ -435,12 +360,10 @@ namespace WPFPropertiesPanel.ViewModel
         private double _LeftClickWarpIntensity;
         private double _LeftClickWarpDuration;
         private bool? _LeftClickWarpShowBefore;
-        private Color _LeftClickScopeColor;
         private double _LeftClickScopeOpacity;
         private double _LeftClickScopeSize;
         private double _LeftClickScopeDuration;
         private bool? _LeftClickScopeShowBefore;
-        private Color _LeftClickTargetColor;
         private double _LeftClickTargetOpacity;
         private double _LeftClickTargetSize;
         /// <summary>
@@ -457,7 +380,6 @@ namespace WPFPropertiesPanel.ViewModel
         /// </summary>
         private ClickSoundType _LeftClickSoundType;
         private double _LeftClickSoundVolume;
-        private Color _RightClickRingsColor;
         private double _RightClickRingsOpacity;
         private double _RightClickRingsSize;
         private double _RightClickRingsWidth;
@@ -471,12 +393,10 @@ namespace WPFPropertiesPanel.ViewModel
         private double _RightClickWarpIntensity;
         private double _RightClickWarpDuration;
         private bool? _RightClickWarpShowBefore;
-        private Color _RightClickScopeColor;
         private double _RightClickScopeOpacity;
         private double _RightClickScopeSize;
         private double _RightClickScopeDuration;
         private bool? _RightClickScopeShowBefore;
-        private Color _RightClickTargetColor;
         private double _RightClickTargetOpacity;
         private double _RightClickTargetSize;
         private int _RightClickTargetRings;
@@ -583,12 +503,6 @@ namespace WPFPropertiesPanel.ViewModel
         private ICommand _RevertRightClickSoundVolumeCommand;
         private ICommand _RightPreviewClickSoundCommand;
 
-        /// <summary>
-        /// Entries are HeaderSeparatorItemBase, so the list can hold header or separator items
-        /// along with fonts. Code that picks a font from it must skip the non-font entries.
-        /// </summary>
-        private List<HeaderSeparatorItemBase> _AvailableFontFamilies;
-        private HeaderSeparatorItemBase _fontFamily;
         private FontStyleComboxItem _currentStyle;
         private bool _textSelectionUnderline;
         private bool _textSelectionStrikethrough;
@@ -658,7 +572,6 @@ namespace WPFPropertiesPanel.ViewModel
         private double _ColorAdjustmentEaseIn;
         private double _ColorAdjustmentEaseOut;
         private double _BorderThickness;
-        private Color _ChromaKeyColor;
         private ICommand _CommitChromaKeyColorCommand;
         private double _ChromaKeyTolerance;
         private double _ChromaKeySoftness;

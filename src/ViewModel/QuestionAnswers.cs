@@ -1,4 +1,5 @@
 using System;
+using InteropDependencies.PropertiesPanel;
 using System.Linq;
 using System.Diagnostics;
 using WPFCommonFiles;
@@ -291,9 +292,9 @@ namespace WPFPropertiesPanel.ViewModel
         {
             get
             {
-                // The last item is not counted as a move target. For example, with 4 items, index
-                // 1 can move down (3 < 4) but index 2 cannot (4 < 4 is false).
-                return AnswerIndex + 2 < _Question.QuestionAnswers.Count;
+                // The add-answer item is not counted as a move target; a question at the most answers
+                // has none. For example, with 3 answers, index 1 can move down but index 2 cannot.
+                return AnswerIndex + 1 < _Question.QuestionAnswers.Count(a => !a.IsAddAnswerItem);
             }
         }
 

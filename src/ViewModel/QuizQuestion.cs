@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using InteropDependencies.PropertiesPanel;
 using System.Diagnostics;
 using System.Windows;
 using System.Windows.Input;

@@ -6,8 +6,10 @@ namespace EditorHost
         public Editor()
         {
             Cursor = new EditorCursor(PropertiesPanel, Interop);
+            PropertiesPanel.Selection = Selection = new EditorSelection(this);
         }
 
         public EditorCursor Cursor { get; }
+        public EditorSelection Selection { get; }
     }
 }

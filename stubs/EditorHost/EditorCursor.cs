@@ -31,7 +31,7 @@ namespace EditorHost
         }
 
         public EditorInterop Interop { get; }
-        public bool MediaWithCursorSelected { get; private set; }
+        public bool MediaWithCursorSelected { get; set; }
         /// <summary>Whether a cursor path effect is selected with the media; its cursor opacity and scale then change too.</summary>
         public bool CursorPathEffectSelected { get; set; }
 
@@ -41,7 +41,7 @@ namespace EditorHost
             MediaWithCursorSelected = Interop.CursorImages.MediaWithCursorSelected = true;
             Interop.CursorPath.SetRecordedPath(pathPoints);
             Interop.CursorImages.SetRecordedCursors(recordedCursors);
-            _panel.RaiseUpdateUI(new UpdateUIEventArgs { MediaSelectionChanged = true });
+            _panel.RaiseSelectionChanged();
         }
 
         private void RefreshPanel()

@@ -9,6 +9,19 @@ namespace EditorHost
             SetValue(property, value, propertySetter);
 
         /// <summary>Sends the panel an UpdateUI that says what changed, as on a new selection.</summary>
-        public void RaiseUpdateUI(UpdateUIEventArgs args) => UpdateUI?.Invoke(this, args);
+        /// <summary>Sends the panel the editor's state; while it does, the panel's changes send nothing back.</summary>
+        public void RaiseUpdateUI(UpdateUIEventArgs args)
+        {
+            var updating = UIUpdating;
+            UIUpdating = true;
+            try
+            {
+                UpdateUI?.Invoke(this, args);
+            }
+            finally
+            {
+                UIUpdating = updating;
+            }
+        }
     }
 }

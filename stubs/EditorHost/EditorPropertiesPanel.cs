@@ -146,9 +146,9 @@ namespace EditorHost
 
         public bool IsEffectBypassed(string effectModelName) => BypassedEffects.Contains(effectModelName);
 
-        /// <summary>Raised with the editor's state after a change the panel shows, and when the panel asks for it.</summary>
+        /// <summary>Raised with the editor's state of the selection after a change the panel shows, and when the panel asks for it.</summary>
         public event EventHandler<UpdateUIEventArgs> UpdateUI;
 
-        public void ForceUIUpdate() => UpdateUI?.Invoke(this, new UpdateUIEventArgs());
+        public void ForceUIUpdate() => RaiseUpdateUI(Selection?.CreateUpdateUIEventArgs(false) ?? new UpdateUIEventArgs());
     }
 }

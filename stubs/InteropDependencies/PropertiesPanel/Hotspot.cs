@@ -8,6 +8,8 @@ namespace InteropDependencies.PropertiesPanel
     {
         public string Name { get; set; }
         public long Time { get; set; }
+        public WPFCommonFiles.DataTypes.ObjectId Id { get; set; }
+        public string Uuid { get; set; }
 
         public override string ToString() => Name;
     }

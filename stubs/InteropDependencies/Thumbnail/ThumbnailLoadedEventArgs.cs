@@ -18,5 +18,7 @@ namespace InteropDependencies.Thumbnail
         public string FilePath { get; }
         /// <summary>Null when the file could not be read.</summary>
         public ImageSource Thumbnail { get; }
+        /// <summary>The marker whose frame the thumbnail shows; unset for a thumbnail of a file.</summary>
+        public WPFCommonFiles.DataTypes.ObjectId MediaId { get; set; }
     }
 }

@@ -1,0 +1,144 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Data;
+using System.Windows.Threading;
+using EditorHost;
+using InteropDependencies.Effects;
+using WPFCommonFiles.Effects;
+using WPFPropertiesPanel.Effects;
+using WPFPropertiesPanel.PlaceholderMedia;
+using WPFPropertiesPanel.PropertiesPanelUI;
+
+namespace WPFPropertiesPanel.Example
+{
+    /// <summary>
+    /// The panel itself: the editor hands the panel's view model the selection logic and every area's view models, and
+    /// the window shows the panel for the selection the editor stand-in reports.
+    /// </summary>
+    public partial class Host
+    {
+        public PropertiesPanelVisualEffectsViewModel VisualEffects { get; private set; }
+
+        partial void JoinPanel()
+        {
+            VisualEffects = new PropertiesPanelVisualEffectsViewModel(Border, ChromaKey, ColorAdjustment, ColorTint, Colorize, DropShadow, Glow, Hotspot,
+                                                                      MediaMatte, MotionBlur, OutlineEdges, RoundedCorners, Spotlight, BackgroundRemoval,
+                                                                      BlendMode, BlurRegion, FreezeRegion, LUT, DynamicEffects);
+            Panel.TimelineSelectionState = TimelineSelectionState;
+            Panel.CalloutSelectionState = CalloutSelectionState;
+            Panel.SelectedTabManager = SelectedTabManager;
+            Panel.HeaderTitleViewModel = HeaderTitle;
+            Panel.PropertiesPanelViewChanger = PropertiesPanelViewChanger;
+            Panel.EffectModifier = EffectModifier;
+            Panel.EditAllAnimationsViewModel = Editor.EditAllAnimations;
+            Panel.EditAllAnimationsToggle = EditAllAnimationsToggle;
+            Panel.VisualEffects = VisualEffects;
+            Panel.DeviceFrames = DeviceFrames;
+            Panel.AudioProperties = AudioProperties;
+            Panel.AudioCompression = AudioCompression;
+            Panel.NoiseRemoval = NoiseRemoval;
+            Panel.AudioEmphasize = AudioEmphasize;
+            Panel.Transitions = Transitions;
+            Panel.CursorSection = CursorSection;
+            Panel.RemixShape = RemixShape;
+            Panel.RemixArrowAndLine = RemixArrowAndLine;
+            Panel.SketchMotion = SketchMotion;
+            Panel.SpotlightOrPixelate = SpotlightOrPixelate;
+            Panel.KeystrokeCallouts = KeystrokeCallouts;
+            Panel.CalloutText = CalloutText;
+            Panel.Behaviors = Behaviors;
+
+            // The clip also carries an effect this panel cannot show, and the editor shows the sample picture as a marker's frame.
+            var unsupported = new EffectDef { ModelName = "ZoomAndPan", Category = EffectCollections.Visual };
+            Editor.PropertiesPanel.Effects.Add(unsupported);
+            Editor.Selection.UnsupportedEffects.Add(unsupported.ModelName);
+            Editor.PropertiesPanel.MarkerFrameFile = SampleImage();
+            PropertiesPanelVisualState.IsPanelOpen = true;
+            Editor.PropertiesPanel.ForceUIUpdate();
+        }
+
+        /// <summary>The panel of a tab of the media tabs, which the areas add their views to.</summary>
+        private static Panel Tab(PropertiesPanelMedia media, string tabName) => (Panel)((TabItem)media.FindName(tabName)).Content;
+
+        /// <summary>Shows the element only while the Host's property at the path is true.</summary>
+        private static T ShownWhen<T>(T element, string path) where T : FrameworkElement
+        {
+            element.SetBinding(UIElement.VisibilityProperty, new Binding(path) { Converter = new BooleanToVisibilityConverter() });
+            return element;
+        }
+
+        private static ItemsControl EffectList(string path, string templateSelector)
+        {
+            var list = new ItemsControl();
+            list.SetBinding(ItemsControl.ItemsSourceProperty, path);
+            list.SetResourceReference(ItemsControl.ItemTemplateSelectorProperty, templateSelector);
+            return list;
+        }
+
+        private Panel PanelView(PropertiesPanelMedia media, Panel quiz, Panel quickProperties)
+        {
+            var view = new StackPanel();
+
+            // The editor's part: its selection on the timeline, and editing a callout's text on the canvas.
+            var chooser = new ComboBox { ItemsSource = Enum.GetValues(typeof(SelectionKind)), SelectedItem = SelectionKind.VideoClip };
+            chooser.SelectionChanged += (s, e) => Editor.Selection.Select((SelectionKind)chooser.SelectedItem);
+            Editor.PropertiesPanel.UpdateUI += (s, e) => chooser.SelectedItem = Editor.Selection.Kind;
+            var editingText = new CheckBox { Content = "Editor: the person edits the callout's text" };
+            editingText.Click += (s, e) =>
+            {
+                Editor.Selection.IsEditingText = editingText.IsChecked == true;
+                Editor.PropertiesPanel.ForceUIUpdate();
+            };
+            view.Children.Add(new TextBlock { Text = "Editor: selected on the timeline" });
+            view.Children.Add(chooser);
+            view.Children.Add(editingText);
+
+            var open = new ToggleButton { Content = "Properties", Command = PropertiesPanelVisualState.TogglePropertiesCommand };
+            open.SetBinding(ToggleButton.IsCheckedProperty, new Binding("PropertiesPanelVisualState.IsPanelOpen") { Mode = BindingMode.OneWay });
+            view.Children.Add(open);
+
+            var panel = ShownWhen(new StackPanel(), "PropertiesPanelVisualState.IsPanelOpen");
+            var header = new TextBlock { FontWeight = FontWeights.Bold };
+            header.SetBinding(TextBlock.TextProperty, "HeaderTitle.HeaderTitle");
+            panel.Children.Add(ShownWhen(header, "TimelineSelectionState.MediaSelected"));
+            panel.Children.Add(ShownWhen(new TextBlock { Text = "Nothing is selected." }, "TimelineSelectionState.NothingSelected"));
+            foreach (var (content, path) in new[] { ("Edit all animations", "Panel.EditAllAnimationsButtonsAreVisible"),
+                                                    ("Edit all animations of the effects", "Panel.EditAllAnimationsButtonIsVisibleForEffects"),
+                                                    ("Edit all animations of the annotations", "Panel.EditAllAnimationsButtonIsVisibleForAnnotations") })
+            {
+                var editAll = new ToggleButton { Content = content };
+                editAll.SetBinding(ToggleButton.IsCheckedProperty, new Binding("Panel.EditAllAnimations") { Mode = BindingMode.OneWay });
+                editAll.SetBinding(ButtonBase.CommandProperty, "Panel.EditAllAnimationsToggledCommand");
+                panel.Children.Add(ShownWhen(editAll, path));
+            }
+            panel.Children.Add(ShownWhen(new TextBlock { Text = "The selection holds an effect this panel cannot show." }, "Panel.ShowUnsupportedEffectProperties"));
+            Tab(media, "TextTab").Children.Add(new ContentControl { Content = CalloutText });
+            panel.Children.Add(ShownWhen(media, "TimelineSelectionState.MediaSelected"));
+
+            // A selection of effects or behaviors without their media, a transition, a quiz, markers, or media of their own kind.
+            var effects = ShownWhen(new StackPanel(), "TimelineSelectionState.ShowEffectsPanel");
+            foreach (var templateSelector in new[] { "VisualEffectTemplateSelector", "AudioEffectTemplateSelector", "CursorEffectTemplateSelector" })
+            {
+                effects.Children.Add(EffectList("Panel.ListEffectsSelected", templateSelector));
+            }
+            panel.Children.Add(effects);
+            var behaviors = new ContentControl();
+            behaviors.SetBinding(ContentControl.ContentProperty, "Panel.Behaviors");
+            panel.Children.Add(ShownWhen(behaviors, "TimelineSelectionState.ShowBehaviorsPanel"));
+            panel.Children.Add(ShownWhen(new ContentControl { Content = Transitions }, "TimelineSelectionState.TransitionSelected"));
+            panel.Children.Add(ShownWhen(quiz, "TimelineSelectionState.AnyQuizSelected"));
+            var markers = new ItemsControl();
+            markers.SetBinding(ItemsControl.ItemsSourceProperty, "Panel.SelectedMarkers");
+            panel.Children.Add(ShownWhen(markers, "TimelineSelectionState.MarkerSelected"));
+            panel.Children.Add(ShownWhen(quickProperties, "TimelineSelectionState.MediaWithQuickPropertiesSelected"));
+            panel.Children.Add(ShownWhen(new PlaceholderMediaTab { DataContext = PlaceholderMedia }, "TimelineSelectionState.PlaceholderMediaSelected"));
+            view.Children.Add(panel);
+
+            // The editor selects the recording once the window shows, when the cursor images have loaded.
+            view.Loaded += (s, e) => view.Dispatcher.BeginInvoke(new Action(SelectRecording), DispatcherPriority.ApplicationIdle);
+            return view;
+        }
+    }
+}

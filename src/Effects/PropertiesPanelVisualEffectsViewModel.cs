@@ -1,0 +1,228 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using InteropDependencies.Effects;
+using InteropDependencies.PropertiesPanel;
+using WPFCommonControls;
+using WPFPropertiesPanel.BackgroundRemoval;
+using WPFPropertiesPanel.BlendMode;
+using WPFPropertiesPanel.BlurRegion;
+using WPFPropertiesPanel.FreezeRegion;
+using WPFPropertiesPanel.LUTs;
+using WPFPropertiesPanel.ViewModel.VisualEffects;
+
+namespace WPFPropertiesPanel.Effects
+{
+    /// <summary>
+    /// The visual part of the panel: the visual effects (with clip speed and the hotspot), the effect modules and the
+    /// dynamic effects. The panel hands it the editor's state on each UpdateUI.
+    /// </summary>
+    public class PropertiesPanelVisualEffectsViewModel : IPropertiesPanelVisualEffectsViewModel
+    {
+        public PropertiesPanelVisualEffectsViewModel(BorderViewModel border, ChromaKeyViewModel chromaKey, ColorAdjustmentViewModel colorAdjustment,
+                                                     ColorTintViewModel colorTint, ColorizeViewModel colorize, DropShadowViewModel dropShadow,
+                                                     GlowViewModel glow, HotspotViewModel hotspot, MediaMatteViewModel mediaMatte,
+                                                     MotionBlurViewModel motionBlur, OutlineEdgesViewModel outlineEdges,
+                                                     RoundedCornersViewModel roundedCorners, SpotlightViewModel spotlight,
+                                                     BackgroundRemovalViewModel backgroundRemoval, BlendModeViewModel blendMode,
+                                                     BlurRegionViewModel blurRegion, FreezeRegionViewModel freezeRegion, LUTViewModel lut,
+                                                     IEnumerable<DynamicEffectViewModel> dynamicEffects)
+        {
+            Border = border;
+            ChromaKey = chromaKey;
+            ColorAdjustment = colorAdjustment;
+            ColorTint = colorTint;
+            Colorize = colorize;
+            DropShadow = dropShadow;
+            Glow = glow;
+            Hotspot = hotspot;
+            MediaMatte = mediaMatte;
+            MotionBlur = motionBlur;
+            OutlineEdges = outlineEdges;
+            RoundedCorners = roundedCorners;
+            Spotlight = spotlight;
+            BackgroundRemoval = backgroundRemoval;
+            BlendMode = blendMode;
+            BlurRegion = blurRegion;
+            FreezeRegion = freezeRegion;
+            LUT = lut;
+            DynamicEffects = dynamicEffects.ToList();
+        }
+
+        public BorderViewModel Border { get; }
+        public ChromaKeyViewModel ChromaKey { get; }
+        public ColorAdjustmentViewModel ColorAdjustment { get; }
+        public ColorTintViewModel ColorTint { get; }
+        public ColorizeViewModel Colorize { get; }
+        public DropShadowViewModel DropShadow { get; }
+        public GlowViewModel Glow { get; }
+        public HotspotViewModel Hotspot { get; }
+        public MediaMatteViewModel MediaMatte { get; }
+        public MotionBlurViewModel MotionBlur { get; }
+        public OutlineEdgesViewModel OutlineEdges { get; }
+        public RoundedCornersViewModel RoundedCorners { get; }
+        public SpotlightViewModel Spotlight { get; }
+        public BackgroundRemovalViewModel BackgroundRemoval { get; }
+        public BlendModeViewModel BlendMode { get; }
+        public BlurRegionViewModel BlurRegion { get; }
+        public FreezeRegionViewModel FreezeRegion { get; }
+        public LUTViewModel LUT { get; }
+        public List<DynamicEffectViewModel> DynamicEffects { get; }
+        /// <summary>The dynamic effects the selection holds; the visual tab shows these.</summary>
+        public ObservableCollection<DynamicEffectViewModel> VisibleDynamicEffects { get; } = new ObservableCollection<DynamicEffectViewModel>();
+
+        public void UpdateVisibleEffects(IEnumerable<PropertiesEffectDef> effectsInSelection)
+        {
+            var modelNames = effectsInSelection.Select(e => e.ModelName).ToList();
+            VisibleDynamicEffects.Clear();
+            foreach (var dynamicEffect in DynamicEffects.Where(d => modelNames.Contains(d.EffectDef.ModelName)))
+            {
+                VisibleDynamicEffects.Add(dynamicEffect);
+            }
+        }
+
+        public void UpdateDynamicEffectProperties(IEnumerable<PropertiesEffectDef> effectsInSelection)
+        {
+            foreach (var effect in effectsInSelection)
+            {
+                DynamicEffects.FirstOrDefault(d => d.EffectDef.ModelName == effect.ModelName)?.UpdateProperties(effect.Properties);
+            }
+        }
+
+        public void UpdateBlendingRangePreset()
+        {
+            BlendMode.UpdateBlendingRangePreset();
+            ColorAdjustment.UpdateBlendingRangePreset();
+            ColorTint.UpdateBlendingRangePreset();
+            Colorize.UpdateBlendingRangePreset();
+            LUT.UpdateBlendingRangePreset();
+        }
+
+        public void UpdateBypassableEffects()
+        {
+            var bypassables = new[] { Border.BypassableEffectViewModel, ChromaKey.BypassableEffectViewModel, ColorAdjustment.BypassableEffectViewModel,
+                                      ColorTint.BypassableEffectViewModel, Colorize.BypassableEffectViewModel, DropShadow.BypassableEffectViewModel,
+                                      Glow.BypassableEffectViewModel, MediaMatte.BypassableEffectViewModel, MotionBlur.BypassableEffectViewModel,
+                                      OutlineEdges.BypassableEffectViewModel, RoundedCorners.BypassableEffectViewModel, Spotlight.BypassableEffectViewModel,
+                                      BackgroundRemoval.BypassableEffectViewModel, BlendMode.BypassableEffectViewModel, BlurRegion.BypassableEffectViewModel,
+                                      FreezeRegion.BypassableEffectViewModel, LUT.BypassableEffectViewModel }
+                .Concat(DynamicEffects.Select(d => d.BypassableEffectViewModel));
+            foreach (var bypassable in bypassables)
+            {
+                bypassable.UpdateIsBypassed();
+            }
+        }
+
+        // The visual effects keep the values the person set: no file of the first commit names a value of theirs that the
+        // editor pushes back as a number, a string or an effect argument, so these four take nothing from the editor.
+        public void UpdateDoubleProperties(IReadOnlyDictionary<PropertyType, double> doubleProps)
+        {
+        }
+
+        public void UpdateIntProperties(IReadOnlyDictionary<PropertyType, int> intProps)
+        {
+        }
+
+        public void UpdateStringProperties(IReadOnlyDictionary<PropertyType, string> stringProps)
+        {
+        }
+
+        public void UpdateEffectProperties(VisualEffectEventArgs args)
+        {
+        }
+
+        public void UpdateEaseInOutProperties(EaseInOutEventArgs args)
+        {
+            ColorAdjustment.UpdateColorAdjustmentEaseInOutProperties(args);
+            ColorTint.UpdateEaseInOutProperties(args);
+            Colorize.UpdateColorizeEaseInOutProperties(args);
+            DropShadow.UpdateDropShadowEaseInOutProperties(args);
+            Glow.UpdateGlowEaseInOutProperties(args);
+            MediaMatte.UpdateEaseInOutProperties(args);
+            OutlineEdges.UpdateEaseInOutProperties(args);
+            Spotlight.UpdateEaseInOutProperties(args);
+            BlendMode.UpdateEaseInOutProperties(args);
+            BlurRegion.UpdateEaseInOutProperties(args);
+            FreezeRegion.UpdateEaseInOutProperties(args);
+        }
+
+        /// <summary>
+        /// A colour swatch is shown only when none of the R, G or B components differ across the
+        /// selection.
+        /// </summary>
+        public void UpdateIndeterminateProperties(List<PropertyType> indeterminateProperties)
+        {
+            //Chroma Key
+            ChromaKey.ShowChromaKeyColorSwatch = !indeterminateProperties.Contains(PropertyType.ChromaKeyUniformColorRed) &&
+                !indeterminateProperties.Contains(PropertyType.ChromaKeyUniformColorGreen) &&
+                !indeterminateProperties.Contains(PropertyType.ChromaKeyUniformColorBlue);
+
+            //Drop Shadow
+            DropShadow.ShowDropShadowColorSwatch = !indeterminateProperties.Contains(PropertyType.DropShadowColorRed) &&
+                !indeterminateProperties.Contains(PropertyType.DropShadowColorGreen) &&
+                !indeterminateProperties.Contains(PropertyType.DropShadowColorBlue);
+
+            // Border
+            Border.ShowBorderColorSwatch = !indeterminateProperties.Contains(PropertyType.BorderColorR) &&
+                    !indeterminateProperties.Contains(PropertyType.BorderColorG) &&
+                    !indeterminateProperties.Contains(PropertyType.BorderColorB);
+
+            //Colorize
+            Colorize.ShowColorizeColorSwatch = !indeterminateProperties.Contains(PropertyType.ColorizeR) &&
+                !indeterminateProperties.Contains(PropertyType.ColorizeG) &&
+                !indeterminateProperties.Contains(PropertyType.ColorizeB);
+
+            var DropShadowAngleIsIndeterminate = indeterminateProperties.Contains(PropertyType.DropShadowAngle);
+
+            // The angle is only cleared when it is indeterminate. A determinate angle leaves
+            // QuickDropShadowAngle and its visibility as they were.
+            if (DropShadowAngleIsIndeterminate)
+            {
+                DropShadow.QuickDropShadowAngle = Direction.Unknown;
+                DropShadow.ShowQuickDropShadowAngle = false;
+
+            }
+
+            ColorAdjustment.UpdateIndeterminateProperties(indeterminateProperties);
+            ColorTint.UpdateIndeterminateProperties(indeterminateProperties);
+            Colorize.UpdateIndeterminateProperties(indeterminateProperties);
+            MediaMatte.UpdateIndeterminateProperties(indeterminateProperties);
+            BlendMode.UpdateIndeterminateProperties(indeterminateProperties);
+            BlurRegion.UpdateIndeterminateProperties(indeterminateProperties);
+            FreezeRegion.UpdateIndeterminateProperties(indeterminateProperties);
+            LUT.UpdateIndeterminateProperties(indeterminateProperties);
+        }
+
+        public void UpdateHotspotProperties(UpdateUIEventArgs args)
+        {
+            if (args.MarkersArgs != null)
+            {
+                Hotspot.UpdateMarkerProperties(args.MarkersArgs);
+            }
+            if (args.HotspotArgs != null)
+            {
+                Hotspot.UpdateHotspotProperties(args.HotspotArgs);
+            }
+        }
+
+        public void UpdateRevertableProperties(IEnumerable<PropertyType> revertableProperties)
+        {
+            Border.UpdateBorderRevertableProperties(revertableProperties);
+            ChromaKey.UpdateChromaKeyRevertableProperties(revertableProperties);
+            ColorAdjustment.UpdateColorAdjustmentRevertableProperties(revertableProperties);
+            ColorTint.UpdateColorTintRevertableProperties(revertableProperties);
+            Colorize.UpdateColorizeRevertableProperties(revertableProperties);
+            DropShadow.UpdateDropShadowRevertableProperties(revertableProperties);
+            Glow.UpdateGlowRevertableProperties(revertableProperties);
+            MediaMatte.UpdateRevertableProperties(revertableProperties);
+            MotionBlur.UpdateRevertableProperties(revertableProperties);
+            OutlineEdges.UpdateRevertableProperties(revertableProperties);
+            RoundedCorners.UpdateRoundedCornersRevertableProperties(revertableProperties);
+            Spotlight.UpdateRevertableProperties(revertableProperties);
+            BlendMode.UpdateRevertableProperties(revertableProperties);
+            BlurRegion.UpdateRevertableProperties(revertableProperties);
+            FreezeRegion.UpdateRevertableProperties(revertableProperties);
+            LUT.UpdateRevertableProperties(revertableProperties);
+        }
+    }
+}

@@ -1,0 +1,186 @@
+// Plain stand-in of the editor's timeline selection: what is selected, and the state of it that the editor hands the
+// panel with UpdateUI, built from what the editor stand-in holds (effects, values, ease in and out, audio, transitions,
+// markers and the hotspot, behaviors, the quiz, the cursor). The callout groups carry colours and are made by
+// EditorCallouts, so they are built only for a selection that holds callouts.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using InteropDependencies.Annotations;
+using InteropDependencies.Effects;
+using InteropDependencies.Media;
+using InteropDependencies.PropertiesPanel;
+using WPFCommonFiles.Effects;
+
+namespace EditorHost
+{
+    /// <summary>What the editor selects: SeveralMedia are two recordings and an audio clip; SeveralCallouts are a
+    /// sketch-motion, a spotlight and a keystroke callout.</summary>
+    public enum SelectionKind
+    {
+        Nothing, VideoClip, AudioClip, Callout, Arrow, Text, SeveralMedia, SeveralCallouts, Effect, Behavior, Transition, Quiz, Marker,
+        QuickPropertiesMedia, PlaceholderMedia
+    }
+
+    public class EditorSelection
+    {
+        private readonly Editor _editor;
+
+        public EditorSelection(Editor editor)
+        {
+            _editor = editor;
+        }
+
+        private EditorPropertiesPanel Panel => _editor.PropertiesPanel;
+        public SelectionKind Kind { get; private set; }
+        /// <summary>The person is editing the selected callout's text on the canvas.</summary>
+        public bool IsEditingText { get; set; }
+        /// <summary>Model names of the effects the editor's panel cannot show (a table the host sets).</summary>
+        public HashSet<string> UnsupportedEffects { get; } = new HashSet<string>();
+        /// <summary>The effect the Effect selection selects.</summary>
+        public EffectDef SelectedEffect { get; set; } = EffectCollections.DropShadowDef;
+
+        /// <summary>Selects something on the timeline and tells the panel.</summary>
+        public void Select(SelectionKind kind)
+        {
+            Kind = kind;
+            bool withCursor = kind == SelectionKind.VideoClip || kind == SelectionKind.SeveralMedia;
+            if (withCursor && !_editor.Cursor.MediaWithCursorSelected)
+            {
+                // The clip is a recording: selecting it selects its cursor path and cursors, and tells the panel.
+                _editor.Cursor.SelectMediaWithCursor(5, "Recorded1", "Recorded2");
+            }
+            else
+            {
+                _editor.Cursor.MediaWithCursorSelected = _editor.Interop.CursorImages.MediaWithCursorSelected = withCursor;
+                Panel.RaiseSelectionChanged();
+            }
+            if (kind == SelectionKind.Marker && Panel.MarkerFrameFile != null)
+            {
+                Panel.LoadMarkerThumbnail(Panel.Markers[0].Id);
+            }
+        }
+
+        private bool Is(params SelectionKind[] kinds) => kinds.Contains(Kind);
+
+        /// <summary>The editor's state of the selection, as UpdateUI hands it to the panel.</summary>
+        public UpdateUIEventArgs CreateUpdateUIEventArgs(bool selectionChanged)
+        {
+            var args = _editor.Cursor.CreateUpdateUIEventArgs(selectionChanged);
+            args.EffectSelectionChanged = selectionChanged;
+            bool clip = Is(SelectionKind.VideoClip, SelectionKind.SeveralMedia);
+            bool callout = Is(SelectionKind.Callout);
+            bool arrow = Is(SelectionKind.Arrow);
+            bool text = Is(SelectionKind.Text);
+            bool otherCallouts = Is(SelectionKind.SeveralCallouts);
+            bool annotation = callout || arrow || text || otherCallouts;
+            var basicArgs = args.BaseArgs;
+            basicArgs.VisualMediaSelected = clip || Is(SelectionKind.QuickPropertiesMedia);
+            basicArgs.AudioMediaSelected = clip || Is(SelectionKind.AudioClip);
+            basicArgs.AnnotationSelected = annotation;
+            basicArgs.PlaceholderMediaSelected = Is(SelectionKind.PlaceholderMedia);
+            basicArgs.MediaWithQuickPropertiesSelected = Is(SelectionKind.QuickPropertiesMedia);
+            basicArgs.Multiselect = Is(SelectionKind.SeveralMedia, SelectionKind.SeveralCallouts);
+            basicArgs.MultipleAnnotationsSelected = otherCallouts;
+            basicArgs.TextOnlyCalloutSelected = text;
+            basicArgs.ShowVisualMediaProperties = clip || annotation;
+            basicArgs.ShowBehaviorsTab = clip;
+            basicArgs.ShowAnnotationTab = callout || arrow || otherCallouts;
+            basicArgs.HasCalloutText = callout || text;
+            basicArgs.HasRemixShapeCallout = basicArgs.HasRemixTextCallout = callout;
+            basicArgs.HasRemixLineCallout = arrow;
+            basicArgs.HasRemixTextOnlyCallout = text;
+            basicArgs.HasSketchMotionCallout = basicArgs.HasSpotlightOrPixelateCallout = basicArgs.HasKeystrokeCallout = otherCallouts;
+            basicArgs.CalloutType = arrow ? CalloutType.RemixLine : CalloutType.RemixShape17;
+            basicArgs.HeaderMediaType = annotation ? MediaTypes.Callout : Is(SelectionKind.AudioClip) ? MediaTypes.Audio : MediaTypes.Video;
+            basicArgs.HeaderTitle = Is(SelectionKind.AudioClip) ? "music.mp3" : clip || Is(SelectionKind.QuickPropertiesMedia) ? "clip.mp4"
+                                  : Is(SelectionKind.PlaceholderMedia) ? _editor.PlaceholderMedia.Name : null;
+
+            var mediaEffects = clip ? Panel.Effects.ToList()
+                             : Is(SelectionKind.AudioClip) ? Panel.Effects.Where(e => e.Category == EffectCollections.Audio).ToList()
+                             : new List<EffectDef>();
+            var selectedEffects = Is(SelectionKind.Effect) ? new List<EffectDef> { SelectedEffect } : new List<EffectDef>();
+            var behaviors = Panel.GetBehaviorPropertyArgs();
+            var behaviorCounts = behaviors.GroupBy(b => b.BehaviorDef.ModelName).ToDictionary(g => g.First().BehaviorDef, g => g.Count());
+            args.EffectSelectionArgs = new EffectSelectionArgs
+            {
+                EffectsSelected = selectedEffects.ToDictionary(e => e, e => 1),
+                EffectsOnSelectedMedia = mediaEffects.ToDictionary(e => e, e => Is(SelectionKind.SeveralMedia) ? 2 : 1),
+                EffectsInSelection = selectedEffects.Concat(mediaEffects).ToList(),
+                BehaviorsSelected = Is(SelectionKind.Behavior) ? behaviorCounts : new Dictionary<EffectDef, int>(),
+                BehaviorsOnSelectedMedia = clip ? behaviorCounts : new Dictionary<EffectDef, int>(),
+                UnsupportedEffectSelected = selectedEffects.Any(e => UnsupportedEffects.Contains(e.ModelName)),
+                UnsupportedEffectOnSelectedMedia = mediaEffects.Any(e => UnsupportedEffects.Contains(e.ModelName)),
+                UnsupportedEffectInSelection = selectedEffects.Concat(mediaEffects).Any(e => UnsupportedEffects.Contains(e.ModelName)),
+                MultipleVisualEffectsOnSelectedMedia = Is(SelectionKind.SeveralMedia),
+                MultipleAudioEffectsOnSelectedMedia = Is(SelectionKind.SeveralMedia)
+            };
+            args.BehaviorListArgs = clip || Is(SelectionKind.Behavior) ? behaviors : new List<BehaviorPropertyArgs>();
+            args.EditAllAnimationsArgs = new EditAllAnimationsEventArgs
+            {
+                EditAllAnimationsButtonsAreVisible = clip || annotation || Is(SelectionKind.Behavior),
+                EditAllAnimationsButtonIsVisibleForEffects = clip || Is(SelectionKind.Effect),
+                EditAllAnimationsButtonIsVisibleForAnnotations = annotation
+            };
+
+            args.EaseInOutArgs = EaseInOutArgs();
+            foreach (var property in Panel.Defaults.Where(d => d.Value is double || d.Value is int))
+            {
+                args.DoubleProperties[property.Key] = Convert.ToDouble(Panel.GetValue(property.Key));
+            }
+            if (Panel.Defaults.ContainsKey(PropertyType.NoiseRemovalTrainingType))
+            {
+                args.StringProperties[PropertyType.NoiseRemovalTrainingType] = (string)Panel.GetValue(PropertyType.NoiseRemovalTrainingType);
+            }
+            args.StringProperties[PropertyType.DeviceFrameType] = Panel.Values.TryGetValue(PropertyType.DeviceFrameType, out var frame) ? (string)frame : null;
+            args.AudioArgs = Panel.GetAudioArgs();
+            args.AudioArgs.SingleSelectedMediaHasAudiateMetadata = _editor.AudiateGate.SingleMediaSelectedHasMetadata();
+            args.TransitionSelectionArgs = new TransitionSelectionArgs
+            {
+                TransitionSelected = Is(SelectionKind.Transition), TransitionKind = Panel.TransitionName, ShowUseTrimmedContentCheckBox = true,
+                UseTrimmedContent = Panel.TransitionUseTrimmedContent, IsReversed = Panel.TransitionReversed, IsBypassed = Panel.TransitionBypassed,
+                Attributes = Panel.TransitionAttributes
+            };
+            args.QuizSelectionArgs = new QuizSelectionArgs { NumQuizzesSelected = Is(SelectionKind.Quiz) ? 1 : 0 };
+            args.QuizArgs = Panel.GetQuizArgs();
+            args.MarkersArgs = new MarkersEventArgs { Markers = Panel.Markers };
+            args.HotspotArgs = Panel.Hotspot;
+            args.MarkerSelectionArgs = new MarkerSelectionArgs
+            {
+                MarkerSelected = Is(SelectionKind.Marker),
+                SelectedMarkerIds = Is(SelectionKind.Marker) ? Panel.Markers.Take(1).Select(m => m.Id).ToList() : new List<WPFCommonFiles.DataTypes.ObjectId>()
+            };
+            args.IsEditingText = text && IsEditingText;
+            if (annotation)
+            {
+                EditorCallouts.AddCalloutArgs(args, Panel, callout, arrow, text, otherCallouts);
+            }
+            return args;
+        }
+
+        /// <summary>The ease in and out of each effect the panel shows it for, in seconds; 0 when not set.</summary>
+        private EaseInOutEventArgs EaseInOutArgs()
+        {
+            double EaseIn(EffectDef effect) => Panel.EaseIn.TryGetValue(effect.ModelName, out var seconds) ? seconds : 0;
+            double EaseOut(EffectDef effect) => Panel.EaseOut.TryGetValue(effect.ModelName, out var seconds) ? seconds : 0;
+            return new EaseInOutEventArgs
+            {
+                ColorAdjustmentEaseIn = EaseIn(EffectCollections.ColorAdjustmentDef), ColorAdjustmentEaseOut = EaseOut(EffectCollections.ColorAdjustmentDef),
+                ColorTintEaseIn = EaseIn(EffectCollections.ColorTintDef), ColorTintEaseOut = EaseOut(EffectCollections.ColorTintDef),
+                ColorizeEaseIn = EaseIn(EffectCollections.ColorizeDef), ColorizeEaseOut = EaseOut(EffectCollections.ColorizeDef),
+                DropShadowEaseIn = EaseIn(EffectCollections.DropShadowDef), DropShadowEaseOut = EaseOut(EffectCollections.DropShadowDef),
+                DropShadowEaseInRevertable = Panel.EaseIn.ContainsKey(EffectCollections.DropShadowDef.ModelName),
+                DropShadowEaseOutRevertable = Panel.EaseOut.ContainsKey(EffectCollections.DropShadowDef.ModelName),
+                GlowEaseIn = EaseIn(EffectCollections.GlowDef), GlowEaseOut = EaseOut(EffectCollections.GlowDef),
+                MediaMatteEaseIn = EaseIn(EffectCollections.MediaMatteDef), MediaMatteEaseOut = EaseOut(EffectCollections.MediaMatteDef),
+                OutlineEaseIn = EaseIn(EffectCollections.OutlineEdgesDef), OutlineEaseOut = EaseOut(EffectCollections.OutlineEdgesDef),
+                SpotlightEaseIn = EaseIn(EffectCollections.SpotlightDef), SpotlightEaseOut = EaseOut(EffectCollections.SpotlightDef),
+                BlendModeEaseIn = EaseIn(EffectCollections.BlendModeDef), BlendModeEaseOut = EaseOut(EffectCollections.BlendModeDef),
+                BlurRegionEaseIn = EaseIn(EffectCollections.BlurRegionDef), BlurRegionEaseOut = EaseOut(EffectCollections.BlurRegionDef),
+                FreezeRegionEaseIn = EaseIn(EffectCollections.FreezeRegionDef), FreezeRegionEaseOut = EaseOut(EffectCollections.FreezeRegionDef),
+                CursorHighlightEaseIn = EaseIn(EffectCollections.CursorHighlightDef), CursorHighlightEaseOut = EaseOut(EffectCollections.CursorHighlightDef),
+                CursorMagnifyEaseIn = EaseIn(EffectCollections.CursorMagnifyDef), CursorMagnifyEaseOut = EaseOut(EffectCollections.CursorMagnifyDef),
+                CursorSpotlightEaseIn = EaseIn(EffectCollections.CursorSpotlightDef), CursorSpotlightEaseOut = EaseOut(EffectCollections.CursorSpotlightDef)
+            };
+        }
+    }
+}

@@ -1,0 +1,175 @@
+using System.Collections.Generic;
+using System.Linq;
+using EditorHost;
+using InteropDependencies.Effects;
+using Prism.Events;
+using WPFCommonFiles.CursorPath;
+using WPFCommonFiles.DataTypes;
+using WPFCommonFiles.Effects;
+using WPFPropertiesPanel.Effects;
+using WPFPropertiesPanel.SelectionLogic;
+using WPFPropertiesPanel.ViewModel;
+using WPFPropertiesPanel.ViewModel.Annotations;
+
+namespace WPFPropertiesPanel.Tests
+{
+    /// <summary>The panel's view model as the example makes it: created first with the editor stand-in, then handed the
+    /// selection logic; the editor's selection reaches it through UpdateUI.</summary>
+    internal class JoinedPanel
+    {
+        public readonly Editor Editor = new Editor();
+        public readonly PropertiesPanelViewModel Panel;
+        public readonly TimelineSelectionState Selection;
+        public readonly PropertiesPanelVisualStateViewModel VisualState;
+
+        public JoinedPanel()
+        {
+            var events = new EventAggregator();
+            Panel = new PropertiesPanelViewModel(Editor.PropertiesPanel, Editor.ProgramInfo, Editor.UrlLauncher, Editor.Interop);
+            var callouts = new CalloutSelectionStateViewModel();
+            Selection = new TimelineSelectionState(callouts, Editor.PropertiesPanel, events);
+            var tabs = new SelectedTabManager(Selection, new AvailableTabsState());
+            VisualState = new PropertiesPanelVisualStateViewModel(events);
+            Panel.TimelineSelectionState = Selection;
+            Panel.CalloutSelectionState = callouts;
+            Panel.SelectedTabManager = tabs;
+            Panel.PropertiesPanelViewChanger = new PropertiesPanelViewChanger(Selection, VisualState, tabs, new CursorPathEditCoordinator(Editor.Interop));
+            Panel.EffectModifier = new EffectModifier(Editor.PropertiesPanel);
+        }
+    }
+
+    /// <summary>The panel's jobs for the editor's selection. (Callouts and texts carry WPF colours: read through.)</summary>
+    public class PanelTests
+    {
+        private readonly JoinedPanel _joined = new JoinedPanel();
+        private Editor Editor => _joined.Editor;
+        private PropertiesPanelViewModel Panel => _joined.Panel;
+        private TimelineSelectionState Selection => _joined.Selection;
+
+        public PanelTests()
+        {
+            Editor.PropertiesPanel.Effects.AddRange(new[] { EffectCollections.DropShadowDef, EffectCollections.DeviceFrameDef, EffectCollections.AudioCompressionDef,
+                                                            new EffectDef { ModelName = "ZoomAndPan", Category = EffectCollections.Visual } });
+            Editor.Selection.UnsupportedEffects.Add("ZoomAndPan");
+            Editor.PropertiesPanel.AddBehavior(1, "sliding", false);
+            Editor.PropertiesPanel.AddBehavior(2, "sliding", false);
+            Editor.PropertiesPanel.Markers.Add(new InteropDependencies.PropertiesPanel.Marker { Name = "Intro", Id = new ObjectId(7), Uuid = "intro" });
+        }
+
+        [Fact]
+        public void ShowsWhatIsSelectedAndNothingWhenNothingIs()
+        {
+            Editor.Selection.Select(SelectionKind.VideoClip);
+            Assert.True(Selection.VisualMediaSelected);
+            Assert.False(Selection.NothingSelected);
+            Editor.Selection.Select(SelectionKind.Transition);
+            Assert.True(Selection.TransitionSelected);
+            Assert.True(Panel.TransitionSelected);
+            Editor.Selection.Select(SelectionKind.Quiz);
+            Assert.True(Selection.SingleQuizSelected);
+            Editor.Selection.Select(SelectionKind.Marker);
+            Assert.Equal("Intro", Assert.Single(Panel.SelectedMarkers).Name);
+            Editor.Selection.Select(SelectionKind.Nothing);
+            Assert.True(Selection.NothingSelected);
+            Assert.Empty(Panel.SelectedMarkers);
+        }
+
+        [Fact]
+        public void PicksTheTabOfTheSelectionAndKeepsTheOneThePersonChose()
+        {
+            Editor.Selection.Select(SelectionKind.AudioClip);
+            Assert.Equal((int)MediaTabType.AudioTab, Panel.SelectedTabIndex);
+            Assert.True(Panel.AudioEditingMode);
+            Editor.Selection.Select(SelectionKind.VideoClip);
+            Assert.Equal((int)MediaTabType.VisualTab, Panel.SelectedTabIndex);
+            Assert.False(Panel.AudioEditingMode);
+            Panel.SelectedTabIndex = (int)MediaTabType.BehaviorsTab;
+            Editor.Selection.Select(SelectionKind.AudioClip);
+            Editor.Selection.Select(SelectionKind.VideoClip);
+            Assert.Equal((int)MediaTabType.BehaviorsTab, Panel.SelectedTabIndex);
+        }
+
+        [Fact]
+        public void SeveralMediaAreOneMultipleSelectionThatOpensNoTab()
+        {
+            Editor.Selection.Select(SelectionKind.SeveralMedia);
+            Assert.True(Selection.Multiselect);
+            Assert.False(_joined.VisualState.IsPanelOpen);
+            Editor.Selection.Select(SelectionKind.PlaceholderMedia);
+            Assert.True(_joined.VisualState.IsPanelOpen);
+            Assert.Equal((int)MediaTabType.Placeholder, Panel.SelectedTabIndex);
+        }
+
+        [Fact]
+        public void ListsTheEffectsAndBehaviorsOfTheSelectionWithTheirCounts()
+        {
+            Editor.Selection.Select(SelectionKind.VideoClip);
+            Assert.Equal(new[] { EffectType.DropShadow, EffectType.DeviceFrame, EffectType.VolumeLeveling }, Panel.ListEffectsOnSelectedMedia);
+            Assert.Equal(1, Selection.NumEffectsWithName("DropShadow"));
+            Assert.Equal(2, Selection.NumBehaviorsWithName("sliding"));
+            Editor.Selection.Select(SelectionKind.Effect);
+            Assert.Equal(new[] { EffectType.DropShadow }, Panel.ListEffectsSelected);
+            Assert.True(Selection.ShowEffectsPanel);
+            Editor.Selection.Select(SelectionKind.Behavior);
+            Assert.True(Selection.ShowBehaviorsPanel);
+        }
+
+        [Fact]
+        public void AnUnsupportedEffectShowsWhenSelectedOrWhenAllEffectsOfTheMediaShow()
+        {
+            Editor.Selection.Select(SelectionKind.VideoClip);
+            Assert.True(Panel.UnsupportedEffectOnSelectedMedia);
+            Assert.False(Panel.ShowUnsupportedEffectProperties);
+            Panel.ShowAllEffectsOnMedia = true;
+            Assert.True(Panel.ShowUnsupportedEffectProperties);
+            Panel.ShowAllEffectsOnMedia = false;
+            Editor.Selection.SelectedEffect = Editor.PropertiesPanel.Effects.Last();
+            Editor.Selection.Select(SelectionKind.Effect);
+            Assert.True(Panel.ShowUnsupportedEffectProperties);
+        }
+
+        [Fact]
+        public void RemovesAnEffectFromTheSelectedMedia()
+        {
+            Editor.Selection.Select(SelectionKind.VideoClip);
+            Panel.DeleteEffectCommand.Execute(EffectCollections.DropShadowDef);
+            Editor.PropertiesPanel.ForceUIUpdate();
+            Assert.DoesNotContain(EffectType.DropShadow, Panel.ListEffectsOnSelectedMedia);
+            Assert.Equal(0, Selection.NumEffectsWithName("DropShadow"));
+        }
+
+        [Fact]
+        public void EditAllAnimationsButtonsFollowTheSelection()
+        {
+            Editor.Selection.Select(SelectionKind.VideoClip);
+            Assert.True(Panel.EditAllAnimationsButtonsAreVisible);
+            Assert.True(Panel.EditAllAnimationsButtonIsVisibleForEffects);
+            Assert.False(Panel.EditAllAnimationsButtonIsVisibleForAnnotations);
+            Editor.Selection.Select(SelectionKind.Quiz);
+            Assert.False(Panel.EditAllAnimationsButtonsAreVisible);
+        }
+
+        [Fact]
+        public void ClearForgetsTheSelection()
+        {
+            Editor.Selection.Select(SelectionKind.VideoClip);
+            Panel.Clear();
+            Assert.True(Selection.NothingSelected);
+            Assert.Empty(Panel.ListEffectsOnSelectedMedia);
+            Assert.False(Panel.EditAllAnimationsButtonsAreVisible);
+        }
+
+        [Fact]
+        public void AnEffectListRaisesItsNoticeOnlyWhenItsItemsOrTheirOrderChange()
+        {
+            var notices = new List<string>();
+            Editor.Selection.Select(SelectionKind.VideoClip);
+            Panel.PropertyChanged += (s, e) => notices.Add(e.PropertyName);
+            Editor.Selection.Select(SelectionKind.VideoClip);
+            Assert.DoesNotContain("ListEffectsOnSelectedMedia", notices);
+            Editor.PropertiesPanel.Effects.Reverse();
+            Editor.PropertiesPanel.ForceUIUpdate();
+            Assert.Contains("ListEffectsOnSelectedMedia", notices);
+        }
+    }
+}
