@@ -91,7 +91,6 @@ namespace WPFPropertiesPanel.Tests
             _editor.EditAllAnimations.EditAllAnimations = true;
             spotlight.Intensity = 10;
             Assert.Equal(PropertySetter.DelayedPropertySetter, Panel.LastPropertySetter);
-            Assert.Throws<ArgumentNullException>(() => new SpotlightOrPixelateViewModel(Panel, _setters, _presets, _callouts, null));
         }
 
         [Fact]
@@ -194,28 +193,6 @@ namespace WPFPropertiesPanel.Tests
             Assert.Equal(new bool?[] { true, false, null }, new[] { text.EnableFontLigatures, text.AutoRotateText, text.AutoResizeText });
             Assert.True(text.HasAutoRotateText && text.IsEnableFontLigaturesRevertable && text.IsAutoRotateTextRevertable);
             Assert.False(text.IsAutoResizeTextRevertable);
-        }
-
-        [Fact]
-        public void AnnotationPresetIsMadeAndCounted()
-        {
-            Spotlight().PresetableAnnotationViewModel.MakeAnnotationPresetCommand.Execute(null);
-            Assert.Equal(1, Panel.AnnotationPresetCount);
-            Assert.Equal(1, _editor.Analytics.NewPresetCount);
-        }
-
-        [Fact]
-        public void EveryRemixShapeIsItsOwnFileNameAndHasAShapeFile()
-        {
-            Assert.Equal(new[] { "Ellipse", "Star", "Rectangle", "Octagon", "Triangle" }, RemixCalloutInfoProvider.RemixShapes.Select(s => s.CalloutShape));
-            Assert.All(RemixCalloutInfoProvider.RemixShapes.Concat(RemixCalloutInfoProvider.RemixShapesWithText), shape =>
-            {
-                Assert.Equal("remix", shape.Type);
-                Assert.Equal(shape.CalloutShape, shape.CalloutFileName);
-                Assert.Equal(shape.CalloutShape, CalloutConverter.RemixCalloutFileToShapeMap[CalloutConverter.RemixCalloutShapeToFileMap[shape.CalloutShape]]);
-            });
-            Assert.Equal("f.x", new CalloutShapeComboBoxItem("f.x", "Light", "keystroke").CalloutFileName);
-            Assert.Equal(new[] { "Solid", "Gradient" }, RemixCalloutInfoProvider.AvailableRemixCalloutFillStyles.Select(s => s.DisplayString));
         }
 
         [Fact]

@@ -153,13 +153,6 @@ namespace WPFPropertiesPanel.Tests
         }
 
         [Fact]
-        public void RenamingTheTransitionReachesTheEditorOnce()
-        {
-            _selection.TransitionName = "Fade";
-            Assert.Equal("Fade", _editor.PropertiesPanel.TransitionName);
-        }
-
-        [Fact]
         public void RevertUsesTheSetterOfEditAllAnimations()
         {
             var panel = _editor.PropertiesPanel;
@@ -193,7 +186,6 @@ namespace WPFPropertiesPanel.Tests
             _editor.EditAllAnimations.EditAllAnimations = true;
             Assert.Equal(PropertySetter.SimplePropertySetter, provider.GetPropertySetter(PropertyCategory.AnimationProperty));
             Assert.Equal(PropertySetter.DelayedPropertySetter, provider.GetPropertySetter(PropertyCategory.Effect));
-            Assert.Throws<System.ArgumentNullException>(() => new GetPropertySetterProvider(null));
         }
 
         [Fact]

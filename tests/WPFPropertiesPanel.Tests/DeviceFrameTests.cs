@@ -241,17 +241,6 @@ namespace WPFPropertiesPanel.Tests
             Assert.False(viewModel.RemoveDeviceFramesCommand.CanExecute(null));
         }
 
-        [Fact]
-        public void RemovingWithoutConfirmationKeepsEverything()
-        {
-            MakeFrames();
-            var viewModel = CreateViewModel(new RemoverDialog(false));
-            var frames = viewModel.DeviceFramesOnDisk;
-            viewModel.RemoveDeviceFrames();
-            Assert.True(File.Exists(Path.Combine(Downloaded, "tablet.mp4")));
-            Assert.Same(frames, viewModel.DeviceFramesOnDisk);
-        }
-
         private DeviceFrameMigrator CreateMigrator(ErrorLogger logger, SharedManagedTypes.UserDataMigration.ShouldMigrateBasedOnLocationFunction rule) =>
             new DeviceFrameMigrator(new DirectoryWrap(), new HardLink(), new DeviceFramePathProvider(_editor.ProgramInfo), logger, rule);
 

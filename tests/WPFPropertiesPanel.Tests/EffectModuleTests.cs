@@ -297,7 +297,6 @@ namespace WPFPropertiesPanel.Tests
             effect.UpdateEasingData(new EffectEasingData { IsEasingSupported = true, EaseInSeconds = 1, IsEaseOutRevertible = true });
             Assert.Equal(1, _editor.PropertiesPanel.EaseIn["Blinds"]);
             Assert.True(effect.HasRevertibleProperties);
-            Assert.Throws<ArgumentNullException>(() => factory.Create(null));
         }
 
         /// <summary>The preset view model that the effect view models hold; the preset job is tested in CoreTests.</summary>

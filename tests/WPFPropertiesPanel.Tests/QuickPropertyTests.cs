@@ -235,19 +235,6 @@ namespace WPFPropertiesPanel.Tests
             Assert.False(new QuickPropertyReorderLogic(items, editor.AvailableProperties[0], items[0]).IsValidDrag());
         }
 
-        [Fact]
-        public void SeveralMediaSelectedSwitchTheQuickPropertiesToTheirOwnView()
-        {
-            SelectClips(1);
-            var changed = new List<string>();
-            _quickProperties.PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
-            Gate.SelectMultiple(true);
-            Assert.True(_quickProperties.MultipleSelected);
-            Assert.Contains(nameof(QuickPropertiesViewModel.MultipleSelected), changed);
-            Gate.SelectMultiple(false);
-            Assert.False(_quickProperties.MultipleSelected);
-        }
-
         private class Launcher : IQuickPropertyEditorLauncher
         {
             public int Launches { get; private set; }

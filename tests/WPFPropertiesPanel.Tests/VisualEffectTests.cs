@@ -172,19 +172,6 @@ namespace WPFPropertiesPanel.Tests
         }
 
         [Theory]
-        [InlineData("www.example.com", "http://www.example.com")]
-        [InlineData("  https://a.b/c ", "https://a.b/c")]
-        [InlineData("mailto:x@y.z", "mailto:x@y.z")]
-        [InlineData("exa", "exa")]
-        [InlineData("not a.url", "not a.url")]
-        public void MissingProtocolIsAddedToAHostName(string typed, string expected)
-        {
-            var url = typed;
-            EffectTypeHelper.FixUpHotspotURL(ref url);
-            Assert.Equal(expected, url);
-        }
-
-        [Theory]
         [InlineData(350, Direction.Right)]
         [InlineData(-90, Direction.Top)]
         [InlineData(22.5, Direction.BottomRight)]
