@@ -110,7 +110,7 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects
                 // 0.4.
                 if (SetProperty(ref _opacity, value))
                 {
-                    _propertiesPanel.ChangeEffectDoublePropertyValue(PropertyType.Opacity, _opacity / 100.0, _getPropertySetterProvider.GetPropertySetter(PropertyCategory.MouseEffects));
+                    _propertiesPanel.ChangeEffectDoublePropertyValue(PropertyType.LeftClickScopeOpacity, _opacity / 100.0, _getPropertySetterProvider.GetPropertySetter(PropertyCategory.MouseEffects));
                 }
             }
         }
@@ -200,7 +200,7 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects
         {
             // Must list every property this panel edits, or revert-all would leave that one
             // unchanged.
-            IEnumerable<PropertyType> revertableProperties = new List<PropertyType> { PropertyType.Opacity, PropertyType.Size, PropertyType.LcDuration, PropertyType.LeftClickIndicatorBeforeAfter }.Concat(ColorProperties());
+            IEnumerable<PropertyType> revertableProperties = new List<PropertyType> { PropertyType.LeftClickScopeOpacity, PropertyType.Size, PropertyType.LcDuration, PropertyType.LeftClickIndicatorBeforeAfter }.Concat(ColorProperties());
             // The effect name string has to match the name the panel knows this effect by.
             _propertiesPanel.RevertEffect("LeftClickScope", revertableProperties, _getPropertySetterProvider.GetRevertPropertySetter());
         }
@@ -217,7 +217,7 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects
         private ICommand _revertOpacityCommand;
         public ICommand RevertOpacityCommand => _revertOpacityCommand ?? (_revertOpacityCommand = new RelayCommand(() =>
         {
-            _propertiesPanel.RevertPropertyValue(PropertyType.Opacity, _getPropertySetterProvider.GetRevertPropertySetter());
+            _propertiesPanel.RevertPropertyValue(PropertyType.LeftClickScopeOpacity, _getPropertySetterProvider.GetRevertPropertySetter());
         }, () => { return true; }));
 
         private ICommand _revertSizeCommand;
@@ -242,7 +242,7 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects
         {
             // Colour counts as revertable if any one of its channels differs from its default.
             IsColorRevertable = ColorProperties().Intersect(revertableProperties).Any();
-            IsOpacityRevertable = revertableProperties.Contains(PropertyType.Opacity);
+            IsOpacityRevertable = revertableProperties.Contains(PropertyType.LeftClickScopeOpacity);
             IsDurationRevertable = revertableProperties.Contains(PropertyType.LcDuration);
             IsSizeRevertable = revertableProperties.Contains(PropertyType.Size);
             IsShouldShowBeforeRevertable = revertableProperties.Contains(PropertyType.LeftClickIndicatorBeforeAfter);
