@@ -50,6 +50,12 @@ namespace WPFPropertiesPanel.Example
             Panel.CalloutText = CalloutText;
             Panel.Behaviors = Behaviors;
 
+            // The timeline's clips: a screen recording with its cursor, and a music clip.
+            Editor.Selection.VideoClipFile = @"C:\Media\Recording.mp4";
+            Editor.Selection.AudioClipFile = @"C:\Media\Music.mp3";
+            Editor.Selection.RecordedCursorPathPoints = 5;
+            Editor.Selection.RecordedCursors = new[] { "Recorded1", "Recorded2" };
+
             // The clip also carries an effect this panel cannot show, and the editor shows the sample picture as a marker's frame.
             var unsupported = new EffectDef { ModelName = "ZoomAndPan", Category = EffectCollections.Visual };
             Editor.PropertiesPanel.Effects.Add(unsupported);

@@ -8,7 +8,6 @@ namespace EditorHost
         public void ChangeDoublePropertyValue(PropertyType property, double value, PropertySetter propertySetter) =>
             SetValue(property, value, propertySetter);
 
-        /// <summary>Sends the panel an UpdateUI that says what changed, as on a new selection.</summary>
         /// <summary>Sends the panel the editor's state; while it does, the panel's changes send nothing back.</summary>
         public void RaiseUpdateUI(UpdateUIEventArgs args)
         {

@@ -38,6 +38,12 @@ namespace EditorHost
         public HashSet<string> UnsupportedEffects { get; } = new HashSet<string>();
         /// <summary>The effect the Effect selection selects.</summary>
         public EffectDef SelectedEffect { get; set; } = EffectCollections.DropShadowDef;
+        /// <summary>The files of the video and audio clips on the timeline (the host sets them).</summary>
+        public string VideoClipFile { get; set; }
+        public string AudioClipFile { get; set; }
+        /// <summary>The recording's cursor: the points of its path and the cursors recorded with it (the host sets them).</summary>
+        public int RecordedCursorPathPoints { get; set; }
+        public string[] RecordedCursors { get; set; } = new string[0];
 
         /// <summary>Selects something on the timeline and tells the panel.</summary>
         public void Select(SelectionKind kind)
@@ -47,7 +53,7 @@ namespace EditorHost
             if (withCursor && !_editor.Cursor.MediaWithCursorSelected)
             {
                 // The clip is a recording: selecting it selects its cursor path and cursors, and tells the panel.
-                _editor.Cursor.SelectMediaWithCursor(5, "Recorded1", "Recorded2");
+                _editor.Cursor.SelectMediaWithCursor(RecordedCursorPathPoints, RecordedCursors);
             }
             else
             {
@@ -92,7 +98,7 @@ namespace EditorHost
             basicArgs.HasSketchMotionCallout = basicArgs.HasSpotlightOrPixelateCallout = basicArgs.HasKeystrokeCallout = otherCallouts;
             basicArgs.CalloutType = arrow ? CalloutType.RemixLine : CalloutType.RemixShape17;
             basicArgs.HeaderMediaType = annotation ? MediaTypes.Callout : Is(SelectionKind.AudioClip) ? MediaTypes.Audio : MediaTypes.Video;
-            basicArgs.HeaderTitle = Is(SelectionKind.AudioClip) ? "music.mp3" : clip || Is(SelectionKind.QuickPropertiesMedia) ? "clip.mp4"
+            basicArgs.HeaderTitle = Is(SelectionKind.AudioClip) ? AudioClipFile : clip || Is(SelectionKind.QuickPropertiesMedia) ? VideoClipFile
                                   : Is(SelectionKind.PlaceholderMedia) ? _editor.PlaceholderMedia.Name : null;
 
             var mediaEffects = clip ? Panel.Effects.ToList()

@@ -1,4 +1,4 @@
-// The panel's colour calls of the host's IPropertiesPanel, handed on as bytes: the interface takes bytes so that the
+// Stand-in for the host's IPropertiesPanel colour calls: the panel's Color arguments, handed on as bytes: the interface takes bytes so that the
 // editor stand-in names no WPF type and loads in the tests.
 using System.Windows.Media;
 using InteropDependencies.Annotations;
