@@ -33,6 +33,15 @@ namespace WPFPropertiesPanel.Example
         partial void CreateEffectModules()
         {
             var panel = Editor.PropertiesPanel;
+            // The editor's defaults of the blend mode and of each blending range (the whole range, no channel).
+            panel.Defaults[PropertyType.BlendMode] = (int)WPFCommonFiles.BlendMode.Modes.Over;
+            foreach (var effect in new[] { "BlendModeEffect", "LutEffect", "Tonal", "Colorize", "ColorAdjustment" })
+            {
+                var parameters = WPFCommonFiles.Helpers.EffectHelper.GetBlendingRangeParameters(effect).ToList();
+                panel.Defaults[parameters[0]] = (int)WPFCommonFiles.BlendingRange.Channel.Nothing;
+                panel.Defaults[parameters[1]] = panel.Defaults[parameters[2]] = 0.0;
+                panel.Defaults[parameters[3]] = panel.Defaults[parameters[4]] = 1.0;
+            }
             var history = Editor.HistoryFreezer;
             BackgroundRemoval = new BackgroundRemovalViewModel(EffectModifier, TimelineSelectionState, panel);
             BlendMode = new BlendModeViewModel(EffectModifier, TimelineSelectionState, PresetableEffect, history, Editor.ProgramInfo, panel, PropertySetterProvider);

@@ -89,7 +89,15 @@ namespace WPFPropertiesPanel.Example
 
             // The editor's part: its selection on the timeline, and editing a callout's text on the canvas.
             var chooser = new ComboBox { ItemsSource = Enum.GetValues(typeof(SelectionKind)), SelectedItem = SelectionKind.VideoClip };
-            chooser.SelectionChanged += (s, e) => Editor.Selection.Select((SelectionKind)chooser.SelectedItem);
+            chooser.SelectionChanged += (s, e) =>
+            {
+                Editor.Selection.Select((SelectionKind)chooser.SelectedItem);
+                if (Editor.Selection.Kind == SelectionKind.Effect)
+                {
+                    // The person picked an effect on the timeline: the panel opens on its tab.
+                    PropertiesPanelViewChanger.ChangeMediaViewForEffect(Editor.Selection.SelectedEffect.Category, Editor.Selection.SelectedEffect.ModelName);
+                }
+            };
             Editor.PropertiesPanel.UpdateUI += (s, e) => chooser.SelectedItem = Editor.Selection.Kind;
             var editingText = new CheckBox { Content = "Editor: the person edits the callout's text" };
             editingText.Click += (s, e) =>

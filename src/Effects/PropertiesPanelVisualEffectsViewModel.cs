@@ -85,7 +85,12 @@ namespace WPFPropertiesPanel.Effects
         {
             foreach (var effect in effectsInSelection)
             {
-                DynamicEffects.FirstOrDefault(d => d.EffectDef.ModelName == effect.ModelName)?.UpdateProperties(effect.Properties);
+                var dynamicEffect = DynamicEffects.FirstOrDefault(d => d.EffectDef.ModelName == effect.ModelName);
+                dynamicEffect?.UpdateProperties(effect.Properties);
+                if (effect.EasingData != null)
+                {
+                    dynamicEffect?.UpdateEasingData(effect.EasingData);
+                }
             }
         }
 
@@ -113,10 +118,35 @@ namespace WPFPropertiesPanel.Effects
             }
         }
 
-        // The visual effects keep the values the person set: no file of the first commit names a value of theirs that the
-        // editor pushes back as a number, a string or an effect argument, so these four take nothing from the editor.
+        /// <summary>
+        /// Hands the blend mode and each blending range the values the editor holds; the other visual effects keep the
+        /// values the person set (no file of the first commit reads theirs back).
+        /// </summary>
         public void UpdateDoubleProperties(IReadOnlyDictionary<PropertyType, double> doubleProps)
         {
+            if (doubleProps.TryGetValue(PropertyType.BlendMode, out var mode))
+            {
+                BlendMode.UpdateBlendMode((WPFCommonFiles.BlendMode.Modes)(int)mode);
+            }
+            UpdateBlendingRange("BlendModeEffect", doubleProps, BlendMode.UpdateBlendingRangeChannelParameters, BlendMode.UpdateBlendingRangeBrightnessParameters);
+            UpdateBlendingRange("LutEffect", doubleProps, LUT.UpdateBlendingRangeChannelParameters, LUT.UpdateBlendingRangeBrightnessParameters);
+            UpdateBlendingRange("Tonal", doubleProps, ColorTint.UpdateBlendingRangeChannelParameters, ColorTint.UpdateBlendingRangeBrightnessParameters);
+            UpdateBlendingRange("Colorize", doubleProps, Colorize.UpdateBlendingRangeChannelParameters, Colorize.UpdateBlendingRangeBrightnessParameters);
+            UpdateBlendingRange("ColorAdjustment", doubleProps, ColorAdjustment.UpdateBlendingRangeChannelParameters, ColorAdjustment.UpdateBlendingRangeBrightnessParameters);
+        }
+
+        private static void UpdateBlendingRange(string effectModelName, IReadOnlyDictionary<PropertyType, double> doubleProps,
+                                                System.Action<int> updateChannel, System.Action<PropertyType, double> updateBrightness)
+        {
+            var parameters = WPFCommonFiles.Helpers.EffectHelper.GetBlendingRangeParameters(effectModelName).ToList();
+            if (doubleProps.TryGetValue(parameters[0], out var channel))
+            {
+                updateChannel((int)channel);
+            }
+            foreach (var brightness in parameters.Skip(1).Where(doubleProps.ContainsKey))
+            {
+                updateBrightness(brightness, doubleProps[brightness]);
+            }
         }
 
         public void UpdateIntProperties(IReadOnlyDictionary<PropertyType, int> intProps)
@@ -125,6 +155,10 @@ namespace WPFPropertiesPanel.Effects
 
         public void UpdateStringProperties(IReadOnlyDictionary<PropertyType, string> stringProps)
         {
+            if (stringProps.TryGetValue(PropertyType.LutFileName, out var lutFileName) && lutFileName != null)
+            {
+                LUT.UpdateFileSource(lutFileName);
+            }
         }
 
         public void UpdateEffectProperties(VisualEffectEventArgs args)

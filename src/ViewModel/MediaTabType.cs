@@ -17,7 +17,7 @@ namespace WPFPropertiesPanel.ViewModel
         CursorTab,
         BehaviorsTab,
         /// <summary>
-        /// Members take values 0 to 6 by position, so reordering changes their underlying numbers.
+        /// The first seven members take values 0 to 6 by position, so reordering changes their underlying numbers.
         /// </summary>
         None,
 
@@ -34,6 +34,6 @@ namespace WPFPropertiesPanel.ViewModel
         Undefined = None,
         QuickProperties,
         Placeholder,
-        Media
+        Media = QuickProperties
     }
 }

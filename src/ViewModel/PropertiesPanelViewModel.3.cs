@@ -30,7 +30,7 @@ namespace WPFPropertiesPanel.ViewModel
             set
             {
 
-                // AudioEditingMode is set before the equality check below. Re-assigning the
+                // AudioEditingMode is set before SelectedTabManager's equality check. Re-assigning the
                 // current index still refreshes it, even though no change notification is raised.
                 if (value == 1)
                 {

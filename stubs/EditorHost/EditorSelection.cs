@@ -8,6 +8,7 @@ using System.Linq;
 using InteropDependencies.Annotations;
 using InteropDependencies.Effects;
 using InteropDependencies.Media;
+using InteropDependencies.Model;
 using InteropDependencies.PropertiesPanel;
 using WPFCommonFiles.Effects;
 
@@ -105,6 +106,17 @@ namespace EditorHost
                              : Is(SelectionKind.AudioClip) ? Panel.Effects.Where(e => e.Category == EffectCollections.Audio).ToList()
                              : new List<EffectDef>();
             var selectedEffects = Is(SelectionKind.Effect) ? new List<EffectDef> { SelectedEffect } : new List<EffectDef>();
+            foreach (var described in mediaEffects.Concat(selectedEffects).OfType<PropertiesEffectDef>())
+            {
+                described.EasingData = new EffectEasingData
+                {
+                    IsEasingSupported = true,
+                    EaseInSeconds = Panel.EaseIn.TryGetValue(described.ModelName, out var easeIn) ? easeIn : 0,
+                    EaseOutSeconds = Panel.EaseOut.TryGetValue(described.ModelName, out var easeOut) ? easeOut : 0,
+                    IsEaseInRevertible = Panel.EaseIn.ContainsKey(described.ModelName),
+                    IsEaseOutRevertible = Panel.EaseOut.ContainsKey(described.ModelName)
+                };
+            }
             var behaviors = Panel.GetBehaviorPropertyArgs();
             var behaviorCounts = behaviors.GroupBy(b => b.BehaviorDef.ModelName).ToDictionary(g => g.First().BehaviorDef, g => g.Count());
             args.EffectSelectionArgs = new EffectSelectionArgs
@@ -137,6 +149,7 @@ namespace EditorHost
             {
                 args.StringProperties[PropertyType.NoiseRemovalTrainingType] = (string)Panel.GetValue(PropertyType.NoiseRemovalTrainingType);
             }
+            args.StringProperties[PropertyType.LutFileName] = Panel.Values.TryGetValue(PropertyType.LutFileName, out var lut) ? (string)lut : null;
             args.StringProperties[PropertyType.DeviceFrameType] = Panel.Values.TryGetValue(PropertyType.DeviceFrameType, out var frame) ? (string)frame : null;
             args.AudioArgs = Panel.GetAudioArgs();
             args.AudioArgs.SingleSelectedMediaHasAudiateMetadata = _editor.AudiateGate.SingleMediaSelectedHasMetadata();

@@ -8,6 +8,8 @@ namespace InteropDependencies.Effects
     public class PropertiesEffectDef : EffectDef
     {
         public List<DynamicProperty> Properties { get; set; } = new List<DynamicProperty>();
+        /// <summary>The effect's ease in and out as the editor holds them.</summary>
+        public EffectEasingData EasingData { get; set; }
     }
 
     /// <summary>The kind of control that edits a property.</summary>

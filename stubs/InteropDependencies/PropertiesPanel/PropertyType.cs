@@ -76,7 +76,6 @@ namespace InteropDependencies.PropertiesPanel
         CursorSmoothingDuration,
         CursorSmoothingEasing,
         CursorSmoothingLingering,
-        CursorSpotlightAlpha,
         CursorSpotlightBlue,
         CursorSpotlightBlur,
         CursorSpotlightGreen,
@@ -289,5 +288,6 @@ namespace InteropDependencies.PropertiesPanel
         ClickSoundFilePath = LeftClickSoundResource,
         ClickSoundPath = RightClickSoundResource,
         ClickSoundVolume = LeftClickSoundVolume,
+        CursorSpotlightAlpha = CursorSpotlightOpacity,
     }
 }

@@ -14,13 +14,13 @@ namespace WPFCommonFiles.Effects
         public static EffectDef ColorLUTDef { get; } = new EffectDef { ModelName = "LutEffect", Category = Visual };
         public static EffectDef BorderDef { get; } = new EffectDef { ModelName = "Border", Category = Visual };
         public static EffectDef ChromaKeyDef { get; } = new EffectDef { ModelName = "ChromaKey", Category = Visual };
-        public static EffectDef ClipSpeedDef { get; } = new EffectDef { ModelName = "ClipSpeed", Category = Visual };
+        public static EffectDef ClipSpeedDef { get; } = new EffectDef { ModelName = "Clip Speed", Category = Visual };
         public static EffectDef ColorAdjustmentDef { get; } = new EffectDef { ModelName = "ColorAdjustment", Category = Visual };
         public static EffectDef ColorTintDef { get; } = new EffectDef { ModelName = "Tonal", Category = Visual };
         public static EffectDef ColorizeDef { get; } = new EffectDef { ModelName = "Colorize", Category = Visual };
         public static EffectDef DropShadowDef { get; } = new EffectDef { ModelName = "DropShadow", Category = Visual };
         public static EffectDef GlowDef { get; } = new EffectDef { ModelName = "Glow", Category = Visual };
-        public static EffectDef HotSpotDef { get; } = new EffectDef { ModelName = "Hotspot", Category = Visual };
+        public static EffectDef HotSpotDef { get; } = new EffectDef { ModelName = "Hot Spot", Category = Visual };
         public static EffectDef MediaMatteDef { get; } = new EffectDef { ModelName = "MediaMatte", Category = Visual };
         public static EffectDef MotionBlurDef { get; } = new EffectDef { ModelName = "MotionBlur", Category = Visual };
         public static EffectDef OutlineEdgesDef { get; } = new EffectDef { ModelName = "Sketch", Category = Visual };

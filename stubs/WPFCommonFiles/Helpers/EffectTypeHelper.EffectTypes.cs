@@ -11,6 +11,7 @@ namespace WPFCommonFiles.Helpers
         private static readonly Dictionary<string, EffectType> ModelNameTypes = new Dictionary<string, EffectType>
         {
             ["DeviceFrameEffect"] = EffectType.DeviceFrame,
+            ["Hot Spot"] = EffectType.Hotspot,
             ["WinCompression"] = EffectType.VolumeLeveling
         };
 
