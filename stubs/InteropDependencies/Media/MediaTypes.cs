@@ -5,7 +5,6 @@ namespace InteropDependencies.Media
     {
         Video,
         Audio,
-        Image,
         Callout
     }
 }

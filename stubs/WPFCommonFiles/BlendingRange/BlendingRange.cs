@@ -81,8 +81,6 @@ namespace WPFCommonFiles.BlendingRange
         double Intensity { get; set; }
         PropertyType BrightnessPropertyType { get; }
         bool CanChangeIntensity { get; }
-        bool IsStartPointer { get; }
-        bool IsShadow { get; }
         IBlendingRangePointer NextPointer { get; set; }
         IBlendingRangePointer BuddyPointer { get; set; }
     }
