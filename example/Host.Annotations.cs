@@ -25,7 +25,6 @@ namespace WPFPropertiesPanel.Example
         public SketchMotionViewModel SketchMotion { get; private set; }
         public SpotlightOrPixelateViewModel SpotlightOrPixelate { get; private set; }
         public KeystrokeCalloutsViewModel KeystrokeCallouts { get; private set; }
-        public TextViewModel Text { get; private set; }
         public CalloutTextViewModel CalloutText { get; private set; }
 
         partial void CreateAnnotations()
@@ -42,11 +41,11 @@ namespace WPFPropertiesPanel.Example
                                                      PresetableAnnotation, CalloutSelectionState);
             SpotlightOrPixelate = new SpotlightOrPixelateViewModel(panel, PropertySetterProvider, PresetableAnnotation, CalloutSelectionState, history);
             KeystrokeCallouts = new KeystrokeCalloutsViewModel(panel, PropertyReverter, PresetableAnnotation, CalloutSelectionState);
-            Text = new TextViewModel(panel, Editor.FontStyles, ColorPickerState, history, ThemeColorPaletteFactory, Editor.Fonts,
-                                     new FontFamilyCollectionExtender());
-            Text.Initialize();
+            var text = new TextViewModel(panel, Editor.FontStyles, ColorPickerState, history, ThemeColorPaletteFactory, Editor.Fonts,
+                                         new FontFamilyCollectionExtender());
+            text.Initialize();
             CalloutText = new CalloutTextViewModel(TimelineSelectionState, panel, history, HeaderTitle, CalloutSelectionState, ThemePickerFactory,
-                                                   ThemeColorPaletteFactory, PresetableAnnotation, Text);
+                                                   ThemeColorPaletteFactory, PresetableAnnotation, text);
         }
 
         partial void AddAnnotationViews(Panel views)

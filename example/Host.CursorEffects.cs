@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using InteropDependencies.Effects;
@@ -62,7 +61,6 @@ namespace WPFPropertiesPanel.Example
                 EffectCollections.RightClickRingsDef, EffectCollections.RightClickRippleDef, EffectCollections.RightClickScopeDef,
                 EffectCollections.RightClickSoundDef, EffectCollections.RightClickTargetDef, EffectCollections.RightClickWarpDef
             });
-            selection.UpdateEffectSelectionProperties(new EffectSelectionArgs { EffectsOnSelectedMedia = panel.Effects.ToDictionary(e => e, e => 1) });
             LeftClickSound.FileName = RightClickSound.FileName = new ClickSound(ClickSoundType.MouseClick).FileName;
         }
     }

@@ -18,11 +18,6 @@ namespace WPFPropertiesPanel.Example
     /// <summary>The cursor tab: cursor opacity and scale, the cursor path, cursor smoothing and the cursor images.</summary>
     public partial class Host
     {
-        public CursorBitmapImages CursorBitmapImages { get; private set; }
-        public CursorSelectionViewModel CursorSelection { get; private set; }
-        public CursorEditHotspotViewModel CursorEditHotspot { get; private set; }
-        public CursorReplacementViewModel CursorReplacement { get; private set; }
-        public CursorSmoothingViewModel CursorSmoothing { get; private set; }
         public PropertiesPanelVisualStateViewModel PropertiesPanelVisualState { get; private set; }
         public PropertiesPanelViewChanger PropertiesPanelViewChanger { get; private set; }
         public CursorSectionViewModel CursorSection { get; private set; }
@@ -37,20 +32,20 @@ namespace WPFPropertiesPanel.Example
             var coordinator = new CursorPathEditCoordinator(interop);
             Editor.Features.Switches[FeatureSwitchNames.CustomCursors] = true;
 
-            CursorBitmapImages = new CursorBitmapImages(interop, dispatcher);
-            CursorSelection = new CursorSelectionViewModel(interop, CursorBitmapImages, EventAggregator, Editor.Features, filters, dialogs);
-            CursorEditHotspot = new CursorEditHotspotViewModel(interop, EventAggregator, CursorBitmapImages);
-            CursorReplacement = new CursorReplacementViewModel(interop, filters, Editor.Features, SelectedTabManager, TimelineSelectionState, EventAggregator,
-                                                               dialogs, CursorBitmapImages, CursorSelection, CursorEditHotspot);
-            CursorSmoothing = new CursorSmoothingViewModel(panel, PropertySetterProvider);
+            var images = new CursorBitmapImages(interop, dispatcher);
+            var selection = new CursorSelectionViewModel(interop, images, EventAggregator, Editor.Features, filters, dialogs);
+            var editHotspot = new CursorEditHotspotViewModel(interop, EventAggregator, images);
+            var replacement = new CursorReplacementViewModel(interop, filters, Editor.Features, SelectedTabManager, TimelineSelectionState, EventAggregator,
+                                                             dialogs, images, selection, editHotspot);
+            var smoothing = new CursorSmoothingViewModel(panel, PropertySetterProvider);
             PropertiesPanelVisualState = new PropertiesPanelVisualStateViewModel(EventAggregator);
             PropertiesPanelViewChanger = new PropertiesPanelViewChanger(TimelineSelectionState, PropertiesPanelVisualState, SelectedTabManager, coordinator);
             CursorSection = new CursorSectionViewModel(panel, PropertySetterProvider, interop, coordinator, Editor.Features, dispatcher, SelectedTabManager,
                                                        TimelineSelectionState, PropertiesPanelViewChanger, HeaderTitle, Editor.EditAllAnimations,
-                                                       Editor.HistoryFreezer, CursorHighlight, CursorMagnify, CursorSpotlight, CursorSmoothing,
+                                                       Editor.HistoryFreezer, CursorHighlight, CursorMagnify, CursorSpotlight, smoothing,
                                                        LeftClickRings, LeftClickRipple, LeftClickScope, LeftClickSound, LeftClickTarget, LeftClickWarp,
                                                        RightClickRings, RightClickRipple, RightClickScope, RightClickSound, RightClickTarget, RightClickWarp,
-                                                       CursorReplacement);
+                                                       replacement);
         }
 
         /// <summary>Selects the recording: a video clip with a recorded cursor path of five points and two recorded cursors.</summary>

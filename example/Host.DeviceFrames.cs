@@ -17,8 +17,6 @@ namespace WPFPropertiesPanel.Example
     /// <summary>The device frames and the placeholder media.</summary>
     public partial class Host
     {
-        public ErrorLogger ErrorLogger { get; private set; }
-        public AssetStoreDownloadMediator AssetStoreDownloadMediator { get; private set; }
         public DeviceFrameImporter DeviceFrameImporter { get; private set; }
         public DeviceFramesViewModel DeviceFrames { get; private set; }
         public PlaceholderMediaPropertiesViewModel PlaceholderMedia { get; private set; }
@@ -28,13 +26,11 @@ namespace WPFPropertiesPanel.Example
             var panel = Editor.PropertiesPanel;
             var directory = new DirectoryWrap();
             var file = new FileWrap();
-            ErrorLogger = new ErrorLogger();
-            AssetStoreDownloadMediator = new AssetStoreDownloadMediator();
             // The user's frames of the previous version are carried over before the first listing.
-            new DeviceFrameMigrator(directory, new HardLink(), new DeviceFramePathProvider(Editor.ProgramInfo), ErrorLogger,
+            new DeviceFrameMigrator(directory, new HardLink(), new DeviceFramePathProvider(Editor.ProgramInfo), new ErrorLogger(),
                                     Editor.ShouldMigrateBasedOnLocation).Migrate();
             DeviceFrameImporter = new DeviceFrameImporter(new ZipSlipChecker(), Editor.ProgramInfo, directory, file, new ZipFileWrap(),
-                                                          AssetStoreDownloadMediator);
+                                                          new AssetStoreDownloadMediator());
             DeviceFrames = new DeviceFramesViewModel(panel, PropertySetterProvider, new DeviceFramePopulator(directory, panel, Editor.ProgramInfo),
                                                      DeviceFrameImporter, new DeviceFrameDialogDisplayer(file));
             DeviceFrames.Initialize();

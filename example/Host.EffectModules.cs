@@ -27,7 +27,6 @@ namespace WPFPropertiesPanel.Example
         public BlurRegionViewModel BlurRegion { get; private set; }
         public FreezeRegionViewModel FreezeRegion { get; private set; }
         public LUTViewModel LUT { get; private set; }
-        public DynamicEffectViewModelFactory DynamicEffectFactory { get; private set; }
         public List<DynamicEffectViewModel> DynamicEffects { get; private set; }
 
         partial void CreateEffectModules()
@@ -54,8 +53,8 @@ namespace WPFPropertiesPanel.Example
             LUT = new LUTViewModel(EffectModifier, TimelineSelectionState, PresetableEffect, history, Editor.ProgramInfo, panel, PropertySetterProvider,
                                    lutPopulator, new LUTFileImporter(new FileWrap(), new DirectoryWrap(), OpenFileDialog, EventAggregator, lutFolder),
                                    EventAggregator, new LUTFileRemover(new FileWrap(), lutPopulator, ConfirmLutRemoval));
-            DynamicEffectFactory = new DynamicEffectViewModelFactory(panel, TimelineSelectionState, history, EffectModifier, ColorPickerState,
-                                                                     PropertySetterProvider, PresetableEffect, ThemeColorPaletteFactory);
+            var dynamicEffectFactory = new DynamicEffectViewModelFactory(panel, TimelineSelectionState, history, EffectModifier, ColorPickerState,
+                                                                         PropertySetterProvider, PresetableEffect, ThemeColorPaletteFactory);
             panel.Effects.Add(new PropertiesEffectDef
             {
                 ModelName = "Blinds", Category = "categoryVisualEffects",
@@ -66,7 +65,7 @@ namespace WPFPropertiesPanel.Example
                     new DynamicProperty { Name = "Shadow", DefaultValue = true, Value = true }
                 }
             });
-            DynamicEffects = panel.Effects.OfType<PropertiesEffectDef>().Select(DynamicEffectFactory.Create).ToList();
+            DynamicEffects = panel.Effects.OfType<PropertiesEffectDef>().Select(dynamicEffectFactory.Create).ToList();
         }
 
 

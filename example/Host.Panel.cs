@@ -26,9 +26,6 @@ namespace WPFPropertiesPanel.Example
             VisualEffects = new PropertiesPanelVisualEffectsViewModel(Border, ChromaKey, ColorAdjustment, ColorTint, Colorize, DropShadow, Glow, Hotspot,
                                                                       MediaMatte, MotionBlur, OutlineEdges, RoundedCorners, Spotlight, BackgroundRemoval,
                                                                       BlendMode, BlurRegion, FreezeRegion, LUT, DynamicEffects);
-            Panel.TimelineSelectionState = TimelineSelectionState;
-            Panel.CalloutSelectionState = CalloutSelectionState;
-            Panel.SelectedTabManager = SelectedTabManager;
             Panel.HeaderTitleViewModel = HeaderTitle;
             Panel.PropertiesPanelViewChanger = PropertiesPanelViewChanger;
             Panel.EffectModifier = EffectModifier;

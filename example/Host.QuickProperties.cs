@@ -20,7 +20,6 @@ namespace WPFPropertiesPanel.Example
     /// <summary>The quick properties of the selected media, and the quick property editor.</summary>
     public partial class Host
     {
-        public QuickPropertyViewModelCreator QuickPropertyCreator { get; private set; }
         public QuickPropertyViewModelResolver QuickPropertyResolver { get; private set; }
         public QuickPropertiesViewModel QuickProperties { get; private set; }
         /// <summary>The open-file dialog of the quick properties: it answers with the file the window's box names.</summary>
@@ -29,14 +28,14 @@ namespace WPFPropertiesPanel.Example
         partial void CreateQuickProperties()
         {
             var gate = Editor.QuickProperties;
-            QuickPropertyCreator = new QuickPropertyViewModelCreator(Editor.PropertiesPanel, Editor.AssetLibrary, new FontFamilyCollectionExtender(),
-                                                                     Editor.HistoryFreezer, ColorPickerState, gate, Editor.Fonts, ThemeColorPaletteFactory,
-                                                                     Editor.Analytics, new QuickPropertyEditorThemeResourcesViewModelFactory(),
-                                                                     QuickPropertyFileDialog, new SupportedFileExtensionChecker(),
-                                                                     new SupportedFileExtensionFilterBuilder());
-            QuickPropertyResolver = new QuickPropertyViewModelResolver(QuickPropertyCreator);
-            var launcher = new QuickPropertyEditorLauncher(new ReusableDialogWrapper(), new ApplicationMainWindowWrapper(), gate, QuickPropertyCreator,
-                                                           new QuickPropertyLinkingService(QuickPropertyCreator, gate), Editor.UrlLauncher);
+            var creator = new QuickPropertyViewModelCreator(Editor.PropertiesPanel, Editor.AssetLibrary, new FontFamilyCollectionExtender(),
+                                                            Editor.HistoryFreezer, ColorPickerState, gate, Editor.Fonts, ThemeColorPaletteFactory,
+                                                            Editor.Analytics, new QuickPropertyEditorThemeResourcesViewModelFactory(),
+                                                            QuickPropertyFileDialog, new SupportedFileExtensionChecker(),
+                                                            new SupportedFileExtensionFilterBuilder());
+            QuickPropertyResolver = new QuickPropertyViewModelResolver(creator);
+            var launcher = new QuickPropertyEditorLauncher(new ReusableDialogWrapper(), new ApplicationMainWindowWrapper(), gate, creator,
+                                                           new QuickPropertyLinkingService(creator, gate), Editor.UrlLauncher);
             QuickProperties = new QuickPropertiesViewModel(ThemePickerFactory, launcher);
             // The panel hands each thumbnail the editor makes to its quick properties.
             Editor.PropertiesPanel.ParameterThumbnailLoaded += (sender, args) => QuickProperties.ThumbnailLoaded(args);

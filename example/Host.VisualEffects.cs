@@ -1,4 +1,3 @@
-using System.Linq;
 using System.Windows.Controls;
 using InteropDependencies.PropertiesPanel;
 using WPFCommonFiles.DataTypes;
@@ -57,10 +56,8 @@ namespace WPFPropertiesPanel.Example
                 EffectCollections.ColorizeDef, EffectCollections.DropShadowDef, EffectCollections.GlowDef, EffectCollections.MediaMatteDef,
                 EffectCollections.MotionBlurDef, EffectCollections.OutlineEdgesDef, EffectCollections.CornerRoundingDef, EffectCollections.SpotlightDef
             });
-            selection.UpdateEffectSelectionProperties(new EffectSelectionArgs { EffectsOnSelectedMedia = panel.Effects.ToDictionary(e => e, e => 1) });
             panel.Markers.AddRange(new[] { new Marker { Name = "Intro", Time = 0, Id = new ObjectId(101), Uuid = "marker-intro" },
                                             new Marker { Name = "Summary", Time = 300, Id = new ObjectId(102), Uuid = "marker-summary" } });
-            Hotspot.UpdateMarkerProperties(new MarkersEventArgs { Markers = panel.Markers });
             TimelineLength.TimelineLength = 9000;
             ClipSpeed.ClipSpeedOriginalDuration = 900;
             ClipSpeed.ClipSpeedValue = panel.ClipSpeed;

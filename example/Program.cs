@@ -28,14 +28,12 @@ namespace WPFPropertiesPanel.Example
         public IEventAggregator EventAggregator { get; } = new EventAggregator();
         public CalloutSelectionStateViewModel CalloutSelectionState { get; } = new CalloutSelectionStateViewModel();
         public TimelineSelectionState TimelineSelectionState { get; }
-        public AvailableTabsState AvailableTabsState { get; } = new AvailableTabsState();
         public SelectedTabManager SelectedTabManager { get; }
         public GetPropertySetterProvider PropertySetterProvider { get; }
         public PropertyReverter PropertyReverter { get; }
         public EffectModifier EffectModifier { get; }
         public PresetableEffectViewModel PresetableEffect { get; }
         public PresetableAnnotationViewModel PresetableAnnotation { get; }
-        public PropertiesExpander PropertiesExpander { get; } = new PropertiesExpander();
         public HeaderTitleViewModel HeaderTitle { get; } = new HeaderTitleViewModel();
         public TimelineLengthViewModel TimelineLength { get; }
         /// <summary>The panel's view model: the editor creates it first, then the rest, and hands it the rest.</summary>
@@ -45,7 +43,11 @@ namespace WPFPropertiesPanel.Example
             var panel = Editor.PropertiesPanel;
             Panel = new PropertiesPanelViewModel(panel, Editor.ProgramInfo, Editor.UrlLauncher, Editor.Interop);
             TimelineSelectionState = new TimelineSelectionState(CalloutSelectionState, panel, EventAggregator);
-            SelectedTabManager = new SelectedTabManager(TimelineSelectionState, AvailableTabsState);
+            SelectedTabManager = new SelectedTabManager(TimelineSelectionState, new AvailableTabsState());
+            // The panel's selection logic is joined first: the areas' set-up below already makes the editor raise UpdateUI.
+            Panel.TimelineSelectionState = TimelineSelectionState;
+            Panel.CalloutSelectionState = CalloutSelectionState;
+            Panel.SelectedTabManager = SelectedTabManager;
             PropertySetterProvider = new GetPropertySetterProvider(Editor.EditAllAnimations);
             PropertyReverter = new PropertyReverter(panel, PropertySetterProvider);
             EffectModifier = new EffectModifier(panel);

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.ObjectModel;
 using System.IO;
 using InteropDependencies.PropertiesPanel;
@@ -13,13 +12,10 @@ namespace WPFPropertiesPanel.QuickProperties
     /// </summary>
     public class QuickPropertyEditorVisualMediaViewModel : BaseQuickPropertyEditorViewModel
     {
-        private readonly IPropertiesPanel _propertiesPanel;
-
         public QuickPropertyEditorVisualMediaViewModel(IPropertiesPanel propertiesPanel, string label, ObservableCollection<ObjectId> linkedObjectIds,
             QuickPropertyType quickPropertyType, string filePath, QuickPropertyEditorThemeResourcesViewModel themeLogo1Resources)
             : base(label, linkedObjectIds, quickPropertyType)
         {
-            _propertiesPanel = propertiesPanel ?? throw new ArgumentNullException(nameof(propertiesPanel));
             FilePath = filePath;
             ThemeLogo1Resources = themeLogo1Resources;
         }

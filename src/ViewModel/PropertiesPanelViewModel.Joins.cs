@@ -79,21 +79,10 @@ namespace WPFPropertiesPanel.ViewModel
         private bool IsDeviceFrameTypeIndeterminate { set { if (DeviceFrames != null) DeviceFrames.IsDeviceFrameTypeIndeterminate = value; } }
         private void SetDeviceFrame(string deviceFrameNameInModel) => DeviceFrames?.SetDeviceFrame(deviceFrameNameInModel);
 
-        public bool MultipleVisualEffectsSelected { get { return _MultipleVisualEffectsSelected; } set { SetProperty(ref _MultipleVisualEffectsSelected, value, "MultipleVisualEffectsSelected"); } }
-        public bool MultipleVisualEffectsOnSelectedMedia { get { return _MultipleVisualEffectsOnSelectedMedia; } set { SetProperty(ref _MultipleVisualEffectsOnSelectedMedia, value, "MultipleVisualEffectsOnSelectedMedia"); } }
-        public bool MultipleAudioEffectsSelected { get { return _MultipleAudioEffectsSelected; } set { SetProperty(ref _MultipleAudioEffectsSelected, value, "MultipleAudioEffectsSelected"); } }
-        public bool MultipleAudioEffectsOnSelectedMedia { get { return _MultipleAudioEffectsOnSelectedMedia; } set { SetProperty(ref _MultipleAudioEffectsOnSelectedMedia, value, "MultipleAudioEffectsOnSelectedMedia"); } }
-
-        /// <summary>Whether the clip's scale, opacity, position and rotation differ from their defaults.</summary>
-        public bool ScaleRevertable { get { return _ScaleRevertable; } set { SetProperty(ref _ScaleRevertable, value, "ScaleRevertable"); } }
-        public bool OpacityRevertable { get { return _OpacityRevertable; } set { SetProperty(ref _OpacityRevertable, value, "OpacityRevertable"); } }
-        public bool PositionXRevertable { get { return _PositionXRevertable; } set { SetProperty(ref _PositionXRevertable, value, "PositionXRevertable"); } }
-        public bool PositionYRevertable { get { return _PositionYRevertable; } set { SetProperty(ref _PositionYRevertable, value, "PositionYRevertable"); } }
-        public bool PositionZRevertable { get { return _PositionZRevertable; } set { SetProperty(ref _PositionZRevertable, value, "PositionZRevertable"); } }
-        public bool RotationXRevertable { get { return _RotationXRevertable; } set { SetProperty(ref _RotationXRevertable, value, "RotationXRevertable"); } }
-        public bool RotationYRevertable { get { return _RotationYRevertable; } set { SetProperty(ref _RotationYRevertable, value, "RotationYRevertable"); } }
-        public bool RotationZRevertable { get { return _RotationZRevertable; } set { SetProperty(ref _RotationZRevertable, value, "RotationZRevertable"); } }
-        public bool BasicRevertable { get { return _BasicRevertable; } set { SetProperty(ref _BasicRevertable, value, "BasicRevertable"); } }
+        // Only the first commit's UpdateUI steps (.3.cs) write and read these.
+        private bool MultipleVisualEffectsSelected, MultipleVisualEffectsOnSelectedMedia, MultipleAudioEffectsSelected, MultipleAudioEffectsOnSelectedMedia,
+                     ScaleRevertable, OpacityRevertable, PositionXRevertable, PositionYRevertable, PositionZRevertable, RotationXRevertable,
+                     RotationYRevertable, RotationZRevertable, BasicRevertable;
 
         /// <summary>Removes an effect (its EffectDef is the parameter) from the selected media.</summary>
         public ICommand DeleteEffectCommand => EffectModifier.DeleteEffectCommand;

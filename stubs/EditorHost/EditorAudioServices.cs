@@ -21,7 +21,7 @@ namespace EditorHost
     }
 
     /// <summary>Feature switches from a table the host sets; a switch not set is off.</summary>
-    public partial class EditorFeatures : ICamtasiaFeatureManager, ISelnozoFeatureManager
+    public partial class EditorFeatures : ISelnozoFeatureManager
     {
         public Dictionary<FeatureSwitchNames, bool> Switches { get; } = new Dictionary<FeatureSwitchNames, bool>();
 

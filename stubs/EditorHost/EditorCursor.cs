@@ -1,5 +1,5 @@
-// Plain stand-in of the editor's cursor selection: whether a media with a recorded cursor (and a cursor path effect)
-// is selected, and what the editor reports of it to the panel with UpdateUI.
+// Plain stand-in of the editor's cursor selection: whether a media with a recorded cursor is selected, and what the
+// editor reports of it to the panel with UpdateUI.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,24 +16,18 @@ namespace EditorHost
             [PropertyType.CursorSmoothingEasing] = 0, [PropertyType.CursorSmoothingLingering] = 0,
             [PropertyType.CursorSmoothingDelay] = 0, [PropertyType.CursorSmoothingDuration] = 0
         };
-        private static readonly Dictionary<PropertyType, double> EffectDefaults = new Dictionary<PropertyType, double>
-        {
-            [PropertyType.CursorEffectOpacityInInches] = 1, [PropertyType.CursorEffectScaleInInches] = 1
-        };
         private readonly EditorPropertiesPanel _panel;
 
         public EditorCursor(EditorPropertiesPanel panel, EditorInterop interop)
         {
             _panel = panel;
             Interop = interop;
-            Interop.CursorPath.Changed += (s, e) => RefreshPanel();
-            Interop.CursorImages.Changed += (s, e) => RefreshPanel();
+            Interop.CursorPath.Changed += (s, e) => _panel.RefreshPanel();
+            Interop.CursorImages.Changed += (s, e) => _panel.RefreshPanel();
         }
 
         public EditorInterop Interop { get; }
         public bool MediaWithCursorSelected { get; set; }
-        /// <summary>Whether a cursor path effect is selected with the media; its cursor opacity and scale then change too.</summary>
-        public bool CursorPathEffectSelected { get; set; }
 
         /// <summary>Selects a media with a recorded cursor: its path of that many points and the cursors recorded with it.</summary>
         public void SelectMediaWithCursor(int pathPoints, params string[] recordedCursors)
@@ -44,17 +38,8 @@ namespace EditorHost
             _panel.RaiseSelectionChanged();
         }
 
-        private void RefreshPanel()
-        {
-            if (!_panel.UIUpdating)
-            {
-                _panel.ForceUIUpdate();
-            }
-        }
-
         private IEnumerable<KeyValuePair<PropertyType, double>> Defaults =>
-            (MediaWithCursorSelected ? MediaDefaults : Enumerable.Empty<KeyValuePair<PropertyType, double>>())
-                .Concat(CursorPathEffectSelected ? EffectDefaults : Enumerable.Empty<KeyValuePair<PropertyType, double>>());
+            MediaWithCursorSelected ? MediaDefaults : Enumerable.Empty<KeyValuePair<PropertyType, double>>();
 
         private static T Common<T>(IEnumerable<T> values, T mixed)
         {
@@ -67,18 +52,16 @@ namespace EditorHost
         {
             var path = Interop.CursorPath;
             var selected = path.Points.Where(p => p.IsSelected).ToList();
-            var defaults = MediaDefaults.Concat(EffectDefaults).ToDictionary(d => d.Key, d => d.Value);
             return new UpdateUIEventArgs
             {
                 MediaSelectionChanged = mediaSelectionChanged,
                 BaseArgs = new BasicEventArgs
                 {
-                    ShowCursorTab = MediaWithCursorSelected || CursorPathEffectSelected,
-                    ShowBasicCursorProperties = MediaWithCursorSelected || CursorPathEffectSelected,
+                    ShowCursorTab = MediaWithCursorSelected,
+                    ShowBasicCursorProperties = MediaWithCursorSelected,
                     AllowCursorPathEditing = path.CanEditCursorPath(),
                     CanRestore = path.IsModified,
-                    ShouldSetCursorMediaProperties = MediaWithCursorSelected,
-                    ShouldSetCursorEffectProperties = CursorPathEffectSelected
+                    ShouldSetCursorMediaProperties = MediaWithCursorSelected
                 },
                 EffectSelectionArgs = new EffectSelectionArgs(),
                 CursorPathArgs = new CursorPathEventArgs
@@ -91,7 +74,7 @@ namespace EditorHost
                 CursorImageArgs = new CursorImageEventArgs { CursorImageReplacementType = Interop.CursorImages.ReplacementType },
                 DoubleProperties = Defaults.ToDictionary(d => d.Key, d => _panel.Values.TryGetValue(d.Key, out var value) ? (double)value : d.Value),
                 StringProperties = new Dictionary<PropertyType, string>(),
-                RevertableProperties = _panel.Values.Where(v => !(defaults.TryGetValue(v.Key, out var d) && Equals(v.Value, d))).Select(v => v.Key).ToList(),
+                RevertableProperties = _panel.Values.Where(v => !(MediaDefaults.TryGetValue(v.Key, out var d) && Equals(v.Value, d))).Select(v => v.Key).ToList(),
                 IndeterminateProperties = new List<PropertyType>()
             };
         }

@@ -30,8 +30,6 @@ namespace EditorHost
         /// <summary>Cursor image keyframes: from that time on the media show that cursor.</summary>
         public SortedDictionary<long, string> Keyframes { get; } = new SortedDictionary<long, string>();
         public long Playhead { get; private set; }
-        /// <summary>How many hotspot changes were saved to disk.</summary>
-        public int HotspotSaveCount { get; private set; }
 
         /// <summary>Raised after each change the editor shows in the panel.</summary>
         public event EventHandler Changed;
@@ -82,10 +80,6 @@ namespace EditorHost
                 return;
             }
             _hotspots[cursorName] = (Math.Clamp(x, 0, image.PixelWidth), Math.Clamp(y, 0, image.PixelHeight));
-            if (persistToDisk)
-            {
-                HotspotSaveCount++;
-            }
         }
 
         public string AddCustomCursor(string imageFilePath, int pixelWidth, int pixelHeight)

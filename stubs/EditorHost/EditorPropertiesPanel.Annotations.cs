@@ -77,7 +77,7 @@ namespace EditorHost
         public static PropertyType[] ColorComponents(CalloutPropertyType property) =>
             property == CalloutPropertyType.RemixCalloutShapeFillColor
                 ? new[] { PropertyType.PropFillColorReg, PropertyType.PropFillColorGreen, PropertyType.PropFillColorBlue, PropertyType.PropFillColorAlpha }
-                : new[] { PropertyType.PropBorderColorReg, PropertyType.PropBorderColorGreen, PropertyType.PropBorderColorBlue, PropertyType.PropBorderColorAlpha };
+                : AnnotationComponentData.BorderColorProperties.ToArray();
 
         public (byte A, byte R, byte G, byte B) CalloutColor(CalloutType calloutType, CalloutPropertyType property)
         {

@@ -75,7 +75,7 @@ namespace EditorHost
         /// <summary>The behaviors of the selected media.</summary>
         public List<EditorBehavior> Behaviors { get; } = new List<EditorBehavior>();
 
-        public EditorBehavior AddBehavior(long id, string modelName, bool allowsPerTextType)
+        public void AddBehavior(long id, string modelName, bool allowsPerTextType)
         {
             var behavior = new EditorBehavior { Id = new ObjectId(id), Def = new EffectDef { ModelName = modelName, Category = "categoryBehaviors" },
                                                 AllowsPerTextType = allowsPerTextType };
@@ -85,7 +85,6 @@ namespace EditorHost
             }
             Behaviors.Add(behavior);
             ForceUIUpdate();
-            return behavior;
         }
 
         /// <summary>The behaviors as the editor reports them to the panel.</summary>

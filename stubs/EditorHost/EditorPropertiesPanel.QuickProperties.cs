@@ -1,6 +1,5 @@
 // Plain stand-in of the editor's IPropertiesPanel: the thumbnails of media files that the quick properties ask for.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
@@ -10,17 +9,11 @@ namespace EditorHost
 {
     public partial class EditorPropertiesPanel
     {
-        public List<(string FilePath, string RequestSource, int Width, int Height)> ThumbnailRequests { get; } =
-            new List<(string, string, int, int)>();
-
         /// <summary>Raised with each thumbnail the editor made, tagged as it was asked for.</summary>
         public event EventHandler<ThumbnailLoadedEventArgs> ParameterThumbnailLoaded;
 
-        public void LoadThumbnailForFile(string filePath, string requestSource, int width, int height)
-        {
-            ThumbnailRequests.Add((filePath, requestSource, width, height));
+        public void LoadThumbnailForFile(string filePath, string requestSource, int width, int height) =>
             ParameterThumbnailLoaded?.Invoke(this, new ThumbnailLoadedEventArgs(requestSource, filePath, EditorThumbnails.Make(filePath, width)));
-        }
     }
 
     /// <summary>Makes thumbnails of image files; a file that is not there or not an image has none.</summary>

@@ -20,8 +20,6 @@ namespace EditorHost
         public HotspotEventArgs Hotspot { get; } = new HotspotEventArgs();
         /// <summary>Markers on the timeline.</summary>
         public List<Marker> Markers { get; } = new List<Marker>();
-        /// <summary>Where the playhead is, in timeline units.</summary>
-        public long PlayheadTime { get; set; }
         /// <summary>What TestHotspot ran, e.g. "Url http://www.example.com".</summary>
         public List<string> TestedHotspotActions { get; } = new List<string>();
 
@@ -68,9 +66,10 @@ namespace EditorHost
             }
         }
 
+        /// <summary>The hotspot jumps to the playhead, which this stand-in keeps at the start.</summary>
         public void HotspotCurrentPosition()
         {
-            Hotspot.HotspotJumpTime = PlayheadTime;
+            Hotspot.HotspotJumpTime = 0;
             ForceUIUpdate();
         }
 

@@ -18,8 +18,6 @@ namespace EditorHost
         public Dictionary<PropertyType, object> Values { get; } = new Dictionary<PropertyType, object>();
         public Dictionary<string, double> EaseIn { get; } = new Dictionary<string, double>();
         public Dictionary<string, double> EaseOut { get; } = new Dictionary<string, double>();
-        /// <summary>Effect presets by name, each with the effect's model name.</summary>
-        public Dictionary<string, string> EffectPresets { get; } = new Dictionary<string, string>();
         public int AnnotationPresetCount { get; private set; }
         public string TransitionName { get; private set; }
         /// <summary>The setter the panel asked for with its last change.</summary>
@@ -54,7 +52,7 @@ namespace EditorHost
 
         public void RevertEffectEaseOut(string effectModelName) => EaseOut.Remove(effectModelName);
 
-        public void MakeEffectPreset(string effectModelName, string presetName) => EffectPresets[presetName] = effectModelName;
+        public void MakeEffectPreset(string effectModelName, string presetName) { }
 
         public void MakeAnnotationPreset() => AnnotationPresetCount++;
 
@@ -92,7 +90,7 @@ namespace EditorHost
         }
 
         /// <summary>After a change the panel made, the editor sends it its state again (not while it is sending it).</summary>
-        private void RefreshPanel()
+        internal void RefreshPanel()
         {
             if (!UIUpdating)
             {

@@ -37,13 +37,13 @@ namespace EditorHost
                 Objects[quickProperty.LinkedObjectIds.Single()] = quickProperty;
             }
             _shown.AddRange(Objects.Values.Take(shownCount).Select(o => (o.Label, o.LinkedObjectIds.ToList())));
-            Refresh();
+            _propertiesPanel.RefreshPanel();
         }
 
         public void SelectMultiple(bool multiple)
         {
             MultipleSelected = multiple;
-            Refresh();
+            _propertiesPanel.RefreshPanel();
         }
 
         public IEnumerable<BaseQuickProperty> GetQuickPropertiesForSelectedMedia() =>
@@ -62,7 +62,7 @@ namespace EditorHost
             var shown = quickProperties.Select(q => (q.Label, q.LinkedObjectIds.ToList())).ToList();
             _shown.Clear();
             _shown.AddRange(shown);
-            Refresh();
+            _propertiesPanel.RefreshPanel();
         }
 
         /// <summary>A quick property like the given one (its first object's values, its label) controlling these objects.</summary>
@@ -105,7 +105,7 @@ namespace EditorHost
             changed.ForEach(change);
             if (changed.Count > 0)
             {
-                Refresh();
+                _propertiesPanel.RefreshPanel();
             }
             return changed.Count > 0;
         }
@@ -114,15 +114,6 @@ namespace EditorHost
         {
             quickProperty.Label = label;
             return quickProperty;
-        }
-
-        /// <summary>The editor sends the panel its state again, not while it is sending it.</summary>
-        private void Refresh()
-        {
-            if (!_propertiesPanel.UIUpdating)
-            {
-                _propertiesPanel.ForceUIUpdate();
-            }
         }
     }
 }

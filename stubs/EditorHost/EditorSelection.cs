@@ -111,8 +111,8 @@ namespace EditorHost
                 described.EasingData = new EffectEasingData
                 {
                     IsEasingSupported = true,
-                    EaseInSeconds = Panel.EaseIn.TryGetValue(described.ModelName, out var easeIn) ? easeIn : 0,
-                    EaseOutSeconds = Panel.EaseOut.TryGetValue(described.ModelName, out var easeOut) ? easeOut : 0,
+                    EaseInSeconds = EaseIn(described),
+                    EaseOutSeconds = EaseOut(described),
                     IsEaseInRevertible = Panel.EaseIn.ContainsKey(described.ModelName),
                     IsEaseOutRevertible = Panel.EaseOut.ContainsKey(described.ModelName)
                 };
@@ -176,11 +176,13 @@ namespace EditorHost
             return args;
         }
 
-        /// <summary>The ease in and out of each effect the panel shows it for, in seconds; 0 when not set.</summary>
+        /// <summary>The effect's ease in and out, in seconds; 0 when not set.</summary>
+        private double EaseIn(EffectDef effect) => Panel.EaseIn.TryGetValue(effect.ModelName, out var seconds) ? seconds : 0;
+        private double EaseOut(EffectDef effect) => Panel.EaseOut.TryGetValue(effect.ModelName, out var seconds) ? seconds : 0;
+
+        /// <summary>The ease in and out of each effect the panel shows it for.</summary>
         private EaseInOutEventArgs EaseInOutArgs()
         {
-            double EaseIn(EffectDef effect) => Panel.EaseIn.TryGetValue(effect.ModelName, out var seconds) ? seconds : 0;
-            double EaseOut(EffectDef effect) => Panel.EaseOut.TryGetValue(effect.ModelName, out var seconds) ? seconds : 0;
             return new EaseInOutEventArgs
             {
                 ColorAdjustmentEaseIn = EaseIn(EffectCollections.ColorAdjustmentDef), ColorAdjustmentEaseOut = EaseOut(EffectCollections.ColorAdjustmentDef),

@@ -1,6 +1,5 @@
 // Stand-in for the maker's WPFCommonFiles.ObservableRangeCollection: an ObservableCollection that swaps its whole
 // content with one Reset notification.
-using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
@@ -14,10 +13,6 @@ namespace WPFCommonFiles
         /// <summary>Replaces every item by the given ones and raises one Reset.</summary>
         public void ReplaceRange(IEnumerable<T> items)
         {
-            if (items == null)
-            {
-                throw new ArgumentNullException(nameof(items));
-            }
             var newItems = items.ToList();
             CheckReentrancy();
             Items.Clear();

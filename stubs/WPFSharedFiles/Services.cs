@@ -15,7 +15,7 @@ namespace WPFSharedFiles.Services
 
         public DispatcherService(Dispatcher dispatcher)
         {
-            _dispatcher = dispatcher ?? throw new ArgumentNullException(nameof(dispatcher));
+            _dispatcher = dispatcher;
         }
 
         /// <summary>Queues the action on the dispatcher's thread and returns at once.</summary>

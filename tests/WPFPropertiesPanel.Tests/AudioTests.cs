@@ -54,7 +54,7 @@ namespace WPFPropertiesPanel.Tests
             _audio = new AudioPropertiesViewModel(Panel, _editor.Audiate, _selection, _editor.AudiateGate, _editor.UrlLauncher, _editor.Interop,
                                                   _events, _editor.Features, _editor.Edition);
             _compression = new AudioCompressionViewModel(Panel, _setters, new EffectModifier(Panel), _selection, new ThemeColorPaletteFactory(),
-                                                         new ColorPickerStateViewModel(), _editor.HistoryFreezer, new PresetableEffectStandIn());
+                                                         new ColorPickerStateViewModel(), _editor.HistoryFreezer, new PresetStandIn());
             _noise = new NoiseRemovalViewModel(Panel, _setters);
             _transitions = CreateTransitions();
         }
@@ -64,23 +64,14 @@ namespace WPFPropertiesPanel.Tests
         private TransitionsViewModel CreateTransitions() =>
             new TransitionsViewModel(Panel, _selection, _editor.Transitions, _editor.HistoryFreezer, new ColorPickerStateViewModel(), new ThemeColorPaletteFactory());
 
-        /// <summary>The example's UpdateAudio: each UpdateUI hands the editor's state back to the view models.</summary>
+        /// <summary>The panel as the example joins it: each UpdateUI hands the editor's state to the audio view models.</summary>
         private void JoinLikeTheExample()
         {
-            Panel.UpdateUI += (s, e) =>
+            _ = new PropertiesPanelViewModel(Panel, _editor.ProgramInfo, _editor.UrlLauncher, _editor.Interop)
             {
-                _audio.UpdateAudioProperties(Panel.GetAudioArgs());
-                _compression.Ratio = Convert.ToInt32(Panel.GetValue(PropertyType.CompressionRatio));
-                _compression.Threshold = Convert.ToInt32(Panel.GetValue(PropertyType.CompressionThreshold));
-                _compression.Gain = Convert.ToInt32(Panel.GetValue(PropertyType.CompressionGain));
-                _compression.UpdateVariationPreset();
-                _compression.UpdateRevertableProperties(Panel.Values.Keys);
-                _noise.Sensitivity = (double)Panel.GetValue(PropertyType.NoiseRemovalSensitivity);
-                _noise.UpdateNoiseTrainingType((string)Panel.GetValue(PropertyType.NoiseRemovalTrainingType));
-                _noise.UpdateRevertableProperties(Panel.Values.Keys);
-                _selection.TransitionName = Panel.TransitionName;
-                _transitions.IsBypassed = Panel.TransitionBypassed;
-                _transitions.UpdateTransitionAttributes(Panel.TransitionAttributes);
+                TimelineSelectionState = _selection, CalloutSelectionState = new CalloutSelectionStateViewModel(),
+                SelectedTabManager = new SelectedTabManager(_selection, new AvailableTabsState()),
+                AudioProperties = _audio, AudioCompression = _compression, NoiseRemoval = _noise, Transitions = _transitions
             };
             _compression.Clear();
         }
@@ -360,11 +351,6 @@ namespace WPFPropertiesPanel.Tests
             Assert.True(_transitions.IsBypassed);
             _transitions.SetBypassAttributeValuesCommand.Execute(null);
             Assert.False(Panel.TransitionBypassed);
-        }
-
-        private class PresetableEffectStandIn : IPresetableEffectViewModel
-        {
-            public System.Windows.Input.ICommand MakeEffectPresetCommand => null;
         }
     }
 }

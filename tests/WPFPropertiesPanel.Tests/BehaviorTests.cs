@@ -256,11 +256,5 @@ namespace WPFPropertiesPanel.Tests
                 return Answer;
             }
         }
-
-        /// <summary>The preset view model the sections hold; making a preset needs WPF's dialog.</summary>
-        private class PresetStandIn : IPresetableEffectViewModel
-        {
-            public System.Windows.Input.ICommand MakeEffectPresetCommand => null;
-        }
     }
 }

@@ -33,13 +33,13 @@ namespace WPFPropertiesPanel.Tests
         private EditorPropertiesPanel Panel => _editor.PropertiesPanel;
 
         private CursorMagnifyViewModel Magnify() => new CursorMagnifyViewModel(Panel, _setters, _modifier, _selection, new ThemeColorPaletteFactory(),
-                                                                              new ColorPickerStateViewModel(), _editor.HistoryFreezer, new PresetableEffectStandIn());
+                                                                              new ColorPickerStateViewModel(), _editor.HistoryFreezer, new PresetStandIn());
 
         private LeftClickSoundViewModel LeftSound() => new LeftClickSoundViewModel(Panel, _setters, _editor.ProgramInfo, _modifier, _selection, new ThemeColorPaletteFactory(),
-                                                                                  new ColorPickerStateViewModel(), _editor.HistoryFreezer, new PresetableEffectStandIn());
+                                                                                  new ColorPickerStateViewModel(), _editor.HistoryFreezer, new PresetStandIn());
 
         private RightClickSoundViewModel RightSound() => new RightClickSoundViewModel(Panel, _setters, _editor.ProgramInfo, _modifier, _selection, new ThemeColorPaletteFactory(),
-                                                                                     new ColorPickerStateViewModel(), _editor.HistoryFreezer, new PresetableEffectStandIn());
+                                                                                     new ColorPickerStateViewModel(), _editor.HistoryFreezer, new PresetStandIn());
 
         [Fact]
         public void CursorAndClickEffectSettingsReachTheEditor()
@@ -54,7 +54,7 @@ namespace WPFPropertiesPanel.Tests
                              .Select(p => Panel.Values[p]));
 
             var warp = new RightClickWarpViewModel(Panel, _setters, _modifier, _selection, new ThemeColorPaletteFactory(), new ColorPickerStateViewModel(),
-                                                   _editor.HistoryFreezer, new PresetableEffectStandIn());
+                                                   _editor.HistoryFreezer, new PresetStandIn());
             warp.Intensity = 0.3;
             warp.ShouldShowBefore = true;
             Assert.Equal(0.3, Panel.Values[PropertyType.RightClickWarpIntensity]);
@@ -144,12 +144,6 @@ namespace WPFPropertiesPanel.Tests
             Assert.Throws<ArgumentNullException>(() => sound.PreviewCommand.Execute(null));
             Assert.Empty(Panel.ClickSoundPreviews);
             Assert.Equal("", new ClickSound(ClickSoundType.Unknown).FileName);
-        }
-
-        /// <summary>The preset view model the effect view models hold; making a preset needs WPF's dialog.</summary>
-        private class PresetableEffectStandIn : IPresetableEffectViewModel
-        {
-            public System.Windows.Input.ICommand MakeEffectPresetCommand => null;
         }
     }
 }

@@ -56,7 +56,7 @@ namespace WPFPropertiesPanel.Tests
         private Dictionary<PropertyType, object> Values => _editor.PropertiesPanel.Values;
 
         private BlendModeViewModel CreateBlendMode() =>
-            new BlendModeViewModel(_modifier, _selection, new PresetableEffectStub(), _editor.HistoryFreezer, _editor.ProgramInfo,
+            new BlendModeViewModel(_modifier, _selection, new PresetStandIn(), _editor.HistoryFreezer, _editor.ProgramInfo,
                                    _editor.PropertiesPanel, _setters);
 
         [Fact]
@@ -170,7 +170,7 @@ namespace WPFPropertiesPanel.Tests
         }
 
         private FreezeRegionViewModel CreateFreezeRegion() =>
-            new FreezeRegionViewModel(_modifier, _selection, _editor.HistoryFreezer, new PresetableEffectStub(), new ColorPickerStateViewModel(),
+            new FreezeRegionViewModel(_modifier, _selection, _editor.HistoryFreezer, new PresetStandIn(), new ColorPickerStateViewModel(),
                                       new ThemeColorPaletteFactory(), new PropertyReverter(_editor.PropertiesPanel, _setters), _editor.PropertiesPanel, _setters);
 
         [Fact]
@@ -223,7 +223,7 @@ namespace WPFPropertiesPanel.Tests
             File.WriteAllText(Path.Combine(builtIn, "Warm.cube"), "LUT_3D_SIZE 2");
             var dialog = new OpenFileDialogWrapper();
             var populator = new LUTFileSourcePopulator(new DirectoryWrap(), builtIn, user);
-            var lut = new LUTViewModel(_modifier, _selection, new PresetableEffectStub(), _editor.HistoryFreezer, _editor.ProgramInfo,
+            var lut = new LUTViewModel(_modifier, _selection, new PresetStandIn(), _editor.HistoryFreezer, _editor.ProgramInfo,
                                        _editor.PropertiesPanel, _setters, populator,
                                        new LUTFileImporter(new FileWrap(), new DirectoryWrap(), dialog, _events, user), _events,
                                        new LUTFileRemover(new FileWrap(), populator, choose));
@@ -280,7 +280,7 @@ namespace WPFPropertiesPanel.Tests
                 Properties = { new DynamicProperty { Name = "NumBlinds", Value = 8.0 }, new DynamicProperty { Name = "Shadow", Value = true } }
             };
             var factory = new DynamicEffectViewModelFactory(_editor.PropertiesPanel, _selection, _editor.HistoryFreezer, _modifier,
-                                                            new ColorPickerStateViewModel(), _setters, new PresetableEffectStub(), new ThemeColorPaletteFactory());
+                                                            new ColorPickerStateViewModel(), _setters, new PresetStandIn(), new ThemeColorPaletteFactory());
             var effect = factory.Create(def);
             Assert.Equal(new[] { "NumBlinds", "Shadow" }, effect.Properties.Select(p => p.Name));
             Assert.False(effect.RevertEffectPropertiesCommand.CanExecute(null));
@@ -297,12 +297,6 @@ namespace WPFPropertiesPanel.Tests
             effect.UpdateEasingData(new EffectEasingData { IsEasingSupported = true, EaseInSeconds = 1, IsEaseOutRevertible = true });
             Assert.Equal(1, _editor.PropertiesPanel.EaseIn["Blinds"]);
             Assert.True(effect.HasRevertibleProperties);
-        }
-
-        /// <summary>The preset view model that the effect view models hold; the preset job is tested in CoreTests.</summary>
-        private class PresetableEffectStub : IPresetableEffectViewModel
-        {
-            public System.Windows.Input.ICommand MakeEffectPresetCommand => null;
         }
     }
 }

@@ -38,6 +38,12 @@ namespace WPFPropertiesPanel.Tests
         }
     }
 
+    /// <summary>The preset view model the effect view models hold; making a preset needs WPF's dialog.</summary>
+    internal class PresetStandIn : WPFPropertiesPanel.Presets.IPresetableEffectViewModel
+    {
+        public System.Windows.Input.ICommand MakeEffectPresetCommand => null;
+    }
+
     /// <summary>The panel's jobs for the editor's selection. (Callouts and texts carry WPF colours: read through.)</summary>
     public class PanelTests
     {

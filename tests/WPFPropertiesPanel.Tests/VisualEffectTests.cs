@@ -29,7 +29,7 @@ namespace WPFPropertiesPanel.Tests
             _selection = new TimelineSelectionState(new CalloutSelectionStateViewModel(), Panel, new EventAggregator());
             _setters = new GetPropertySetterProvider(_editor.EditAllAnimations);
             _modifier = new Effects.EffectModifier(Panel);
-            _presets = new PresetableAnnotationStandIn();
+            _presets = new PresetStandIn();
         }
 
         private EditorPropertiesPanel Panel => _editor.PropertiesPanel;
@@ -200,12 +200,6 @@ namespace WPFPropertiesPanel.Tests
             Panel.Values[PropertyType.ColorAdjustmentBlendingRangeShadowEnd] = 0.3;
             adjustment.RevertColorAdjustmentCommand.Execute(null);
             Assert.Empty(Panel.Values);
-        }
-
-        /// <summary>The preset view model the effect view models hold; making a preset needs WPF's dialog.</summary>
-        private class PresetableAnnotationStandIn : IPresetableEffectViewModel
-        {
-            public System.Windows.Input.ICommand MakeEffectPresetCommand => null;
         }
     }
 }

@@ -34,10 +34,6 @@ namespace InteropDependencies.PropertiesPanel
         public bool IsSelectedQuizBlocked { get; set; }
     }
 
-    public partial class UpdateUIEventArgs
-    {
-    }
-
     public partial class VisualEffectEventArgs
     {
     }

@@ -1,6 +1,5 @@
 // Stand-in for the maker's WPFCommonFiles cursor parts: the cursor path edit coordinator (WPFCommonFiles.CursorPath),
 // the custom cursor events (WPFCommonFiles.Events) and their arguments (WPFCommonFiles.EventArguments).
-using System;
 using System.Windows.Media.Imaging;
 using InteropDependencies;
 using InteropDependencies.CursorPath;
@@ -25,7 +24,7 @@ namespace WPFCommonFiles.CursorPath
 
         public CursorPathEditCoordinator(IEditorInterop editorInterop)
         {
-            _editorInterop = editorInterop ?? throw new ArgumentNullException(nameof(editorInterop));
+            _editorInterop = editorInterop;
         }
 
         private ICursorPathGate Gate => _editorInterop.GetCursorPathGate();

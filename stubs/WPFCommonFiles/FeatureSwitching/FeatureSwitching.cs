@@ -14,8 +14,5 @@ namespace FeatureSwitching
     }
 
     /// <summary>The same switches under the name another version of the panel asks for them.</summary>
-    public interface ISelnozoFeatureManager
-    {
-        bool IsFeatureEnabled(FeatureSwitchNames featureSwitchName);
-    }
+    public interface ISelnozoFeatureManager : ICamtasiaFeatureManager { }
 }

@@ -4,12 +4,10 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Windows.Input;
 using System.Windows.Markup;
 using System.Windows.Media;
 using InteropDependencies.Text;
 using WPFCommonFiles.ViewModel;
-using WPFCommonViewModel.Command;
 
 namespace Theming
 {
@@ -52,17 +50,15 @@ namespace WPFCommonFiles.Fonts
             .Select(style => new FontStyleComboxItem(style, style.ToString())).ToList();
     }
 
-    /// <summary>A font family of the font menu, under its name in the person's language; selecting it runs the given action.</summary>
+    /// <summary>A font family of the font menu, under its name in the person's language.</summary>
     public class FontFamilyMenuItemViewModel
     {
         public FontFamilyMenuItemViewModel(string stringVal, Action<FontFamilyMenuItemViewModel> select)
         {
             StringVal = stringVal;
-            SelectCommand = new RelayCommand(() => select(this));
         }
 
         public string StringVal { get; }
-        public ICommand SelectCommand { get; }
 
         public override string ToString() => StringVal;
     }

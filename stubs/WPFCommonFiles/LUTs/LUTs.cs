@@ -82,7 +82,7 @@ namespace WPFCommonFiles.LUTs
 
         public LUTFileSourcePopulator(IDirectory directory, string builtInFolder, string userFolder)
         {
-            _directory = directory ?? throw new ArgumentNullException(nameof(directory));
+            _directory = directory;
             _builtInFolder = builtInFolder;
             UserFolder = userFolder;
         }
@@ -110,11 +110,11 @@ namespace WPFCommonFiles.LUTs
 
         public LUTFileImporter(IFile file, IDirectory directory, IOpenFileDialogWrapper openFileDialogWrapper, IEventAggregator eventAggregator, string userFolder)
         {
-            _file = file ?? throw new ArgumentNullException(nameof(file));
-            _directory = directory ?? throw new ArgumentNullException(nameof(directory));
-            _openFileDialogWrapper = openFileDialogWrapper ?? throw new ArgumentNullException(nameof(openFileDialogWrapper));
-            _eventAggregator = eventAggregator ?? throw new ArgumentNullException(nameof(eventAggregator));
-            _userFolder = userFolder ?? throw new ArgumentNullException(nameof(userFolder));
+            _file = file;
+            _directory = directory;
+            _openFileDialogWrapper = openFileDialogWrapper;
+            _eventAggregator = eventAggregator;
+            _userFolder = userFolder;
         }
 
         public void ImportFilesWithImportDialog()
@@ -149,9 +149,9 @@ namespace WPFCommonFiles.LUTs
 
         public LUTFileRemover(IFile file, ILUTFileSourcePopulator populator, Func<IReadOnlyList<LUTFileSource>, IEnumerable<LUTFileSource>> chooseFilesToRemove)
         {
-            _file = file ?? throw new ArgumentNullException(nameof(file));
-            _populator = populator ?? throw new ArgumentNullException(nameof(populator));
-            _chooseFilesToRemove = chooseFilesToRemove ?? throw new ArgumentNullException(nameof(chooseFilesToRemove));
+            _file = file;
+            _populator = populator;
+            _chooseFilesToRemove = chooseFilesToRemove;
         }
 
         public bool Remove()

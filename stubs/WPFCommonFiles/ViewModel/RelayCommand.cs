@@ -11,7 +11,7 @@ namespace WPFCommonViewModel.Command
 
         public RelayCommand(Action execute, Func<bool> canExecute = null)
         {
-            _execute = execute ?? throw new ArgumentNullException(nameof(execute));
+            _execute = execute;
             _canExecute = canExecute;
         }
 
@@ -33,7 +33,7 @@ namespace WPFCommonViewModel.Command
 
         public RelayCommand(Action<T> execute, Func<T, bool> canExecute = null)
         {
-            _execute = execute ?? throw new ArgumentNullException(nameof(execute));
+            _execute = execute;
             _canExecute = canExecute;
         }
 

@@ -1,7 +1,6 @@
 // Stand-in for the maker's file-remover dialog (WPFCommonFiles.CustomControls.FileRemoverDialog and its view model
 // in WPFCommonFiles.Dialogs). It is kept in this assembly because it is a reusable dialog of WPFSharedFiles, which
 // already uses WPFCommonFiles. It lists files to tick, asks for confirmation and deletes the ticked removable ones.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -43,9 +42,9 @@ namespace WPFCommonFiles.Dialogs
         public FileRemoverDialogViewModel(IFile file, IConfirmationDialogWrapper dialogWrapper, IEnumerable<RemovableFile> removableFiles,
             IFileRemoverDialogTextProvider textProvider)
         {
-            _file = file ?? throw new ArgumentNullException(nameof(file));
-            _dialogWrapper = dialogWrapper ?? throw new ArgumentNullException(nameof(dialogWrapper));
-            TextProvider = textProvider ?? throw new ArgumentNullException(nameof(textProvider));
+            _file = file;
+            _dialogWrapper = dialogWrapper;
+            TextProvider = textProvider;
             Files = removableFiles.Select(f => new RemovableFileItem(f)).ToList();
             HeaderText = textProvider.HeaderText;
             PrimaryButtonText = Resources.IDS_Delete;
