@@ -24,20 +24,15 @@ namespace WPFPropertiesPanel.Example
         partial void CreateAudio()
         {
             var panel = Editor.PropertiesPanel;
-            // The selected clip: its audio, the editor's defaults of its audio effects, and the transitions on offer.
+            // The selected clip: its audio, its audio effects with the clip's own values, and the transitions on offer.
             panel.CanMixToMono = true;
             panel.IsLoudnessNormalizable = true;
-            panel.Defaults[PropertyType.CompressionRatio] = 10.0;
-            panel.Defaults[PropertyType.CompressionThreshold] = -20.0;
-            panel.Defaults[PropertyType.CompressionGain] = 9.0;
-            panel.Defaults[PropertyType.NoiseRemovalSensitivity] = 50.0;
-            panel.Defaults[PropertyType.NoiseRemovalAmount] = 50.0;
-            panel.Defaults[PropertyType.NoiseRemovalTrainingType] = "default";
-            panel.Defaults[PropertyType.EmphasizeAmount] = 50.0;
-            panel.Defaults[PropertyType.EmphasizeRampInTime] = 0.5;
-            panel.Defaults[PropertyType.EmphasizeRampOutTime] = 0.5;
-            panel.Defaults[PropertyType.EmphasizeRampPosition] = (int)RampPosition.Outside;
-            panel.Effects.AddRange(new[] { EffectCollections.AudioCompressionDef, EffectCollections.NoiseRemovalDef, EffectCollections.EmphasizeDef });
+            panel.AddEffect(EffectCollections.AudioCompressionDef, (PropertyType.CompressionRatio, 10.0), (PropertyType.CompressionThreshold, -20.0),
+                            (PropertyType.CompressionGain, 9.0));
+            panel.AddEffect(EffectCollections.NoiseRemovalDef, (PropertyType.NoiseRemovalSensitivity, 50.0), (PropertyType.NoiseRemovalAmount, 50.0),
+                            (PropertyType.NoiseRemovalTrainingType, "default"));
+            panel.AddEffect(EffectCollections.EmphasizeDef, (PropertyType.EmphasizeAmount, 50.0), (PropertyType.EmphasizeRampInTime, 0.5),
+                            (PropertyType.EmphasizeRampOutTime, 0.5), (PropertyType.EmphasizeRampPosition, (int)RampPosition.Outside));
             Editor.Transitions.Transitions.AddRange(new[]
             {
                 new Transition { Name = "Fade", DisplayName = "Fade", Category = TransitionCategory.Fades },

@@ -51,17 +51,46 @@ namespace WPFPropertiesPanel.Example
             RightClickTarget = new RightClickTargetViewModel(panel, setters, EffectModifier, selection, palettes, ColorPickerState, history, PresetableEffect);
             RightClickWarp = new RightClickWarpViewModel(panel, setters, EffectModifier, selection, palettes, ColorPickerState, history, PresetableEffect);
 
-            // The selected media carries every cursor and click effect; the click sounds play the mouse click, as the editor
-            // reports a sound effect with its sound.
-            panel.Effects.AddRange(new[]
-            {
-                EffectCollections.CursorHighlightDef, EffectCollections.CursorMagnifyDef, EffectCollections.CursorSpotlightDef,
-                EffectCollections.LeftClickRingsDef, EffectCollections.LeftClickRippleDef, EffectCollections.LeftClickScopeDef,
-                EffectCollections.LeftClickSoundDef, EffectCollections.LeftClickTargetDef, EffectCollections.LeftClickWarpDef,
-                EffectCollections.RightClickRingsDef, EffectCollections.RightClickRippleDef, EffectCollections.RightClickScopeDef,
-                EffectCollections.RightClickSoundDef, EffectCollections.RightClickTargetDef, EffectCollections.RightClickWarpDef
-            });
-            LeftClickSound.FileName = RightClickSound.FileName = new ClickSound(ClickSoundType.MouseClick).FileName;
+            // The selected media carries every cursor and click effect, with the media's own value of each of their properties
+            // (colours as channels 0..1, percentages as fractions; an order of 100 shows the effect after the click, 25 before).
+            // The click sounds play the mouse click, as the editor reports a sound effect with its sound.
+            var mouseClick = new ClickSound(ClickSoundType.MouseClick).FileName;
+            panel.AddEffect(EffectCollections.CursorHighlightDef, (PropertyType.CursorHighlightRed, 1.0), (PropertyType.CursorHighlightGreen, 1.0),
+                            (PropertyType.CursorHighlightBlue, 0.0), (PropertyType.CursorHighlightOpacity, 0.5), (PropertyType.CursorHighlightSize, 50.0),
+                            (PropertyType.CursorHighlightSoftness, 0.5));
+            panel.AddEffect(EffectCollections.CursorMagnifyDef, (PropertyType.CursorMagnifySize, 100.0), (PropertyType.CursorMagnifyZoom, 2.0),
+                            (PropertyType.CursorMagnifyShadow, 0.0), (PropertyType.CursorMagnifySoftness, 0.2));
+            panel.AddEffect(EffectCollections.CursorSpotlightDef, (PropertyType.CursorSpotlightRed, 0.0), (PropertyType.CursorSpotlightGreen, 0.0),
+                            (PropertyType.CursorSpotlightBlue, 0.0), (PropertyType.CursorSpotlightOpacity, 0.5), (PropertyType.CursorSpotlightSize, 100.0),
+                            (PropertyType.CursorSpotlightSoftness, 0.5), (PropertyType.CursorSpotlightSaturation, 1.0), (PropertyType.CursorSpotlightBlur, 0.0));
+            panel.AddEffect(EffectCollections.LeftClickRingsDef, (PropertyType.LeftClickRingsRed, 1.0), (PropertyType.LeftClickRingsGreen, 0.0),
+                            (PropertyType.LeftClickRingsBlue, 0.0), (PropertyType.LeftClickRingsOpacity, 1.0), (PropertyType.LeftClickRingsSize, 50.0),
+                            (PropertyType.LeftClickRingsWidth, 5.0), (PropertyType.LeftClickRingsDuration, 0.5), (PropertyType.RingB, 100.0));
+            panel.AddEffect(EffectCollections.LeftClickRippleDef, (PropertyType.LeftClickRippleSize, 50.0), (PropertyType.LeftClickRippleIntensity, 0.5),
+                            (PropertyType.LeftClickRippleDuration, 0.5), (PropertyType.RippleB, 100.0));
+            panel.AddEffect(EffectCollections.LeftClickScopeDef, (PropertyType.LeftClickScopeRed, 1.0), (PropertyType.LeftClickScopeGreen, 1.0),
+                            (PropertyType.LeftClickScopeBlue, 1.0), (PropertyType.LeftClickScopeOpacity, 1.0), (PropertyType.LeftClickScopeSize, 50.0),
+                            (PropertyType.LeftClickScopeDuration, 0.5), (PropertyType.LeftClickIndicatorBeforeAfter, 100.0));
+            panel.AddEffect(EffectCollections.LeftClickSoundDef, (PropertyType.LeftClickSoundResource, mouseClick), (PropertyType.LeftClickSoundVolume, 1.0));
+            panel.AddEffect(EffectCollections.LeftClickTargetDef, (PropertyType.LeftClickTargetRed, 1.0), (PropertyType.LeftClickTargetGreen, 0.0),
+                            (PropertyType.LeftClickTargetBlue, 0.0), (PropertyType.LeftClickTargetOpacity, 1.0), (PropertyType.LeftClickTargetSize, 1.0),
+                            (PropertyType.LeftClickTargetRings, 3.0), (PropertyType.LeftClickTargetDuration, 0.5), (PropertyType.LeftClickTargetShowBefore, 100.0));
+            panel.AddEffect(EffectCollections.LeftClickWarpDef, (PropertyType.LeftClickWarpSize, 1.0), (PropertyType.LeftClickWarpIntensity, 0.5),
+                            (PropertyType.LeftClickWarpDuration, 0.5), (PropertyType.LeftClickWarpShowBefore, 100.0));
+            panel.AddEffect(EffectCollections.RightClickRingsDef, (PropertyType.RightClickRingsRed, 0.0), (PropertyType.RightClickRingsGreen, 0.0),
+                            (PropertyType.RightClickRingsBlue, 1.0), (PropertyType.RightClickRingsOpacity, 1.0), (PropertyType.RightClickRingsSize, 50.0),
+                            (PropertyType.RightClickRingsWidth, 5.0), (PropertyType.RightClickRingsDuration, 0.5), (PropertyType.RightClickRingsShowBeforeFrameNumber, 100.0));
+            panel.AddEffect(EffectCollections.RightClickRippleDef, (PropertyType.RightClickRippleSize, 50.0), (PropertyType.RightClickRippleIntensity, 0.5),
+                            (PropertyType.RightClickRippleDuration, 0.5), (PropertyType.RightClickRippleShowBeforeFrameNumber, 100.0));
+            panel.AddEffect(EffectCollections.RightClickScopeDef, (PropertyType.RightClickScopeRed, 1.0), (PropertyType.RightClickScopeGreen, 1.0),
+                            (PropertyType.RightClickScopeBlue, 1.0), (PropertyType.RightClickScopeOpacity, 1.0), (PropertyType.RightClickScopeSize, 50.0),
+                            (PropertyType.RightClickScopeDuration, 0.5), (PropertyType.ShowBefore, 100.0));
+            panel.AddEffect(EffectCollections.RightClickSoundDef, (PropertyType.RightClickSoundResource, mouseClick), (PropertyType.RightClickSoundVolume, 1.0));
+            panel.AddEffect(EffectCollections.RightClickTargetDef, (PropertyType.RightClickTargetRed, 0.0), (PropertyType.RightClickTargetGreen, 0.0),
+                            (PropertyType.RightClickTargetBlue, 1.0), (PropertyType.RightClickTargetOpacity, 1.0), (PropertyType.RightClickTargetSize, 1.0),
+                            (PropertyType.RightClickTargetRings, 3.0), (PropertyType.RightClickTargetDuration, 0.5), (PropertyType.RightClickTargetZOrder, 100.0));
+            panel.AddEffect(EffectCollections.RightClickWarpDef, (PropertyType.RightClickWarpSize, 1.0), (PropertyType.RightClickWarpIntensity, 0.5),
+                            (PropertyType.RightClickWarpDuration, 0.5), (PropertyType.RightClickWarpZOrder, 100.0));
         }
     }
 }

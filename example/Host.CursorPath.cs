@@ -31,6 +31,10 @@ namespace WPFPropertiesPanel.Example
             var dialogs = new CursorImageDialogDisplayer();
             var coordinator = new CursorPathEditCoordinator(interop);
             Editor.Features.Switches[FeatureSwitchNames.CustomCursors] = true;
+            // The recording's own cursor: fully opaque, at its size, not smoothed.
+            panel.Defaults[PropertyType.CursorMediaOpacity] = panel.Defaults[PropertyType.CursorMediaScale] = 1.0;
+            panel.Defaults[PropertyType.CursorSmoothingEasing] = panel.Defaults[PropertyType.CursorSmoothingLingering] = 0.0;
+            panel.Defaults[PropertyType.CursorSmoothingDelay] = panel.Defaults[PropertyType.CursorSmoothingDuration] = 0.0;
 
             var images = new CursorBitmapImages(interop, dispatcher);
             var selection = new CursorSelectionViewModel(interop, images, EventAggregator, Editor.Features, filters, dialogs);

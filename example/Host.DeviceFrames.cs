@@ -34,8 +34,8 @@ namespace WPFPropertiesPanel.Example
             DeviceFrames = new DeviceFramesViewModel(panel, PropertySetterProvider, new DeviceFramePopulator(directory, panel, Editor.ProgramInfo),
                                                      DeviceFrameImporter, new DeviceFrameDialogDisplayer(file));
             DeviceFrames.Initialize();
-            // The selected clip has a device frame, which the visual tab shows through its template selector.
-            panel.Effects.Add(EffectCollections.DeviceFrameDef);
+            // The selected clip has the device frame effect, with no frame of its own; the visual tab shows it through its template selector.
+            panel.AddEffect(EffectCollections.DeviceFrameDef, (PropertyType.DeviceFrameType, null));
             PlaceholderMedia = new PlaceholderMediaPropertiesViewModel(Editor.PlaceholderMedia);
         }
 

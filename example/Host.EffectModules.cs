@@ -8,6 +8,7 @@ using InteropDependencies.Effects;
 using InteropDependencies.Model;
 using InteropDependencies.PropertiesPanel;
 using SystemWrapper.IO;
+using WPFCommonFiles.Effects;
 using WPFCommonFiles.LUTs;
 using WPFPropertiesPanel.BackgroundRemoval;
 using WPFPropertiesPanel.BlendMode;
@@ -32,15 +33,22 @@ namespace WPFPropertiesPanel.Example
         partial void CreateEffectModules()
         {
             var panel = Editor.PropertiesPanel;
-            // The editor's defaults of the blend mode and of each blending range (the whole range, no channel).
-            panel.Defaults[PropertyType.BlendMode] = (int)WPFCommonFiles.BlendMode.Modes.Over;
-            foreach (var effect in new[] { "BlendModeEffect", "LutEffect", "Tonal", "Colorize", "ColorAdjustment" })
-            {
-                var parameters = WPFCommonFiles.Helpers.EffectHelper.GetBlendingRangeParameters(effect).ToList();
-                panel.Defaults[parameters[0]] = (int)WPFCommonFiles.BlendingRange.Channel.Nothing;
-                panel.Defaults[parameters[1]] = panel.Defaults[parameters[2]] = 0.0;
-                panel.Defaults[parameters[3]] = panel.Defaults[parameters[4]] = 1.0;
-            }
+            // The selected clip's effect modules with the clip's own value of each of their properties; each blending range
+            // covers the whole range on no channel.
+            panel.AddEffect(EffectCollections.BackgroundRemovalDef);
+            panel.AddEffect(EffectCollections.BlendModeDef, BlendingRange("BlendModeEffect", (PropertyType.BlendMode, (int)WPFCommonFiles.BlendMode.Modes.Over),
+                            (PropertyType.Invert, 0), (PropertyType.Intensity, 1.0)));
+            panel.AddEffect(EffectCollections.BlurRegionDef, (PropertyType.BlurRegionShape, (int)WPFPropertiesPanel.BlurRegion.Shapes.Oval), (PropertyType.BlurRegionInvertRegion, 0),
+                            (PropertyType.BlurRegionTargetColorR, 0.0), (PropertyType.BlurRegionTargetColorG, 0.0), (PropertyType.BlurRegionTargetColorB, 0.0),
+                            (PropertyType.BlurRegionTargetColorA, 1.0), (PropertyType.BlurRegionBlurStrength, 0.5), (PropertyType.BlurRegionFeather, 0.1),
+                            (PropertyType.BlurRegionShapeRotationAngle, 0.0), (PropertyType.BlurRegionWidth, 200.0), (PropertyType.BlurRegionHeight, 100.0),
+                            (PropertyType.BlurRegionPositionX, 0.0), (PropertyType.BlurRegionPositionY, 0.0), (PropertyType.BlurRegionCornerRadius, 0.0));
+            panel.AddEffect(EffectCollections.FreezeRegionDef, (PropertyType.FreezeRegionIntRect, (int)WPFPropertiesPanel.FreezeRegion.Shapes.Rectangle),
+                            (PropertyType.FreezeRegionIntInvert, 0), (PropertyType.FreezeRegionIntFreezeEndFrame, 0), (PropertyType.FreezeRegionDoubleOpacity, 1.0),
+                            (PropertyType.FreezeRegionDoubleRotation, 0.0), (PropertyType.FreezeRegionDoubleRectRadius, 0.0), (PropertyType.FreezeRegionDoubleBlend, 0.0));
+            var builtInLuts = Path.Combine(AppContext.BaseDirectory, "LUTs");
+            panel.AddEffect(EffectCollections.ColorLUTDef, BlendingRange("LutEffect", (PropertyType.LutFileName, Path.Combine(builtInLuts, "Neutral.cube")),
+                            (PropertyType.LutIntensity, 1.0)));
             var history = Editor.HistoryFreezer;
             BackgroundRemoval = new BackgroundRemovalViewModel(EffectModifier, TimelineSelectionState, panel);
             BlendMode = new BlendModeViewModel(EffectModifier, TimelineSelectionState, PresetableEffect, history, Editor.ProgramInfo, panel, PropertySetterProvider);
@@ -49,7 +57,7 @@ namespace WPFPropertiesPanel.Example
             FreezeRegion = new FreezeRegionViewModel(EffectModifier, TimelineSelectionState, history, PresetableEffect, ColorPickerState,
                                                      ThemeColorPaletteFactory, PropertyReverter, panel, PropertySetterProvider);
             var lutFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "WPFPropertiesPanel.Example", "LUTs");
-            var lutPopulator = new LUTFileSourcePopulator(new DirectoryWrap(), Path.Combine(AppContext.BaseDirectory, "LUTs"), lutFolder);
+            var lutPopulator = new LUTFileSourcePopulator(new DirectoryWrap(), builtInLuts, lutFolder);
             LUT = new LUTViewModel(EffectModifier, TimelineSelectionState, PresetableEffect, history, Editor.ProgramInfo, panel, PropertySetterProvider,
                                    lutPopulator, new LUTFileImporter(new FileWrap(), new DirectoryWrap(), OpenFileDialog, EventAggregator, lutFolder),
                                    EventAggregator, new LUTFileRemover(new FileWrap(), lutPopulator, ConfirmLutRemoval));
@@ -68,6 +76,14 @@ namespace WPFPropertiesPanel.Example
             DynamicEffects = panel.Effects.OfType<PropertiesEffectDef>().Select(dynamicEffectFactory.Create).ToList();
         }
 
+
+        /// <summary>An effect's own values with those of its blending range: the whole range, on no channel.</summary>
+        private static (PropertyType, object)[] BlendingRange(string effectModelName, params (PropertyType, object)[] ownValues)
+        {
+            var range = WPFCommonFiles.Helpers.EffectHelper.GetBlendingRangeParameters(effectModelName).ToList();
+            return ownValues.Concat(new (PropertyType, object)[] { (range[0], (int)WPFCommonFiles.BlendingRange.Channel.Nothing), (range[1], 0.0), (range[2], 0.0),
+                                                                  (range[3], 1.0), (range[4], 1.0) }).ToArray();
+        }
 
         /// <summary>The LUT remover's dialog: asks for each of the user's LUT files whether to remove it.</summary>
         private static IEnumerable<LUTFileSource> ConfirmLutRemoval(IReadOnlyList<LUTFileSource> userFiles) =>

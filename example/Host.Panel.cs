@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -58,6 +59,13 @@ namespace WPFPropertiesPanel.Example
             Editor.PropertiesPanel.Effects.Add(unsupported);
             Editor.Selection.UnsupportedEffects.Add(unsupported.ModelName);
             Editor.PropertiesPanel.MarkerFrameFile = SampleImage();
+            // Several media: besides the recording, a second recording whose blend mode is its own, and the music clip.
+            var secondRecording = new EditorMedium();
+            secondRecording.Effects.AddRange(Editor.PropertiesPanel.Effects.Where(e => e.Category != EffectCollections.Audio));
+            secondRecording.Values[InteropDependencies.PropertiesPanel.PropertyType.BlendMode] = (int)WPFCommonFiles.BlendMode.Modes.Multiply;
+            var music = new EditorMedium();
+            music.Effects.AddRange(Editor.PropertiesPanel.Effects.Where(e => e.Category == EffectCollections.Audio));
+            Editor.Selection.OtherMedia.AddRange(new[] { secondRecording, music });
             PropertiesPanelVisualState.IsPanelOpen = true;
             Editor.PropertiesPanel.ForceUIUpdate();
         }

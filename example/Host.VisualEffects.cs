@@ -1,5 +1,7 @@
 using System.Windows.Controls;
+using System;
 using InteropDependencies.PropertiesPanel;
+using InteropDependencies.Timeline;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Effects;
 using WPFPropertiesPanel.Helpers;
@@ -49,13 +51,33 @@ namespace WPFPropertiesPanel.Example
             RoundedCorners = new RoundedCornersViewModel(selection, panel, setters, history, EffectModifier, PresetableEffect);
             Spotlight = new SpotlightViewModel(selection, panel, setters, history, EffectModifier, PresetableEffect, ColorPickerState, ThemeColorPaletteFactory);
 
-            // The selected clip: its effects (so a preset can be made of each), markers, length and speed.
-            panel.Effects.AddRange(new[]
-            {
-                EffectCollections.BorderDef, EffectCollections.ChromaKeyDef, EffectCollections.ColorAdjustmentDef, EffectCollections.ColorTintDef,
-                EffectCollections.ColorizeDef, EffectCollections.DropShadowDef, EffectCollections.GlowDef, EffectCollections.MediaMatteDef,
-                EffectCollections.MotionBlurDef, EffectCollections.OutlineEdgesDef, EffectCollections.CornerRoundingDef, EffectCollections.SpotlightDef
-            });
+            // The selected clip: its effects with the clip's own value of each of their properties (the colours as channels
+            // 0..1, percentages as fractions, angles in radians), markers, length and speed.
+            panel.AddEffect(EffectCollections.BorderDef, (PropertyType.BorderColorR, 0.0), (PropertyType.BorderColorG, 0.0), (PropertyType.BorderColorB, 0.0),
+                            (PropertyType.BorderColorA, 1.0), (PropertyType.BorderThickness, 4.0));
+            panel.AddEffect(EffectCollections.ChromaKeyDef, (PropertyType.ChromaKeyUniformColorRed, 0.0), (PropertyType.ChromaKeyUniformColorGreen, 1.0),
+                            (PropertyType.ChromaKeyUniformColorBlue, 0.0), (PropertyType.ChromaKeyUniformColorAlpha, 1.0), (PropertyType.ChromaKeyAlphaTolerance, 0.1),
+                            (PropertyType.ChromaKeyAlphaSoftness, 0.1), (PropertyType.ChromaKeyHueRotation, 0.0), (PropertyType.ChromaKeyDefringe, 0.0),
+                            (PropertyType.ChromaKeyInvert, 0.0));
+            panel.AddEffect(EffectCollections.ColorAdjustmentDef, BlendingRange("ColorAdjustment", (PropertyType.ColorAdjustmentBrightness, 0.0),
+                            (PropertyType.ColorAdjustmentContrast, 1.0), (PropertyType.ColorAdjustmentSaturation, 1.0)));
+            panel.AddEffect(EffectCollections.ColorTintDef, BlendingRange("Tonal", (PropertyType.TintColorL1, 1.0), (PropertyType.TintColorL2, 1.0),
+                            (PropertyType.TintColorL3, 1.0), (PropertyType.TintColorL4, 1.0), (PropertyType.TintColorD1, 0.0), (PropertyType.TintColorD2, 0.0),
+                            (PropertyType.TintColorD3, 0.0), (PropertyType.TintColorD4, 1.0), (PropertyType.TintDesaturate, 0.0), (PropertyType.TintIntensity, 1.0)));
+            panel.AddEffect(EffectCollections.ColorizeDef, BlendingRange("Colorize", (PropertyType.ColorizeR, 1.0), (PropertyType.ColorizeG, 0.0),
+                            (PropertyType.ColorizeB, 0.0), (PropertyType.ColorizeAlpha, 1.0), (PropertyType.ColorizeIntensity, 0.5)));
+            panel.AddEffect(EffectCollections.DropShadowDef, (PropertyType.DropShadowColorRed, 0.0), (PropertyType.DropShadowColorGreen, 0.0),
+                            (PropertyType.DropShadowColorBlue, 0.0), (PropertyType.DropShadowColorAlpha, 1.0), (PropertyType.DropShadowOffset, 10.0),
+                            (PropertyType.DropShadowAngle, Math.PI / 4), (PropertyType.DropShadowOpacity, 0.5), (PropertyType.DropShadowBlur, 5.0));
+            panel.AddEffect(EffectCollections.GlowDef, (PropertyType.GlowIntensity, 0.5), (PropertyType.GlowRadius, 10.0));
+            panel.AddEffect(EffectCollections.MediaMatteDef, (PropertyType.MatteIntensity, 1.0), (PropertyType.MatteMode, (int)MatteModes.MatteAlpha));
+            panel.AddEffect(EffectCollections.MotionBlurDef, (PropertyType.MotionBlurIntensity, 0.5));
+            panel.AddEffect(EffectCollections.OutlineEdgesDef, (PropertyType.OutLineIntensity, 0.5), (PropertyType.OutlineDesaturation, 0.0));
+            panel.AddEffect(EffectCollections.CornerRoundingDef, (PropertyType.CornerRoundingTopLeft, 1.0), (PropertyType.CornerRoundingTopRight, 1.0),
+                            (PropertyType.CornerRoundingBottomLeft, 1.0), (PropertyType.CornerRoundingBottomRight, 1.0), (PropertyType.CornerRoundingRadius, 10.0));
+            panel.AddEffect(EffectCollections.SpotlightDef, (PropertyType.SpotlightColor_R, 0.0), (PropertyType.SpotlightColor_G, 0.0),
+                            (PropertyType.SpotlightColor_B, 0.0), (PropertyType.SpotlightColor_A, 1.0), (PropertyType.SpotlightOpacity, 0.5),
+                            (PropertyType.SpotlightFocus, 0.5), (PropertyType.SpotlightBrightness, 0.5));
             panel.Markers.AddRange(new[] { new Marker { Name = "Intro", Time = 0, Id = new ObjectId(101), Uuid = "marker-intro" },
                                             new Marker { Name = "Summary", Time = 300, Id = new ObjectId(102), Uuid = "marker-summary" } });
             TimelineLength.TimelineLength = 9000;

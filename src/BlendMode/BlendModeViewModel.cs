@@ -294,6 +294,23 @@ namespace WPFPropertiesPanel.BlendMode
 
         #region Implementation of IRevertableProperties
 
+        /// <summary>
+        /// Shows the editor's intensity fraction as a percentage.
+        /// </summary>
+        public void UpdateDoubleProperties(IReadOnlyDictionary<PropertyType, double> doubleProps)
+        {
+            if (doubleProps.TryGetValue(PropertyType.Intensity, out var intensity)) Intensity = intensity * 100;
+        }
+
+        /// <summary>
+        /// Shows the editor's mode and invert (1 is on).
+        /// </summary>
+        public void UpdateIntProperties(IReadOnlyDictionary<PropertyType, int> intProps)
+        {
+            if (intProps.TryGetValue(PropertyType.BlendMode, out var mode)) UpdateBlendMode((WPFCommonFiles.BlendMode.Modes)mode);
+            if (intProps.TryGetValue(PropertyType.Invert, out var invert)) Invert = invert == 1;
+        }
+
         public void UpdateRevertableProperties(IEnumerable<PropertyType> revertableProperties)
         {
             IsIntensityRevertable = revertableProperties.Contains(PropertyType.Intensity);

@@ -19,6 +19,7 @@ using InteropDependencies.Project;
 using WPFPropertiesPanel.Presets;
 using System.Collections.ObjectModel;
 using System.Windows.Media;
+using WPFPropertiesPanel.Helpers;
 
 namespace WPFPropertiesPanel.BlurRegion
 {
@@ -398,6 +399,34 @@ namespace WPFPropertiesPanel.BlurRegion
             // the effect whenever the value was not already null.
             if (indeterminateProperties.Contains(PropertyType.BlurRegionInvertRegion))
                 Invert = null;
+        }
+
+        /// <summary>
+        /// Shows the editor's values in the controls' units, the reverse of what the setters send.
+        /// </summary>
+        public void UpdateDoubleProperties(IReadOnlyDictionary<PropertyType, double> doubleProps)
+        {
+            if (doubleProps.ContainsKey(PropertyType.BlurRegionTargetColorR))
+                Color = DoublesToColorConverter.FromRGB(doubleProps[PropertyType.BlurRegionTargetColorR], doubleProps[PropertyType.BlurRegionTargetColorG],
+                                                        doubleProps[PropertyType.BlurRegionTargetColorB]);
+            if (doubleProps.TryGetValue(PropertyType.BlurRegionTargetColorA, out var opacity)) Opacity = opacity * 100;
+            if (doubleProps.TryGetValue(PropertyType.BlurRegionBlurStrength, out var blur)) Blur = blur * 10;
+            if (doubleProps.TryGetValue(PropertyType.BlurRegionFeather, out var feather)) Feather = feather * 100;
+            if (doubleProps.TryGetValue(PropertyType.BlurRegionShapeRotationAngle, out var rotation)) Rotation = rotation * 180 / Math.PI;
+            if (doubleProps.TryGetValue(PropertyType.BlurRegionWidth, out var width)) Width = width;
+            if (doubleProps.TryGetValue(PropertyType.BlurRegionHeight, out var height)) Height = height;
+            if (doubleProps.TryGetValue(PropertyType.BlurRegionPositionX, out var positionX)) PositionX = positionX;
+            if (doubleProps.TryGetValue(PropertyType.BlurRegionPositionY, out var positionY)) PositionY = positionY;
+            if (doubleProps.TryGetValue(PropertyType.BlurRegionCornerRadius, out var cornerRadius)) CornerRadius = cornerRadius;
+        }
+
+        /// <summary>
+        /// Shows the editor's shape and invert (1 is on).
+        /// </summary>
+        public void UpdateIntProperties(IReadOnlyDictionary<PropertyType, int> intProps)
+        {
+            if (intProps.TryGetValue(PropertyType.BlurRegionShape, out var shape)) Shape = (BlurRegion.Shapes)shape;
+            if (intProps.TryGetValue(PropertyType.BlurRegionInvertRegion, out var invert)) Invert = invert == 1;
         }
 
         public void UpdateRevertableProperties(IEnumerable<PropertyType> revertableProperties)

@@ -118,39 +118,61 @@ namespace WPFPropertiesPanel.Effects
             }
         }
 
-        /// <summary>
-        /// Hands the blend mode and each blending range the values the editor holds; the other visual effects keep the
-        /// values the person set (no file of the first commit reads theirs back).
-        /// </summary>
+        /// <summary>Hands each visual effect and effect module the values the editor holds, and each blending range its pointers.</summary>
         public void UpdateDoubleProperties(IReadOnlyDictionary<PropertyType, double> doubleProps)
         {
-            if (doubleProps.TryGetValue(PropertyType.BlendMode, out var mode))
-            {
-                BlendMode.UpdateBlendMode((WPFCommonFiles.BlendMode.Modes)(int)mode);
-            }
-            UpdateBlendingRange("BlendModeEffect", doubleProps, BlendMode.UpdateBlendingRangeChannelParameters, BlendMode.UpdateBlendingRangeBrightnessParameters);
-            UpdateBlendingRange("LutEffect", doubleProps, LUT.UpdateBlendingRangeChannelParameters, LUT.UpdateBlendingRangeBrightnessParameters);
-            UpdateBlendingRange("Tonal", doubleProps, ColorTint.UpdateBlendingRangeChannelParameters, ColorTint.UpdateBlendingRangeBrightnessParameters);
-            UpdateBlendingRange("Colorize", doubleProps, Colorize.UpdateBlendingRangeChannelParameters, Colorize.UpdateBlendingRangeBrightnessParameters);
-            UpdateBlendingRange("ColorAdjustment", doubleProps, ColorAdjustment.UpdateBlendingRangeChannelParameters, ColorAdjustment.UpdateBlendingRangeBrightnessParameters);
+            Border.UpdateBorderDoubleProperties(doubleProps);
+            ChromaKey.UpdateChromaKeyDoubleProperties(doubleProps);
+            ColorAdjustment.UpdateColorAdjustmentDoubleProperties(doubleProps);
+            ColorTint.UpdateColorTintDoubleProperties(doubleProps);
+            Colorize.UpdateColorizeDoubleProperties(doubleProps);
+            DropShadow.UpdateDropShadowDoubleProperties(doubleProps);
+            Glow.UpdateGlowDoubleProperties(doubleProps);
+            MediaMatte.UpdateDoubleProperties(doubleProps);
+            MotionBlur.UpdateDoubleProperties(doubleProps);
+            OutlineEdges.UpdateDoubleProperties(doubleProps);
+            RoundedCorners.UpdateRoundedCornersDoubleProperties(doubleProps);
+            Spotlight.UpdateDoubleProperties(doubleProps);
+            BlendMode.UpdateDoubleProperties(doubleProps);
+            BlurRegion.UpdateDoubleProperties(doubleProps);
+            FreezeRegion.UpdateDoubleProperties(doubleProps);
+            LUT.UpdateDoubleProperties(doubleProps);
+            UpdateBlendingRange("BlendModeEffect", doubleProps, BlendMode.UpdateBlendingRangeBrightnessParameters);
+            UpdateBlendingRange("LutEffect", doubleProps, LUT.UpdateBlendingRangeBrightnessParameters);
+            UpdateBlendingRange("Tonal", doubleProps, ColorTint.UpdateBlendingRangeBrightnessParameters);
+            UpdateBlendingRange("Colorize", doubleProps, Colorize.UpdateBlendingRangeBrightnessParameters);
+            UpdateBlendingRange("ColorAdjustment", doubleProps, ColorAdjustment.UpdateBlendingRangeBrightnessParameters);
         }
 
         private static void UpdateBlendingRange(string effectModelName, IReadOnlyDictionary<PropertyType, double> doubleProps,
-                                                System.Action<int> updateChannel, System.Action<PropertyType, double> updateBrightness)
+                                                System.Action<PropertyType, double> updateBrightness)
         {
-            var parameters = WPFCommonFiles.Helpers.EffectHelper.GetBlendingRangeParameters(effectModelName).ToList();
-            if (doubleProps.TryGetValue(parameters[0], out var channel))
-            {
-                updateChannel((int)channel);
-            }
-            foreach (var brightness in parameters.Skip(1).Where(doubleProps.ContainsKey))
+            foreach (var brightness in WPFCommonFiles.Helpers.EffectHelper.GetBlendingRangeParameters(effectModelName).Skip(1).Where(doubleProps.ContainsKey))
             {
                 updateBrightness(brightness, doubleProps[brightness]);
             }
         }
 
+        /// <summary>Hands the modes, shapes and on/off values the editor holds, and each blending range its channel.</summary>
         public void UpdateIntProperties(IReadOnlyDictionary<PropertyType, int> intProps)
         {
+            BlendMode.UpdateIntProperties(intProps);
+            MediaMatte.UpdateIntProperties(intProps);
+            BlurRegion.UpdateIntProperties(intProps);
+            FreezeRegion.UpdateIntProperties(intProps);
+            UpdateBlendingRangeChannel("BlendModeEffect", intProps, BlendMode.UpdateBlendingRangeChannelParameters);
+            UpdateBlendingRangeChannel("LutEffect", intProps, LUT.UpdateBlendingRangeChannelParameters);
+            UpdateBlendingRangeChannel("Tonal", intProps, ColorTint.UpdateBlendingRangeChannelParameters);
+            UpdateBlendingRangeChannel("Colorize", intProps, Colorize.UpdateBlendingRangeChannelParameters);
+            UpdateBlendingRangeChannel("ColorAdjustment", intProps, ColorAdjustment.UpdateBlendingRangeChannelParameters);
+        }
+
+        private static void UpdateBlendingRangeChannel(string effectModelName, IReadOnlyDictionary<PropertyType, int> intProps, System.Action<int> updateChannel)
+        {
+            if (intProps.TryGetValue(WPFCommonFiles.Helpers.EffectHelper.GetBlendingRangeParameters(effectModelName).First(), out var channel))
+            {
+                updateChannel(channel);
+            }
         }
 
         public void UpdateStringProperties(IReadOnlyDictionary<PropertyType, string> stringProps)
@@ -161,9 +183,7 @@ namespace WPFPropertiesPanel.Effects
             }
         }
 
-        public void UpdateEffectProperties(VisualEffectEventArgs args)
-        {
-        }
+        public void UpdateEffectProperties(VisualEffectEventArgs args) => UpdateIntProperties(args.IntProperties);
 
         public void UpdateEaseInOutProperties(EaseInOutEventArgs args)
         {

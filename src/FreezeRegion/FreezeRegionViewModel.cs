@@ -295,6 +295,27 @@ namespace WPFPropertiesPanel.FreezeRegion
         }
 
         /// <summary>
+        /// Shows the editor's values in the controls' units, the reverse of what the setters send.
+        /// </summary>
+        public void UpdateDoubleProperties(IReadOnlyDictionary<PropertyType, double> doubleProps)
+        {
+            if (doubleProps.TryGetValue(PropertyType.FreezeRegionDoubleOpacity, out var opacity)) Opacity = opacity * 100;
+            if (doubleProps.TryGetValue(PropertyType.FreezeRegionDoubleRotation, out var rotation)) Rotation = rotation * 180 / Math.PI;
+            if (doubleProps.TryGetValue(PropertyType.FreezeRegionDoubleRectRadius, out var cornerRadius)) CornerRadius = cornerRadius;
+            if (doubleProps.TryGetValue(PropertyType.FreezeRegionDoubleBlend, out var blend)) Blend = blend * 100;
+        }
+
+        /// <summary>
+        /// Shows the editor's shape, invert and freeze-end-frame (1 is on).
+        /// </summary>
+        public void UpdateIntProperties(IReadOnlyDictionary<PropertyType, int> intProps)
+        {
+            if (intProps.TryGetValue(PropertyType.FreezeRegionIntRect, out var shape)) Shape = (Shapes)shape;
+            if (intProps.TryGetValue(PropertyType.FreezeRegionIntInvert, out var invert)) Invert = invert == 1;
+            if (intProps.TryGetValue(PropertyType.FreezeRegionIntFreezeEndFrame, out var freezeEndFrame)) FreezeEndFrame = freezeEndFrame == 1;
+        }
+
+        /// <summary>
         /// Every flag is reassigned, so any property missing from the list becomes non-revertable.
         /// </summary>
         public void UpdateRevertableProperties(IEnumerable<PropertyType> revertableProperties)

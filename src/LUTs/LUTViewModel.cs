@@ -241,6 +241,14 @@ namespace WPFPropertiesPanel.LUTs
             BlendingRangeViewModel.UpdateIndeterminateProperties(indeterminateProperties);
         }
 
+        /// <summary>
+        /// Shows the editor's intensity fraction as a percentage.
+        /// </summary>
+        public void UpdateDoubleProperties(IReadOnlyDictionary<PropertyType, double> doubleProps)
+        {
+            if (doubleProps.TryGetValue(PropertyType.LutIntensity, out var intensity)) Intensity = intensity * 100;
+        }
+
         public void UpdateRevertableProperties(IEnumerable<PropertyType> revertableProperties)
         {
             IsIntensityRevertable = revertableProperties.Contains(PropertyType.LutIntensity);

@@ -101,7 +101,11 @@ namespace WPFPropertiesPanel.ViewModel
         #endregion
 
         #region UpdateUI groups
-        private void UpdateEffectProperties(VisualEffectEventArgs effectArgs) => VisualEffects?.UpdateEffectProperties(effectArgs);
+        private void UpdateEffectProperties(VisualEffectEventArgs effectArgs)
+        {
+            VisualEffects?.UpdateEffectProperties(effectArgs);
+            if (AudioEmphasize != null && effectArgs.IntProperties.TryGetValue(PropertyType.EmphasizeRampPosition, out var ramp)) AudioEmphasize.CurrentRampValue = ramp;
+        }
 
         private void UpdateAnnotationProperties(AnnotationEventArgs annotationArgs)
         {
@@ -206,7 +210,6 @@ namespace WPFPropertiesPanel.ViewModel
                 if (doubleProps.TryGetValue(PropertyType.EmphasizeAmount, out var emphasize)) AudioEmphasize.EmphasizeAmount = emphasize;
                 if (doubleProps.TryGetValue(PropertyType.EmphasizeRampInTime, out var rampIn)) AudioEmphasize.RampInTime = rampIn;
                 if (doubleProps.TryGetValue(PropertyType.EmphasizeRampOutTime, out var rampOut)) AudioEmphasize.RampOutTime = rampOut;
-                if (doubleProps.TryGetValue(PropertyType.EmphasizeRampPosition, out var ramp)) AudioEmphasize.CurrentRampValue = (int)ramp;
             }
         }
 

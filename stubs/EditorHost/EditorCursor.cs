@@ -10,11 +10,11 @@ namespace EditorHost
 {
     public class EditorCursor
     {
-        private static readonly Dictionary<PropertyType, double> MediaDefaults = new Dictionary<PropertyType, double>
+        /// <summary>The properties of a media with a recorded cursor; their own values are the panel's Defaults (the host sets them).</summary>
+        private static readonly PropertyType[] MediaProperties =
         {
-            [PropertyType.CursorMediaOpacity] = 1, [PropertyType.CursorMediaScale] = 1,
-            [PropertyType.CursorSmoothingEasing] = 0, [PropertyType.CursorSmoothingLingering] = 0,
-            [PropertyType.CursorSmoothingDelay] = 0, [PropertyType.CursorSmoothingDuration] = 0
+            PropertyType.CursorMediaOpacity, PropertyType.CursorMediaScale, PropertyType.CursorSmoothingEasing, PropertyType.CursorSmoothingLingering,
+            PropertyType.CursorSmoothingDelay, PropertyType.CursorSmoothingDuration
         };
         private readonly EditorPropertiesPanel _panel;
 
@@ -38,8 +38,8 @@ namespace EditorHost
             _panel.RaiseSelectionChanged();
         }
 
-        private IEnumerable<KeyValuePair<PropertyType, double>> Defaults =>
-            MediaWithCursorSelected ? MediaDefaults : Enumerable.Empty<KeyValuePair<PropertyType, double>>();
+        private IEnumerable<PropertyType> SelectedMediaProperties =>
+            MediaWithCursorSelected ? MediaProperties.Where(_panel.Defaults.ContainsKey) : Enumerable.Empty<PropertyType>();
 
         private static T Common<T>(IEnumerable<T> values, T mixed)
         {
@@ -72,9 +72,9 @@ namespace EditorHost
                     SmoothCursorAcrossEdits = path.SmoothCursorAcrossEdits
                 },
                 CursorImageArgs = new CursorImageEventArgs { CursorImageReplacementType = Interop.CursorImages.ReplacementType },
-                DoubleProperties = Defaults.ToDictionary(d => d.Key, d => _panel.Values.TryGetValue(d.Key, out var value) ? (double)value : d.Value),
+                DoubleProperties = SelectedMediaProperties.ToDictionary(p => p, p => Convert.ToDouble(_panel.GetValue(p))),
                 StringProperties = new Dictionary<PropertyType, string>(),
-                RevertableProperties = _panel.Values.Where(v => !(MediaDefaults.TryGetValue(v.Key, out var d) && Equals(v.Value, d))).Select(v => v.Key).ToList(),
+                RevertableProperties = _panel.Values.Keys.ToList(),
                 IndeterminateProperties = new List<PropertyType>()
             };
         }

@@ -88,7 +88,7 @@ namespace EditorHost
             RemovedTransitionsCount++;
             TransitionName = null;
             TransitionAttributes.Clear();
-            ForceUIUpdate();
+            Selection.Select(SelectionKind.Nothing);
         }
     }
 }

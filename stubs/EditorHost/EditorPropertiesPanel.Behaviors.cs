@@ -105,14 +105,6 @@ namespace EditorHost
             }).ToList()
         }).ToList();
 
-        private void RemoveBehaviorsWithName(string modelName)
-        {
-            if (Behaviors.RemoveAll(b => b.Def.ModelName == modelName) > 0)
-            {
-                ForceUIUpdate();
-            }
-        }
-
         private EditorBehavior Behavior(ObjectId behaviorId) => Behaviors.First(b => b.Id == behaviorId);
 
         private EditorSubBehavior Phase(ObjectId behaviorId, SubBehaviorType subBehaviorType) => Behavior(behaviorId).Phases[subBehaviorType];

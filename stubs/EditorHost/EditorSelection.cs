@@ -22,6 +22,14 @@ namespace EditorHost
         QuickPropertiesMedia, PlaceholderMedia
     }
 
+    /// <summary>A medium of the several-media selection besides the clip: its effects and the values set on it.</summary>
+    public class EditorMedium
+    {
+        public List<EffectDef> Effects { get; } = new List<EffectDef>();
+        /// <summary>Property values that differ from their defaults (the clip's own values).</summary>
+        public Dictionary<PropertyType, object> Values { get; } = new Dictionary<PropertyType, object>();
+    }
+
     public class EditorSelection
     {
         private readonly Editor _editor;
@@ -45,6 +53,9 @@ namespace EditorHost
         /// <summary>The recording's cursor: the points of its path and the cursors recorded with it (the host sets them).</summary>
         public int RecordedCursorPathPoints { get; set; }
         public string[] RecordedCursors { get; set; } = new string[0];
+        /// <summary>The media that SeveralMedia selects besides the clip (the host sets them).</summary>
+        public List<EditorMedium> OtherMedia { get; } = new List<EditorMedium>();
+        public IEnumerable<EditorMedium> OtherSelectedMedia => Kind == SelectionKind.SeveralMedia ? OtherMedia : Enumerable.Empty<EditorMedium>();
 
         /// <summary>Selects something on the timeline and tells the panel.</summary>
         public void Select(SelectionKind kind)
@@ -90,7 +101,6 @@ namespace EditorHost
             basicArgs.MultipleAnnotationsSelected = otherCallouts;
             basicArgs.TextOnlyCalloutSelected = text;
             basicArgs.ShowVisualMediaProperties = clip || annotation;
-            basicArgs.ShowBehaviorsTab = clip;
             basicArgs.ShowAnnotationTab = callout || arrow || otherCallouts;
             basicArgs.HasCalloutText = callout || text;
             basicArgs.HasRemixShapeCallout = basicArgs.HasRemixTextCallout = callout;
@@ -102,12 +112,16 @@ namespace EditorHost
             basicArgs.HeaderTitle = Is(SelectionKind.AudioClip) ? AudioClipFile : clip || Is(SelectionKind.QuickPropertiesMedia) ? VideoClipFile
                                   : Is(SelectionKind.PlaceholderMedia) ? _editor.PlaceholderMedia.Name : null;
 
-            var mediaEffects = clip ? Panel.Effects.ToList()
-                             : Is(SelectionKind.AudioClip) ? Panel.Effects.Where(e => e.Category == EffectCollections.Audio).ToList()
-                             : new List<EffectDef>();
+            var clipEffects = clip ? Panel.Effects.ToList()
+                            : Is(SelectionKind.AudioClip) ? Panel.Effects.Where(e => e.Category == EffectCollections.Audio).ToList()
+                            : new List<EffectDef>();
+            var media = OtherSelectedMedia.Select(m => (m.Effects, m.Values)).Prepend((Effects: clipEffects, Panel.Values)).ToList();
+            var mediaEffects = media.SelectMany(m => m.Effects).GroupBy(e => e.ModelName).ToDictionary(g => g.First(), g => g.Count());
             var selectedEffects = Is(SelectionKind.Effect) ? new List<EffectDef> { SelectedEffect } : new List<EffectDef>();
-            foreach (var described in mediaEffects.Concat(selectedEffects).OfType<PropertiesEffectDef>())
+            var effectsInSelection = selectedEffects.Concat(mediaEffects.Keys).ToList();
+            foreach (var described in effectsInSelection.OfType<PropertiesEffectDef>())
             {
+                described.Properties = described.Properties.Select(p => Panel.DescribeProperty(described.ModelName, p)).ToList();
                 described.EasingData = new EffectEasingData
                 {
                     IsEasingSupported = true,
@@ -119,16 +133,17 @@ namespace EditorHost
             }
             var behaviors = Panel.GetBehaviorPropertyArgs();
             var behaviorCounts = behaviors.GroupBy(b => b.BehaviorDef.ModelName).ToDictionary(g => g.First().BehaviorDef, g => g.Count());
+            basicArgs.ShowBehaviorsTab = clip && behaviors.Any();
             args.EffectSelectionArgs = new EffectSelectionArgs
             {
-                EffectsSelected = selectedEffects.ToDictionary(e => e, e => 1),
-                EffectsOnSelectedMedia = mediaEffects.ToDictionary(e => e, e => Is(SelectionKind.SeveralMedia) ? 2 : 1),
-                EffectsInSelection = selectedEffects.Concat(mediaEffects).ToList(),
+                EffectsSelected = selectedEffects.GroupBy(e => e.ModelName).ToDictionary(g => g.First(), g => g.Count()),
+                EffectsOnSelectedMedia = mediaEffects,
+                EffectsInSelection = effectsInSelection,
                 BehaviorsSelected = Is(SelectionKind.Behavior) ? behaviorCounts : new Dictionary<EffectDef, int>(),
                 BehaviorsOnSelectedMedia = clip ? behaviorCounts : new Dictionary<EffectDef, int>(),
                 UnsupportedEffectSelected = selectedEffects.Any(e => UnsupportedEffects.Contains(e.ModelName)),
-                UnsupportedEffectOnSelectedMedia = mediaEffects.Any(e => UnsupportedEffects.Contains(e.ModelName)),
-                UnsupportedEffectInSelection = selectedEffects.Concat(mediaEffects).Any(e => UnsupportedEffects.Contains(e.ModelName)),
+                UnsupportedEffectOnSelectedMedia = mediaEffects.Keys.Any(e => UnsupportedEffects.Contains(e.ModelName)),
+                UnsupportedEffectInSelection = effectsInSelection.Any(e => UnsupportedEffects.Contains(e.ModelName)),
                 MultipleVisualEffectsOnSelectedMedia = Is(SelectionKind.SeveralMedia),
                 MultipleAudioEffectsOnSelectedMedia = Is(SelectionKind.SeveralMedia)
             };
@@ -141,21 +156,13 @@ namespace EditorHost
             };
 
             args.EaseInOutArgs = EaseInOutArgs();
-            foreach (var property in Panel.Defaults.Where(d => d.Value is double || d.Value is int))
-            {
-                args.DoubleProperties[property.Key] = Convert.ToDouble(Panel.GetValue(property.Key));
-            }
-            if (Panel.Defaults.ContainsKey(PropertyType.NoiseRemovalTrainingType))
-            {
-                args.StringProperties[PropertyType.NoiseRemovalTrainingType] = (string)Panel.GetValue(PropertyType.NoiseRemovalTrainingType);
-            }
-            args.StringProperties[PropertyType.LutFileName] = Panel.Values.TryGetValue(PropertyType.LutFileName, out var lut) ? (string)lut : null;
-            args.StringProperties[PropertyType.DeviceFrameType] = Panel.Values.TryGetValue(PropertyType.DeviceFrameType, out var frame) ? (string)frame : null;
+            AddEffectValues(args, effectsInSelection.Select(e => e.ModelName).ToList(), Is(SelectionKind.Effect) ? media.Take(1).ToList() : media);
             args.AudioArgs = Panel.GetAudioArgs();
             args.AudioArgs.SingleSelectedMediaHasAudiateMetadata = _editor.AudiateGate.SingleMediaSelectedHasMetadata();
             args.TransitionSelectionArgs = new TransitionSelectionArgs
             {
-                TransitionSelected = Is(SelectionKind.Transition), TransitionKind = Panel.TransitionName, ShowUseTrimmedContentCheckBox = true,
+                TransitionSelected = Is(SelectionKind.Transition), TransitionKind = Panel.TransitionName,
+                ShowUseTrimmedContentCheckBox = Is(SelectionKind.Transition),
                 UseTrimmedContent = Panel.TransitionUseTrimmedContent, IsReversed = Panel.TransitionReversed, IsBypassed = Panel.TransitionBypassed,
                 Attributes = Panel.TransitionAttributes
             };
@@ -174,6 +181,50 @@ namespace EditorHost
                 EditorCallouts.AddCalloutArgs(args, Panel, callout, arrow, text, otherCallouts);
             }
             return args;
+        }
+
+        /// <summary>
+        /// The value of every property of the effects in the selection, in the map of its type: the one set on the first
+        /// medium that carries its effect, else the clip's own. Revertable is what a medium holds; indeterminate is what
+        /// the media that carry the effect disagree on. The click effects' order shows whether each shows before the click.
+        /// </summary>
+        private void AddEffectValues(UpdateUIEventArgs args, List<string> effectNames, List<(List<EffectDef> Effects, Dictionary<PropertyType, object> Values)> media)
+        {
+            args.EffectArgs = new VisualEffectEventArgs();
+            foreach (var property in Panel.Defaults.Keys.Where(p => effectNames.Contains(Panel.PropertyEffects.GetValueOrDefault(p))))
+            {
+                var values = media.Where(m => m.Effects.Any(e => e.ModelName == Panel.PropertyEffects[property])).DefaultIfEmpty(media[0])
+                                  .Select(m => m.Values.TryGetValue(property, out var value) ? value : Panel.Defaults[property]).ToList();
+                if (values[0] is int number)
+                {
+                    args.EffectArgs.IntProperties[property] = number;
+                }
+                else if (values[0] is double fraction)
+                {
+                    args.DoubleProperties[property] = fraction;
+                }
+                else
+                {
+                    args.StringProperties[property] = (string)values[0];
+                }
+                if (values.Any(v => !EditorPropertiesPanel.Same(v, values[0])))
+                {
+                    args.IndeterminateProperties.Add(property);
+                }
+            }
+            args.RevertableProperties.AddRange(media.Skip(1).SelectMany(m => m.Values.Keys).Except(args.RevertableProperties).Distinct().ToList());
+            bool? Before(PropertyType order) =>
+                args.DoubleProperties.TryGetValue(order, out var value) && !args.IndeterminateProperties.Contains(order) ? value == 25 : (bool?)null;
+            args.CursorArgs = new CursorEffectEventArgs
+            {
+                LeftClickRingsShowBefore = Before(PropertyType.RingB), LeftClickRippleShowBefore = Before(PropertyType.RippleB),
+                LeftClickWarpShowBefore = Before(PropertyType.LeftClickWarpShowBefore), LeftClickScopeShowBefore = Before(PropertyType.LeftClickIndicatorBeforeAfter),
+                LeftClickTargetShowBefore = Before(PropertyType.LeftClickTargetShowBefore),
+                RightClickRingsShowBefore = Before(PropertyType.RightClickRingsShowBeforeFrameNumber),
+                RightClickRippleShowBefore = Before(PropertyType.RightClickRippleShowBeforeFrameNumber),
+                RightClickWarpShowBefore = Before(PropertyType.RightClickWarpZOrder), RightClickScopeShowBefore = Before(PropertyType.ShowBefore),
+                RightClickTargetShowBefore = Before(PropertyType.RightClickTargetZOrder)
+            };
         }
 
         /// <summary>The effect's ease in and out, in seconds; 0 when not set.</summary>

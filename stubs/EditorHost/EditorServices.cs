@@ -37,7 +37,7 @@ namespace EditorHost
     {
     }
 
-    /// <summary>The editor's undo history: each control edit that changed something is one undo step.</summary>
+    /// <summary>The editor's undo history: each outermost control edit that changed something is one undo step.</summary>
     public class EditorHistoryFreezer : IHistoryFreezer
     {
         private readonly System.Collections.Generic.Stack<FreezeType> _openEdits = new System.Collections.Generic.Stack<FreezeType>();
@@ -54,7 +54,7 @@ namespace EditorHost
             {
                 _openEdits.Pop();
             }
-            if (!discard)
+            if (!discard && _openEdits.Count == 0)
             {
                 UndoSteps.Add(freezeType);
             }

@@ -10,6 +10,7 @@ using InteropDependencies.PropertiesPanel;
 using Prism.Events;
 using Theming.Colors;
 using WPFCommonFiles.DataTypes;
+using WPFCommonFiles.Effects;
 using WPFCommonFiles.Events;
 using WPFCommonFiles.Transitions.Data;
 using WPFCommonFiles.ViewModel;
@@ -37,11 +38,9 @@ namespace WPFPropertiesPanel.Tests
 
         public AudioTests()
         {
-            Panel.Defaults[PropertyType.CompressionRatio] = 10.0;
-            Panel.Defaults[PropertyType.CompressionThreshold] = -20.0;
-            Panel.Defaults[PropertyType.CompressionGain] = 9.0;
-            Panel.Defaults[PropertyType.NoiseRemovalSensitivity] = 50.0;
-            Panel.Defaults[PropertyType.NoiseRemovalTrainingType] = "default";
+            Panel.AddEffect(EffectCollections.AudioCompressionDef, (PropertyType.CompressionRatio, 10.0), (PropertyType.CompressionThreshold, -20.0),
+                            (PropertyType.CompressionGain, 9.0));
+            Panel.AddEffect(EffectCollections.NoiseRemovalDef, (PropertyType.NoiseRemovalSensitivity, 50.0), (PropertyType.NoiseRemovalTrainingType, "default"));
             _editor.Transitions.Transitions.AddRange(new[]
             {
                 new Transition { Name = "Fade", DisplayName = "Fade", Category = TransitionCategory.Fades },
@@ -74,6 +73,7 @@ namespace WPFPropertiesPanel.Tests
                 AudioProperties = _audio, AudioCompression = _compression, NoiseRemoval = _noise, Transitions = _transitions
             };
             _compression.Clear();
+            _editor.Selection.Select(SelectionKind.AudioClip);
         }
 
         [Fact]
@@ -294,6 +294,8 @@ namespace WPFPropertiesPanel.Tests
         public void TransitionKindIsChosenByCategoryAndCanBeChosenAgainAfterRemoval()
         {
             JoinLikeTheExample();
+            _editor.Selection.Select(SelectionKind.Transition);
+            Assert.True(_transitions.ShowUseTrimmedContentCheckBox);
             Assert.Equal(new[] { "Transition Cat 3D", "Transition Cat Fades", "Transition Cat Wipes" },
                          _transitions.TransitionCategoryOptions.Select(c => c.StringVal));
             var fades = _transitions.TransitionCategoryOptions[1].TransitionKindOptions;
@@ -304,6 +306,7 @@ namespace WPFPropertiesPanel.Tests
             _transitions.RemoveTransitionsCommand.Execute(null);
             Assert.Equal(1, Panel.RemovedTransitionsCount);
             Assert.Null(Panel.TransitionName);
+            Assert.False(_selection.TransitionSelected);
             fades[1].SetTransitionKindSelectedCommand.Execute(null);
             Assert.Equal("FadeThroughBlack", Panel.TransitionName);
         }

@@ -212,11 +212,13 @@ namespace WPFPropertiesPanel.Tests
 
             var refreshed = new List<SubBehaviorType>();
             section.RefreshTabEvent += (sender, args) => refreshed.Add(args.SubBehaviorType);
+            var undoSteps = _editor.HistoryFreezer.UndoSteps.Count;
             section.RevertCommand.Execute(null);
 
             Assert.Equal(new[] { SubBehaviorType.In, SubBehaviorType.During, SubBehaviorType.Out }, refreshed);
             Assert.All(Panel.Behaviors, b => Assert.Equal(new[] { "fade", "none", "fade" }, b.Phases.Values.Select(p => p.StyleName)));
             Assert.Equal(5, Attribute(Second, SubBehaviorType.In, BehaviorAttributeType.Tension));
+            Assert.Equal(undoSteps + 1, _editor.HistoryFreezer.UndoSteps.Count);
             Assert.False(_editor.HistoryFreezer.IsEditing);
             Assert.False(section.RevertPanelSectionActive);
         }

@@ -6,6 +6,7 @@ using InteropDependencies.Project;
 using InteropDependencies.PropertiesPanel;
 using Prism.Events;
 using Theming.Colors;
+using WPFCommonFiles.Effects;
 using WPFCommonFiles.ViewModel;
 using WPFPropertiesPanel.Presets;
 using WPFPropertiesPanel.SelectionLogic;
@@ -65,20 +66,35 @@ namespace WPFPropertiesPanel.Tests
             Assert.Equal(100.0, Panel.Values[PropertyType.RightClickWarpZOrder]);
         }
 
-        [Fact]
-        public void EaseInAndOutGoUnderTheEffectNameAndRevertToZero()
+        /// <summary>The magnify as the cursor section hands it each UpdateUI (its values reach it through the section's setters, which need WPF).</summary>
+        private CursorMagnifyViewModel JoinedMagnify()
         {
+            Panel.AddEffect(EffectCollections.CursorMagnifyDef, (PropertyType.CursorMagnifySize, 100.0), (PropertyType.CursorMagnifyZoom, 2.0),
+                            (PropertyType.CursorMagnifyShadow, 0.0), (PropertyType.CursorMagnifySoftness, 0.2));
             var magnify = Magnify();
+            Panel.UpdateUI += (s, e) =>
+            {
+                _shown = e;
+                magnify.UpdateEaseInOutProperties(e.EaseInOutArgs);
+                magnify.UpdateRevertableProperties(e.RevertableProperties);
+            };
+            _editor.Selection.Select(SelectionKind.VideoClip);
+            return magnify;
+        }
+
+        private UpdateUIEventArgs _shown;
+
+        [Fact]
+        public void EaseInAndOutGoUnderTheEffectNameAndARevertShowsNone()
+        {
+            var magnify = JoinedMagnify();
             magnify.EaseIn = 1.5;
             magnify.EaseOut = 2;
-            Assert.Equal(1.5, Panel.EaseIn["CursorMagnify"]);
-            Assert.Equal(2.0, Panel.EaseOut["CursorMagnify"]);
+            Assert.Equal(1.5, _shown.EaseInOutArgs.CursorMagnifyEaseIn);
             Assert.True(magnify.IsEaseInRevertable);
 
             magnify.RevertEaseInCommand.Execute(null);
-            Assert.Equal(0.0, Panel.EaseIn["CursorMagnify"]);
-            Assert.Equal(1.5, magnify.EaseIn);
-            magnify.UpdateEaseInOutProperties(new EaseInOutEventArgs { CursorMagnifyEaseIn = Panel.EaseIn["CursorMagnify"], CursorMagnifyEaseOut = 2 });
+            Assert.Equal(0, magnify.EaseIn);
             Assert.False(magnify.IsEaseInRevertable);
             Assert.True(magnify.IsEaseOutRevertable);
         }
@@ -86,23 +102,23 @@ namespace WPFPropertiesPanel.Tests
         [Fact]
         public void RevertOneSettingThenTheWholeEffect()
         {
-            var magnify = Magnify();
+            var magnify = JoinedMagnify();
             magnify.Size = 40;
-            magnify.Zoom = 2;
+            magnify.Zoom = 3;
             magnify.EaseIn = 1;
-            magnify.UpdateRevertableProperties(Panel.Values.Keys.ToList());
+            Assert.Equal(40, _shown.DoubleProperties[PropertyType.CursorMagnifySize]);
             Assert.True(magnify.IsSizeRevertable);
             Assert.False(magnify.IsShadowRevertable);
 
             magnify.RevertSizeCommand.Execute(null);
-            Assert.Equal(new[] { PropertyType.CursorMagnifyZoom }, Panel.Values.Keys);
-            magnify.UpdateRevertableProperties(Panel.Values.Keys.ToList());
+            Assert.Equal(100, _shown.DoubleProperties[PropertyType.CursorMagnifySize]);
             Assert.False(magnify.IsSizeRevertable);
             Assert.True(magnify.IsZoomRevertable);
 
             magnify.RevertAllCommand.Execute(null);
-            Assert.Empty(Panel.Values);
-            Assert.Equal(1.0, Panel.EaseIn["CursorMagnify"]);
+            Assert.Equal(2, _shown.DoubleProperties[PropertyType.CursorMagnifyZoom]);
+            Assert.False(magnify.IsZoomRevertable);
+            Assert.True(magnify.IsEaseInRevertable);
         }
 
         [Fact]
@@ -121,20 +137,40 @@ namespace WPFPropertiesPanel.Tests
         }
 
         [Fact]
-        public void LeftAndRightClickSoundsKeepTheirOwnVolumes()
+        public void TheEditorReportsEachClickSoundAndOrderAndAfterARevertTheMediasOwn()
         {
-            var left = LeftSound();
-            var right = RightSound();
+            Panel.AddEffect(EffectCollections.LeftClickSoundDef, (PropertyType.LeftClickSoundResource, "mouse_click_single.wav"),
+                            (PropertyType.LeftClickSoundVolume, 1.0));
+            Panel.AddEffect(EffectCollections.RightClickSoundDef, (PropertyType.RightClickSoundResource, "mouse_click_single.wav"),
+                            (PropertyType.RightClickSoundVolume, 1.0));
+            Panel.AddEffect(EffectCollections.RightClickWarpDef, (PropertyType.RightClickWarpIntensity, 0.5), (PropertyType.RightClickWarpZOrder, 100.0));
+            var (left, right) = (LeftSound(), RightSound());
+            var warp = new RightClickWarpViewModel(Panel, _setters, _modifier, _selection, new ThemeColorPaletteFactory(), new ColorPickerStateViewModel(),
+                                                   _editor.HistoryFreezer, new PresetStandIn());
+            UpdateUIEventArgs shown = null;
+            Panel.UpdateUI += (s, e) =>
+            {
+                shown = e;
+                left.UpdateRevertableProperties(e.RevertableProperties);
+            };
+            _editor.Selection.Select(SelectionKind.VideoClip);
+            Assert.Equal("mouse_click_single.wav", shown.StringProperties[PropertyType.LeftClickSoundResource]);
+            Assert.False(left.IsFileNameRevertable);
+            Assert.False(shown.CursorArgs.RightClickWarpShowBefore);
+            Assert.Null(shown.CursorArgs.LeftClickRingsShowBefore);
+
             left.Volume = 75;
             right.Volume = 50;
-            right.FileName = "mouse_click_single.wav";
-            left.UpdateRevertableProperties(Panel.Values.Keys.ToList());
-            Assert.Equal(0.75, Panel.Values[PropertyType.ClickSoundVolume]);
-            Assert.Equal(0.5, Panel.Values[PropertyType.RightClickSoundVolume]);
-            Assert.False(left.IsFileNameRevertable);
+            warp.ShouldShowBefore = true;
+            Assert.Equal((0.75, 0.5), (shown.DoubleProperties[PropertyType.LeftClickSoundVolume], shown.DoubleProperties[PropertyType.RightClickSoundVolume]));
+            Assert.True(shown.CursorArgs.RightClickWarpShowBefore);
+            Assert.True(left.IsVolumeRevertable);
 
             right.RevertAllCommand.Execute(null);
-            Assert.Equal(new[] { PropertyType.ClickSoundVolume }, Panel.Values.Keys);
+            Assert.Equal((0.75, 1.0), (shown.DoubleProperties[PropertyType.LeftClickSoundVolume], shown.DoubleProperties[PropertyType.RightClickSoundVolume]));
+            left.RevertVolumeCommand.Execute(null);
+            Assert.Equal(1.0, shown.DoubleProperties[PropertyType.LeftClickSoundVolume]);
+            Assert.False(left.IsVolumeRevertable);
         }
 
         [Fact]

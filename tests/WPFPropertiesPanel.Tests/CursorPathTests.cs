@@ -26,23 +26,35 @@ namespace WPFPropertiesPanel.Tests
         [Fact]
         public void SmoothingSettingsReachTheEditorAndRevert()
         {
+            foreach (var property in new[] { PropertyType.CursorSmoothingEasing, PropertyType.CursorSmoothingLingering, PropertyType.CursorSmoothingDelay,
+                                             PropertyType.CursorSmoothingDuration })
+            {
+                Panel.Defaults[property] = 0.0;
+            }
             var smoothing = Smoothing();
+            UpdateUIEventArgs shown = null;
+            // As the cursor section hands each UpdateUI on; its values reach the smoothing through the section's setters (WPF).
+            Panel.UpdateUI += (s, e) =>
+            {
+                shown = e;
+                smoothing.UpdateCursorSmoothingRevertableProperties(e.RevertableProperties);
+            };
+            _editor.Selection.Select(SelectionKind.VideoClip);
             smoothing.Easing = true;
             smoothing.Lingering = true;
             smoothing.Delay = 0.5;
             smoothing.Duration = 2;
-            Assert.Equal(new object[] { 3.0, 1.0, 0.5, 2.0 },
+            Assert.Equal(new[] { 3.0, 1.0, 0.5, 2.0 },
                          new[] { PropertyType.CursorSmoothingEasing, PropertyType.CursorSmoothingLingering, PropertyType.CursorSmoothingDelay, PropertyType.CursorSmoothingDuration }
-                             .Select(p => Panel.Values[p]));
-
-            smoothing.UpdateCursorSmoothingRevertableProperties(Panel.Values.Keys.Where(p => p != PropertyType.CursorSmoothingDelay));
-            Assert.True(smoothing.IsEasingRevertable && smoothing.IsDurationRevertable);
-            Assert.False(smoothing.IsDelayRevertable);
+                             .Select(p => shown.DoubleProperties[p]));
+            Assert.True(smoothing.IsEasingRevertable && smoothing.IsDurationRevertable && smoothing.IsDelayRevertable);
 
             smoothing.RevertEasingCommand.Execute(null);
-            Assert.Equal(3, Panel.Values.Count);
+            Assert.Equal(0.0, shown.DoubleProperties[PropertyType.CursorSmoothingEasing]);
+            Assert.False(smoothing.IsEasingRevertable);
             smoothing.RevertCursorSmoothingCommand.Execute(null);
-            Assert.Empty(Panel.Values);
+            Assert.Equal(0.0, shown.DoubleProperties[PropertyType.CursorSmoothingDuration]);
+            Assert.False(smoothing.IsDurationRevertable || smoothing.IsDelayRevertable);
         }
 
         [Fact]

@@ -8,14 +8,19 @@ using CommonFilesInterfaces.Dialogs;
 using Downloads;
 using EditorHost;
 using InteropDependencies.PropertiesPanel;
+using Prism.Events;
 using SharedManagedTypes.IOHelpers;
 using SystemWrapper.IO;
 using SystemWrapper.IO.Compression;
 using WPFCommonFiles.Dialogs;
+using WPFCommonFiles.Effects;
 using WPFCommonFiles.Zip;
 using WPFElementsRes.Properties;
 using WPFPropertiesPanel.DeviceFrames;
 using WPFPropertiesPanel.PlaceholderMedia;
+using WPFPropertiesPanel.SelectionLogic;
+using WPFPropertiesPanel.ViewModel;
+using WPFPropertiesPanel.ViewModel.Annotations;
 using WPFSharedFiles.DownloadAssets;
 using WPFSharedFiles.Logging;
 
@@ -301,14 +306,26 @@ namespace WPFPropertiesPanel.Tests
         }
 
         [Fact]
-        public void TheChosenFrameCanBeReverted()
+        public void TheChosenFrameIsShownBackAndARevertShowsTheClipsOwn()
         {
+            MakeFrames();
             var viewModel = CreateViewModel();
-            _editor.PropertiesPanel.ChangeEffectStringPropertyValue(PropertyType.DeviceFrameType, "tablet.mp4", PropertySetter.RegularPropertySetter);
-            viewModel.UpdateDeviceFrameRevertableProperties(_editor.PropertiesPanel.Values.Keys);
+            var selection = new TimelineSelectionState(new CalloutSelectionStateViewModel(), _editor.PropertiesPanel, new EventAggregator());
+            _ = new PropertiesPanelViewModel(_editor.PropertiesPanel, _editor.ProgramInfo, _editor.UrlLauncher, _editor.Interop)
+            {
+                TimelineSelectionState = selection, CalloutSelectionState = new CalloutSelectionStateViewModel(),
+                SelectedTabManager = new SelectedTabManager(selection, new AvailableTabsState()), DeviceFrames = viewModel
+            };
+            _editor.PropertiesPanel.AddEffect(EffectCollections.DeviceFrameDef, (PropertyType.DeviceFrameType, null));
+            _editor.Selection.Select(SelectionKind.VideoClip);
+            viewModel.SetSelectedDeviceFrameCommand.Execute(viewModel.DeviceFramesOnDisk[1]);
+            _editor.Selection.Select(SelectionKind.VideoClip);
+            Assert.Equal("tablet.mp4", viewModel.SelectedDeviceFrame.FileName);
             Assert.True(viewModel.ShouldShowRevertDeviceFrameType);
+
             viewModel.RevertDeviceFrameCommand.Execute(null);
-            Assert.Empty(_editor.PropertiesPanel.Values);
+            Assert.Null(viewModel.SelectedDeviceFrame);
+            Assert.False(viewModel.ShouldShowRevertDeviceFrameType);
         }
 
         [Fact]

@@ -11,6 +11,7 @@ using Prism.Events;
 using SystemWrapper.IO;
 using Theming.Colors;
 using WPFCommonFiles.BlendingRange;
+using WPFCommonFiles.Effects;
 using WPFCommonFiles.Interfaces;
 using WPFSharedFiles.Dialogs;
 using WPFCommonFiles.ViewModel;
@@ -59,19 +60,65 @@ namespace WPFPropertiesPanel.Tests
             new BlendModeViewModel(_modifier, _selection, new PresetStandIn(), _editor.HistoryFreezer, _editor.ProgramInfo,
                                    _editor.PropertiesPanel, _setters);
 
-        [Fact]
-        public void ChosenBlendModeReachesTheEditor()
+        /// <summary>The blend mode as the panel's visual part hands it each UpdateUI.</summary>
+        private BlendModeViewModel JoinedBlendMode()
         {
+            _editor.PropertiesPanel.AddEffect(EffectCollections.BlendModeDef, (PropertyType.BlendMode, (int)Modes.Over), (PropertyType.Invert, 0),
+                                              (PropertyType.Intensity, 1.0));
             var blendMode = CreateBlendMode();
-            var multiply = blendMode.BlendModes.OfType<WPFCommonFiles.BlendMode.BlendMode>().First(b => b.Mode == Modes.Multiply);
-            blendMode.BlendMode = multiply;
-            Assert.Equal((int)Modes.Multiply, Values[PropertyType.BlendMode]);
+            _editor.PropertiesPanel.UpdateUI += (s, e) =>
+            {
+                blendMode.UpdateIntProperties(e.EffectArgs.IntProperties);
+                blendMode.UpdateDoubleProperties(e.DoubleProperties);
+                blendMode.UpdateRevertableProperties(e.RevertableProperties);
+                blendMode.UpdateIndeterminateProperties(e.IndeterminateProperties);
+            };
+            return blendMode;
+        }
+
+        private static Modes? Shown(BlendModeViewModel blendMode) => (blendMode.BlendMode as WPFCommonFiles.BlendMode.BlendMode)?.Mode;
+
+        [Fact]
+        public void ChosenBlendModeIsShownBackAndARevertShowsTheClipsOwn()
+        {
+            var blendMode = JoinedBlendMode();
+            _editor.Selection.Select(SelectionKind.VideoClip);
+            Assert.Equal(Modes.Over, Shown(blendMode));
+            Assert.Equal(100, blendMode.Intensity);
+
+            blendMode.BlendMode = blendMode.BlendModes.OfType<WPFCommonFiles.BlendMode.BlendMode>().First(b => b.Mode == Modes.Multiply);
+            blendMode.Invert = true;
+            _editor.Selection.Select(SelectionKind.AudioClip);
+            _editor.Selection.Select(SelectionKind.VideoClip);
+            Assert.Equal(Modes.Multiply, Shown(blendMode));
+            Assert.True(blendMode.IsBlendModeRevertable && blendMode.IsInvertRevertable);
 
             blendMode.BlendMode = new WPFCommonFiles.BlendMode.Separator();
-            Assert.Same(multiply, blendMode.BlendMode);
+            Assert.Equal(Modes.Multiply, Shown(blendMode));
+            blendMode.RevertModeCommand.Execute(null);
+            Assert.Equal(Modes.Over, Shown(blendMode));
+            Assert.False(blendMode.IsBlendModeRevertable);
+            Assert.True(blendMode.Invert);
+        }
 
-            blendMode.UpdateBlendMode(Modes.Over);
-            Assert.Equal(Modes.Over, ((WPFCommonFiles.BlendMode.BlendMode)blendMode.BlendMode).Mode);
+        [Fact]
+        public void SeveralMediaWithTwoBlendModesShowNoneUntilOneIsChosenForAll()
+        {
+            var blendMode = JoinedBlendMode();
+            var other = new EditorMedium();
+            other.Effects.Add(EffectCollections.BlendModeDef);
+            other.Values[PropertyType.BlendMode] = (int)Modes.Multiply;
+            _editor.Selection.OtherMedia.Add(other);
+            _editor.Selection.Select(SelectionKind.SeveralMedia);
+            Assert.Null(blendMode.BlendMode);
+            Assert.True(blendMode.IsBlendModeRevertable);
+
+            blendMode.BlendMode = blendMode.BlendModes.OfType<WPFCommonFiles.BlendMode.BlendMode>().First(b => b.Mode == Modes.Darken);
+            Assert.Equal((int)Modes.Darken, other.Values[PropertyType.BlendMode]);
+            Assert.Equal(Modes.Darken, Shown(blendMode));
+            blendMode.RevertModeCommand.Execute(null);
+            Assert.Empty(other.Values);
+            Assert.Equal(Modes.Over, Shown(blendMode));
         }
 
         [Fact]
@@ -89,21 +136,6 @@ namespace WPFPropertiesPanel.Tests
             _editor.PropertiesPanel.UpdateUI += (s, e) => updates++;
             blendMode.SyncLiveProperties();
             Assert.Equal(1, updates);
-        }
-
-        [Fact]
-        public void MixedBlendModeAndInvertShowAsIndeterminate()
-        {
-            var blendMode = CreateBlendMode();
-            blendMode.Invert = true;
-            blendMode.UpdateIndeterminateProperties(new[] { PropertyType.BlendMode, PropertyType.Invert });
-            Assert.Null(blendMode.BlendMode);
-            Assert.Null(blendMode.Invert);
-            Assert.Equal(0, Values[PropertyType.Invert]);
-
-            blendMode.EaseIn = 1.5;
-            Assert.True(blendMode.IsEaseInRevertable);
-            Assert.Equal(1.5, _editor.PropertiesPanel.EaseIn["BlendModeEffect"]);
         }
 
         private BlendingRangeViewModel CreateBlendingRange(bool hasIntensity) =>
@@ -174,25 +206,34 @@ namespace WPFPropertiesPanel.Tests
                                       new ThemeColorPaletteFactory(), new PropertyReverter(_editor.PropertiesPanel, _setters), _editor.PropertiesPanel, _setters);
 
         [Fact]
-        public void FreezeRegionSettingsReachTheEditorAndRevertAllClearsThem()
+        public void FreezeRegionSettingsAreShownBackAndRevertAllShowsTheClipsOwn()
         {
+            _editor.PropertiesPanel.AddEffect(EffectCollections.FreezeRegionDef, (PropertyType.FreezeRegionIntRect, (int)Shapes.Oval),
+                                              (PropertyType.FreezeRegionIntInvert, 0), (PropertyType.FreezeRegionIntFreezeEndFrame, 0),
+                                              (PropertyType.FreezeRegionDoubleOpacity, 1.0), (PropertyType.FreezeRegionDoubleRotation, 0.0),
+                                              (PropertyType.FreezeRegionDoubleRectRadius, 0.0), (PropertyType.FreezeRegionDoubleBlend, 0.0));
             var freeze = CreateFreezeRegion();
+            _editor.PropertiesPanel.UpdateUI += (s, e) =>
+            {
+                freeze.UpdateIntProperties(e.EffectArgs.IntProperties);
+                freeze.UpdateDoubleProperties(e.DoubleProperties);
+                freeze.UpdateRevertableProperties(e.RevertableProperties);
+            };
+            _editor.Selection.Select(SelectionKind.VideoClip);
             freeze.Shape = Shapes.Rectangle;
             freeze.Opacity = 75;
-            freeze.Blend = 20;
             freeze.Rotation = 90;
-            freeze.CornerRadius = 12;
             freeze.FreezeEndFrame = true;
             Assert.True(freeze.CanChangeCornerRadius);
-            Assert.Equal(0.75, Values[PropertyType.FreezeRegionDoubleOpacity]);
             Assert.Equal(Math.PI / 2, (double)Values[PropertyType.FreezeRegionDoubleRotation], 10);
-            Assert.Equal(1, Values[PropertyType.FreezeRegionIntFreezeEndFrame]);
+            Assert.Equal((90.0, 75.0), (Math.Round(freeze.Rotation, 6), freeze.Opacity));
+            Assert.True(freeze.IsShapeRevertable && freeze.IsFreezeEndFrameRevertable);
 
             freeze.EaseIn = 0.5;
-            Assert.Equal(0.5, _editor.PropertiesPanel.EaseIn["FreezeRegion"]);
-
             freeze.RevertAllCommand.Execute(null);
-            Assert.Empty(Values);
+            Assert.Equal((Shapes.Oval, 100.0, false), (freeze.Shape, freeze.Opacity, freeze.FreezeEndFrame));
+            Assert.False(freeze.IsShapeRevertable || freeze.IsOpacityRevertable);
+            Assert.Equal(0.5, _editor.PropertiesPanel.EaseIn["FreezeRegion"]);
 
             freeze.UpdateIndeterminateProperties(new[] { PropertyType.FreezeRegionIntRect });
             Assert.Equal(Shapes.None, freeze.Shape);
@@ -272,31 +313,47 @@ namespace WPFPropertiesPanel.Tests
         }
 
         [Fact]
-        public void DynamicEffectEditsAndRevertsItsProperties()
+        public void DynamicEffectPropertiesAreShownBackRevertibleAndReverted()
         {
             var def = new PropertiesEffectDef
             {
                 ModelName = "Blinds",
-                Properties = { new DynamicProperty { Name = "NumBlinds", Value = 8.0 }, new DynamicProperty { Name = "Shadow", Value = true } }
+                Properties = { new DynamicProperty { Name = "NumBlinds", DefaultValue = 8.0, Value = 8.0 }, new DynamicProperty { Name = "Shadow", DefaultValue = true, Value = true } }
             };
+            _editor.PropertiesPanel.Effects.Add(def);
             var factory = new DynamicEffectViewModelFactory(_editor.PropertiesPanel, _selection, _editor.HistoryFreezer, _modifier,
                                                             new ColorPickerStateViewModel(), _setters, new PresetStandIn(), new ThemeColorPaletteFactory());
             var effect = factory.Create(def);
+            // As the panel's visual part hands each UpdateUI to the dynamic effects of the selection.
+            _editor.PropertiesPanel.UpdateUI += (s, e) =>
+            {
+                foreach (var described in e.EffectSelectionArgs.EffectsInSelection.OfType<PropertiesEffectDef>())
+                {
+                    effect.UpdateProperties(described.Properties);
+                    effect.UpdateEasingData(described.EasingData);
+                }
+            };
+            _editor.Selection.Select(SelectionKind.VideoClip);
             Assert.Equal(new[] { "NumBlinds", "Shadow" }, effect.Properties.Select(p => p.Name));
             Assert.False(effect.RevertEffectPropertiesCommand.CanExecute(null));
 
             effect.Properties[0].Value = 12.0;
-            Assert.Equal(12.0, _editor.PropertiesPanel.EffectPropertyValues[("Blinds", "NumBlinds")]);
+            effect.Properties[1].Value = false;
+            _editor.Selection.Select(SelectionKind.AudioClip);
+            _editor.Selection.Select(SelectionKind.VideoClip);
+            Assert.Equal(new object[] { 12.0, false }, effect.Properties.Select(p => p.Value));
+            Assert.True(effect.Properties.All(p => p.IsRevertible));
 
-            effect.UpdateProperties(new[] { new DynamicProperty { Name = "numblinds", Value = 12.0, IsRevertible = true } });
-            Assert.True(effect.HasRevertibleProperties);
-            Assert.True(effect.RevertEffectPropertiesCommand.CanExecute(null));
+            effect.Properties[0].RevertPropertyCommand.Execute(null);
+            Assert.Equal(8.0, effect.Properties[0].Value);
+            Assert.False(effect.Properties[0].IsRevertible);
+            effect.EaseIn = 1;
             effect.RevertEffectPropertiesCommand.Execute(null);
-            Assert.Empty(_editor.PropertiesPanel.EffectPropertyValues);
-
-            effect.UpdateEasingData(new EffectEasingData { IsEasingSupported = true, EaseInSeconds = 1, IsEaseOutRevertible = true });
-            Assert.Equal(1, _editor.PropertiesPanel.EaseIn["Blinds"]);
-            Assert.True(effect.HasRevertibleProperties);
+            Assert.Equal(true, effect.Properties[1].Value);
+            Assert.False(effect.Properties[1].IsRevertible);
+            Assert.True(effect.IsEaseInRevertible);
+            effect.RevertEaseInCommand.Execute(null);
+            Assert.False(effect.HasRevertibleProperties);
         }
     }
 }

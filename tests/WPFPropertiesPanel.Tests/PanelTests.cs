@@ -139,9 +139,31 @@ namespace WPFPropertiesPanel.Tests
         {
             Editor.Selection.Select(SelectionKind.VideoClip);
             Panel.DeleteEffectCommand.Execute(EffectCollections.DropShadowDef);
-            Editor.PropertiesPanel.ForceUIUpdate();
             Assert.DoesNotContain(EffectType.DropShadow, Panel.ListEffectsOnSelectedMedia);
             Assert.Equal(0, Selection.NumEffectsWithName("DropShadow"));
+        }
+
+        [Fact]
+        public void SeveralMediaCountEachEffectOnEveryMediumThatCarriesIt()
+        {
+            var recording = new EditorMedium();
+            recording.Effects.Add(EffectCollections.DropShadowDef);
+            Editor.Selection.OtherMedia.AddRange(new[] { recording, new EditorMedium() });
+            Editor.Selection.Select(SelectionKind.SeveralMedia);
+            Assert.Equal(2, Selection.NumEffectsWithName("DropShadow"));
+            Assert.Equal(1, Selection.NumEffectsWithName("DeviceFrameEffect"));
+            Panel.DeleteEffectCommand.Execute(EffectCollections.DropShadowDef);
+            Assert.Equal(0, Selection.NumEffectsWithName("DropShadow"));
+        }
+
+        [Fact]
+        public void RemovingTheLastBehaviorHidesTheBehaviorsTab()
+        {
+            Editor.Selection.Select(SelectionKind.VideoClip);
+            Panel.SelectedTabIndex = (int)MediaTabType.BehaviorsTab;
+            Panel.DeleteEffectCommand.Execute(new EffectDef { ModelName = "sliding", Category = "categoryBehaviors" });
+            Assert.False(Panel.SelectedTabManager.AvailableTabsState.ShowBehaviorsTab);
+            Assert.Equal((int)MediaTabType.VisualTab, Panel.SelectedTabIndex);
         }
 
         [Fact]

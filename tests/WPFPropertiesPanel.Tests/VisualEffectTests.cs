@@ -5,6 +5,7 @@ using InteropDependencies.PropertiesPanel;
 using InteropDependencies.Timeline;
 using Prism.Events;
 using WPFCommonControls;
+using WPFCommonFiles.Effects;
 using WPFCommonFiles.Helpers;
 using WPFPropertiesPanel.Helpers;
 using WPFPropertiesPanel.Presets;
@@ -35,37 +36,54 @@ namespace WPFPropertiesPanel.Tests
         private EditorPropertiesPanel Panel => _editor.PropertiesPanel;
 
         [Fact]
-        public void GlowSettingsEaseAndRevertReachTheEditor()
+        public void GlowShowsTheEditorsValuesAndAfterARevertTheClipsOwn()
         {
+            Panel.AddEffect(EffectCollections.GlowDef, (PropertyType.GlowIntensity, 0.5), (PropertyType.GlowRadius, 10.0));
             var glow = new GlowViewModel(_modifier, _selection, _presets, _editor.HistoryFreezer, Panel, _setters);
-            glow.Intensity = 50;
+            // Each UpdateUI reaches the glow as the panel's visual part (PropertiesPanelVisualEffectsViewModel) hands it on.
+            Panel.UpdateUI += (s, e) =>
+            {
+                glow.UpdateGlowDoubleProperties(e.DoubleProperties);
+                glow.UpdateGlowEaseInOutProperties(e.EaseInOutArgs);
+                glow.UpdateGlowRevertableProperties(e.RevertableProperties);
+            };
+            _editor.Selection.Select(SelectionKind.VideoClip);
+            Assert.Equal((50.0, 10.0), (glow.Intensity, glow.Radius));
+
             glow.Radius = 7;
-            Assert.Equal(0.5, Panel.Values[PropertyType.GlowIntensity]);
-            Assert.Equal(7.0, Panel.Values[PropertyType.GlowRadius]);
-
             glow.GlowEaseIn = 1.5;
-            Assert.Equal(1.5, Panel.EaseIn["Glow"]);
-            Assert.True(glow.IsGlowEaseInRevertable);
+            _editor.Selection.Select(SelectionKind.AudioClip);
+            _editor.Selection.Select(SelectionKind.VideoClip);
+            Assert.Equal((7.0, 1.5), (glow.Radius, glow.GlowEaseIn));
+            Assert.True(glow.IsRadiusRevertable && glow.IsGlowEaseInRevertable && !glow.IsIntensityRevertable);
 
-            glow.RevertGlowCommand.Execute(null);
-            Assert.Empty(Panel.Values);
+            glow.RevertRadiusCommand.Execute(null);
             glow.RevertGlowEaseInCommand.Execute(null);
-            Assert.False(Panel.EaseIn.ContainsKey("Glow"));
+            Assert.Equal((10.0, 0.0), (glow.Radius, glow.GlowEaseIn));
+            Assert.False(glow.IsRadiusRevertable || glow.IsGlowEaseInRevertable);
         }
 
         [Fact]
         public void RoundedCornersRevertTheCornersApartFromTheRadius()
         {
+            Panel.AddEffect(EffectCollections.CornerRoundingDef, (PropertyType.CornerRoundingTopLeft, 1.0), (PropertyType.CornerRoundingTopRight, 1.0),
+                            (PropertyType.CornerRoundingBottomLeft, 1.0), (PropertyType.CornerRoundingBottomRight, 1.0), (PropertyType.CornerRoundingRadius, 10.0));
             var corners = new RoundedCornersViewModel(_selection, Panel, _setters, _editor.HistoryFreezer, _modifier, _presets);
-            corners.CornerRoundingTopLeft = true;
+            Panel.UpdateUI += (s, e) =>
+            {
+                corners.UpdateRoundedCornersDoubleProperties(e.DoubleProperties);
+                corners.UpdateRoundedCornersRevertableProperties(e.RevertableProperties);
+            };
+            _editor.Selection.Select(SelectionKind.VideoClip);
+            corners.CornerRoundingTopLeft = false;
             corners.CornerRoundingRadius = 12;
-            corners.RevertCornerRoundingCornersCommand.Execute(null);
-            Assert.False(Panel.Values.ContainsKey(PropertyType.CornerRoundingTopLeft));
-            Assert.True(Panel.Values.ContainsKey(PropertyType.CornerRoundingRadius));
-
-            corners.UpdateRoundedCornersRevertableProperties(new[] { PropertyType.CornerRoundingBottomRight });
             Assert.True(corners.IsCornerRoundingCornersRevertable);
-            Assert.False(corners.IsCornerRoundingRadiusRevertable);
+
+            corners.RevertCornerRoundingCornersCommand.Execute(null);
+            Assert.True(corners.CornerRoundingTopLeft);
+            Assert.Equal(12, corners.CornerRoundingRadius);
+            Assert.False(corners.IsCornerRoundingCornersRevertable);
+            Assert.True(corners.IsCornerRoundingRadiusRevertable);
         }
 
         [Fact]
@@ -185,21 +203,31 @@ namespace WPFPropertiesPanel.Tests
         }
 
         [Fact]
-        public void ColorAdjustmentSendsFractionsAndRevertsItsBlendingRange()
+        public void ColorAdjustmentShowsTheEditorsFractionsAndRevertsItsBlendingRange()
         {
+            Panel.AddEffect(EffectCollections.ColorAdjustmentDef, (PropertyType.ColorAdjustmentBrightness, 0.0), (PropertyType.ColorAdjustmentContrast, 1.0),
+                            (PropertyType.ColorAdjustmentSaturation, 1.2), (PropertyType.ColorAdjustmentBlendingRangeShadowEnd, 0.0));
             var adjustment = new ColorAdjustmentViewModel(_selection, Panel, _setters, _editor.HistoryFreezer, _editor.ProgramInfo, _modifier, _presets);
+            Panel.UpdateUI += (s, e) =>
+            {
+                adjustment.UpdateColorAdjustmentDoubleProperties(e.DoubleProperties);
+                adjustment.UpdateBlendingRangeBrightnessParameters(PropertyType.ColorAdjustmentBlendingRangeShadowEnd,
+                                                                   e.DoubleProperties[PropertyType.ColorAdjustmentBlendingRangeShadowEnd]);
+                adjustment.UpdateColorAdjustmentRevertableProperties(e.RevertableProperties);
+            };
+            _editor.Selection.Select(SelectionKind.VideoClip);
+            Assert.Equal(20, adjustment.ColorAdjustmentSaturation, 10);
             adjustment.ColorAdjustmentBrightness = 50;
-            adjustment.ColorAdjustmentSaturation = 50;
+            var range = (BlendingRange.BlendingRangeViewModel)adjustment.BlendingRangeViewModel;
+            range.Pointers.ElementAt(1).Brightness = 30;
             Assert.Equal(0.5, Panel.Values[PropertyType.ColorAdjustmentBrightness]);
-            Assert.Equal(1.5, Panel.Values[PropertyType.ColorAdjustmentSaturation]);
+            Assert.True(adjustment.ColorAdjustmentBrightnessRevertable);
 
             adjustment.ColorAdjustmentEaseIn = 1;
-            Assert.Equal(1.0, Panel.EaseIn["ColorAdjustment"]);
             Assert.True(adjustment.ShowColorAdjustmentEaseInRevertButton);
-
-            Panel.Values[PropertyType.ColorAdjustmentBlendingRangeShadowEnd] = 0.3;
             adjustment.RevertColorAdjustmentCommand.Execute(null);
-            Assert.Empty(Panel.Values);
+            Assert.Equal((0.0, 0.0), (adjustment.ColorAdjustmentBrightness, range.Pointers.ElementAt(1).Brightness));
+            Assert.False(adjustment.ColorAdjustmentBrightnessRevertable || range.IsPresetRevertable);
         }
     }
 }

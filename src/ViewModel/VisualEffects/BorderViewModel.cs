@@ -15,6 +15,7 @@ using WPFCommonFiles.Interfaces;
 using WPFPropertiesPanel.Presets;
 using WPFCommonFiles.ViewModel;
 using System.Windows.Media;
+using WPFPropertiesPanel.Helpers;
 
 namespace WPFPropertiesPanel.ViewModel.VisualEffects
 {
@@ -129,6 +130,17 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
         {
             get { return _borderThicknessRevertable; }
             set { SetProperty(ref _borderThicknessRevertable, value); }
+        }
+
+        /// <summary>
+        /// Shows the editor's values: the colour from its four channels (0..1), the thickness as it is.
+        /// </summary>
+        public void UpdateBorderDoubleProperties(IReadOnlyDictionary<PropertyType, double> doubleProps)
+        {
+            if (doubleProps.ContainsKey(PropertyType.BorderColorR))
+                BorderColor = DoublesToColorConverter.FromARGB(doubleProps[PropertyType.BorderColorA], doubleProps[PropertyType.BorderColorR],
+                                                               doubleProps[PropertyType.BorderColorG], doubleProps[PropertyType.BorderColorB]);
+            if (doubleProps.TryGetValue(PropertyType.BorderThickness, out var thickness)) BorderThickness = thickness;
         }
 
         public void UpdateBorderRevertableProperties(IEnumerable<PropertyType> revertableProperties)

@@ -16,6 +16,7 @@ using WPFPropertiesPanel.Effects;
 using Theming.Colors;
 using WPFPropertiesPanel.Presets;
 using WPFCommonFiles.DataTypes;
+using WPFPropertiesPanel.Helpers;
 
 namespace WPFPropertiesPanel.ViewModel.VisualEffects
 {
@@ -211,6 +212,21 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
         {
             get { return _chromaKeyInvertRevertable; }
             set { SetProperty(ref _chromaKeyInvertRevertable, value); }
+        }
+
+        /// <summary>
+        /// Shows the editor's values; fractions become the sliders' percentages and 1 turns invert on.
+        /// </summary>
+        public void UpdateChromaKeyDoubleProperties(IReadOnlyDictionary<PropertyType, double> doubleProps)
+        {
+            if (doubleProps.ContainsKey(PropertyType.ChromaKeyUniformColorRed))
+                ChromaKeyColor = DoublesToColorConverter.FromARGB(doubleProps[PropertyType.ChromaKeyUniformColorAlpha], doubleProps[PropertyType.ChromaKeyUniformColorRed],
+                                                                  doubleProps[PropertyType.ChromaKeyUniformColorGreen], doubleProps[PropertyType.ChromaKeyUniformColorBlue]);
+            if (doubleProps.TryGetValue(PropertyType.ChromaKeyAlphaTolerance, out var tolerance)) ChromaKeyTolerance = tolerance * 100;
+            if (doubleProps.TryGetValue(PropertyType.ChromaKeyAlphaSoftness, out var softness)) ChromaKeySoftness = softness * 100;
+            if (doubleProps.TryGetValue(PropertyType.ChromaKeyHueRotation, out var hue)) ChromaKeyHue = hue * 100;
+            if (doubleProps.TryGetValue(PropertyType.ChromaKeyDefringe, out var defringe)) ChromaKeyDefringe = defringe * 100;
+            if (doubleProps.TryGetValue(PropertyType.ChromaKeyInvert, out var invert)) ChromaKeyInvert = invert == 1;
         }
 
         /// <summary>

@@ -205,6 +205,16 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
         }
 
         /// <summary>
+        /// Shows the editor's values in the sliders' units, the reverse of what the setters send.
+        /// </summary>
+        public void UpdateColorAdjustmentDoubleProperties(IReadOnlyDictionary<PropertyType, double> doubleProps)
+        {
+            if (doubleProps.TryGetValue(PropertyType.ColorAdjustmentBrightness, out var brightness)) ColorAdjustmentBrightness = brightness * 100;
+            if (doubleProps.TryGetValue(PropertyType.ColorAdjustmentContrast, out var contrast)) ColorAdjustmentContrast = contrast * 100 - 100;
+            if (doubleProps.TryGetValue(PropertyType.ColorAdjustmentSaturation, out var saturation)) ColorAdjustmentSaturation = saturation * 100 - 100;
+        }
+
+        /// <summary>
         /// A property counts as revertable only when it is in the given set; an empty set clears
         /// every revert flag, including the blending-range ones.
         /// </summary>

@@ -18,6 +18,7 @@ using WPFCommonFiles.ViewModel;
 using InteropDependencies.PropertiesPanel;
 using IPropertiesPanel = InteropDependencies.PropertiesPanel.IPropertiesPanel;
 using Theming.Colors;
+using WPFPropertiesPanel.Helpers;
 
 namespace WPFPropertiesPanel.ViewModel.VisualEffects
 {
@@ -223,6 +224,21 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
         {
             get { return _isDesaturateRevertable; }
             set { SetProperty(ref _isDesaturateRevertable, value); }
+        }
+
+        /// <summary>
+        /// Shows the editor's values: each tone from its four channels (0..1), desaturation and intensity as percentages.
+        /// </summary>
+        public void UpdateColorTintDoubleProperties(IReadOnlyDictionary<PropertyType, double> doubleProps)
+        {
+            if (doubleProps.ContainsKey(PropertyType.TintColorL1))
+                LightToneColor = DoublesToColorConverter.FromARGB(doubleProps[PropertyType.TintColorL4], doubleProps[PropertyType.TintColorL1],
+                                                                  doubleProps[PropertyType.TintColorL2], doubleProps[PropertyType.TintColorL3]);
+            if (doubleProps.ContainsKey(PropertyType.TintColorD1))
+                DarkToneColor = DoublesToColorConverter.FromARGB(doubleProps[PropertyType.TintColorD4], doubleProps[PropertyType.TintColorD1],
+                                                                 doubleProps[PropertyType.TintColorD2], doubleProps[PropertyType.TintColorD3]);
+            if (doubleProps.TryGetValue(PropertyType.TintDesaturate, out var desaturate)) Desaturate = desaturate * 100;
+            if (doubleProps.TryGetValue(PropertyType.TintIntensity, out var intensity)) Intensity = intensity * 100;
         }
 
         /// <summary>

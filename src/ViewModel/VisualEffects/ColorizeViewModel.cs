@@ -18,6 +18,7 @@ using WPFPropertiesPanel.Presets;
 using WPFCommonFiles.Helpers;
 using Theming.Colors;
 using System.Windows.Input;
+using WPFPropertiesPanel.Helpers;
 
 namespace WPFPropertiesPanel.ViewModel.VisualEffects
 {
@@ -189,6 +190,17 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
             };
 
             _propertiesPanel.ChangeEffectDoublePropertyValues(props, _getPropertySetterProvider.GetPropertySetter(PropertyCategory.Double));
+        }
+
+        /// <summary>
+        /// Shows the editor's values: the colour from its four channels (0..1), the intensity as a percentage.
+        /// </summary>
+        public void UpdateColorizeDoubleProperties(IReadOnlyDictionary<PropertyType, double> doubleProps)
+        {
+            if (doubleProps.ContainsKey(PropertyType.ColorizeR))
+                ColorizeColor = DoublesToColorConverter.FromARGB(doubleProps[PropertyType.ColorizeAlpha], doubleProps[PropertyType.ColorizeR],
+                                                                 doubleProps[PropertyType.ColorizeG], doubleProps[PropertyType.ColorizeB]);
+            if (doubleProps.TryGetValue(PropertyType.ColorizeIntensity, out var intensity)) Intensity = intensity * 100;
         }
 
         public void UpdateColorizeRevertableProperties(IEnumerable<PropertyType> revertableProperties)

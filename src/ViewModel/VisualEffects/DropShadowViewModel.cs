@@ -352,6 +352,20 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
         }
 
         /// <summary>
+        /// Shows the editor's values: the colour from its four channels (0..1), the angle in degrees, the opacity as a percentage.
+        /// </summary>
+        public void UpdateDropShadowDoubleProperties(IReadOnlyDictionary<PropertyType, double> doubleProps)
+        {
+            if (doubleProps.ContainsKey(PropertyType.DropShadowColorRed))
+                DropShadowColor = DoublesToColorConverter.FromARGB(doubleProps[PropertyType.DropShadowColorAlpha], doubleProps[PropertyType.DropShadowColorRed],
+                                                                   doubleProps[PropertyType.DropShadowColorGreen], doubleProps[PropertyType.DropShadowColorBlue]);
+            if (doubleProps.TryGetValue(PropertyType.DropShadowOffset, out var offset)) DropShadowOffset = offset;
+            if (doubleProps.TryGetValue(PropertyType.DropShadowAngle, out var angle)) DropShadowAngle = angle * 180 / Math.PI;
+            if (doubleProps.TryGetValue(PropertyType.DropShadowOpacity, out var opacity)) DropShadowOpacity = opacity * 100;
+            if (doubleProps.TryGetValue(PropertyType.DropShadowBlur, out var blur)) DropShadowBlur = blur;
+        }
+
+        /// <summary>
         /// Called with the set of properties that differ from their defaults. Colour counts as
         /// revertable when any one of its four channels appears in the set.
         /// </summary>

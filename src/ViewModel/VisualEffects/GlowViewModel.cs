@@ -190,6 +190,15 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
         }
 
         /// <summary>
+        /// Shows the editor's values: the intensity fraction as a percentage, the radius as it is.
+        /// </summary>
+        public void UpdateGlowDoubleProperties(IReadOnlyDictionary<PropertyType, double> doubleProps)
+        {
+            if (doubleProps.TryGetValue(PropertyType.GlowIntensity, out var intensity)) Intensity = intensity * 100;
+            if (doubleProps.TryGetValue(PropertyType.GlowRadius, out var radius)) Radius = radius;
+        }
+
+        /// <summary>
         /// Only intensity and radius come from this set. The ease flags follow their own values
         /// instead.
         /// </summary>

@@ -246,6 +246,22 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
             UpdateMode(indeterminateProperties.Contains(PropertyType.MatteMode));
         }
 
+        /// <summary>
+        /// Shows the editor's intensity fraction as a percentage.
+        /// </summary>
+        public void UpdateDoubleProperties(IReadOnlyDictionary<PropertyType, double> doubleProps)
+        {
+            if (doubleProps.TryGetValue(PropertyType.MatteIntensity, out var intensity)) Intensity = intensity * 100;
+        }
+
+        /// <summary>
+        /// Shows the editor's matte mode.
+        /// </summary>
+        public void UpdateIntProperties(IReadOnlyDictionary<PropertyType, int> intProps)
+        {
+            if (intProps.TryGetValue(PropertyType.MatteMode, out var mode)) Mode = mode;
+        }
+
         public void UpdateRevertableProperties(IEnumerable<PropertyType> revertableProperties)
         {
             IsIntensityRevertable = revertableProperties.Contains(PropertyType.MatteIntensity);

@@ -102,6 +102,14 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
         #endregion
 
         #region --Method--
+        /// <summary>
+        /// Shows the editor's intensity fraction as a percentage.
+        /// </summary>
+        public void UpdateDoubleProperties(IReadOnlyDictionary<PropertyType, double> doubleProps)
+        {
+            if (doubleProps.TryGetValue(PropertyType.MotionBlurIntensity, out var intensity)) Intensity = intensity * 100;
+        }
+
         public void UpdateRevertableProperties(IEnumerable<PropertyType> revertableProperties)
         {
             IsIntensityRevertable = revertableProperties.Contains(PropertyType.MotionBlurIntensity);

@@ -172,6 +172,15 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
         }
 
         /// <summary>
+        /// Shows the editor's intensity and desaturation fractions as percentages.
+        /// </summary>
+        public void UpdateDoubleProperties(IReadOnlyDictionary<PropertyType, double> doubleProps)
+        {
+            if (doubleProps.TryGetValue(PropertyType.OutLineIntensity, out var intensity)) Intensity = intensity * 100;
+            if (doubleProps.TryGetValue(PropertyType.OutlineDesaturation, out var desaturation)) Desaturation = desaturation * 100;
+        }
+
+        /// <summary>
         /// Called with the properties the engine reports as resettable; a property not in the list
         /// clears its flag.
         /// </summary>

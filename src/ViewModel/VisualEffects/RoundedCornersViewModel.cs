@@ -212,6 +212,18 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
             }, () => true));
 
         /// <summary>
+        /// Shows the editor's values: a corner is rounded when its value is 1.
+        /// </summary>
+        public void UpdateRoundedCornersDoubleProperties(IReadOnlyDictionary<PropertyType, double> doubleProps)
+        {
+            if (doubleProps.TryGetValue(PropertyType.CornerRoundingTopLeft, out var topLeft)) CornerRoundingTopLeft = topLeft == 1;
+            if (doubleProps.TryGetValue(PropertyType.CornerRoundingTopRight, out var topRight)) CornerRoundingTopRight = topRight == 1;
+            if (doubleProps.TryGetValue(PropertyType.CornerRoundingBottomLeft, out var bottomLeft)) CornerRoundingBottomLeft = bottomLeft == 1;
+            if (doubleProps.TryGetValue(PropertyType.CornerRoundingBottomRight, out var bottomRight)) CornerRoundingBottomRight = bottomRight == 1;
+            if (doubleProps.TryGetValue(PropertyType.CornerRoundingRadius, out var radius)) CornerRoundingRadius = radius;
+        }
+
+        /// <summary>
         /// Sets the flags from the engine's list. An empty list clears both flags.
         /// </summary>
         public void UpdateRoundedCornersRevertableProperties(IEnumerable<PropertyType> revertableProperties)

@@ -15,6 +15,7 @@ using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.ViewModel;
 using WPFPropertiesPanel.Effects;
 using WPFPropertiesPanel.Presets;
+using WPFPropertiesPanel.Helpers;
 
 namespace WPFPropertiesPanel.ViewModel.VisualEffects
 {
@@ -337,6 +338,19 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
         {
             get { return _isOpacityRevertable; }
             set { SetProperty(ref _isOpacityRevertable, value); }
+        }
+
+        /// <summary>
+        /// Shows the editor's values: the colour from its four channels (0..1), opacity and focus as percentages, brightness in tenths.
+        /// </summary>
+        public void UpdateDoubleProperties(IReadOnlyDictionary<PropertyType, double> doubleProps)
+        {
+            if (doubleProps.ContainsKey(PropertyType.SpotlightColor_R))
+                Spotlight_Color = DoublesToColorConverter.FromARGB(doubleProps[PropertyType.SpotlightColor_A], doubleProps[PropertyType.SpotlightColor_R],
+                                                                   doubleProps[PropertyType.SpotlightColor_G], doubleProps[PropertyType.SpotlightColor_B]);
+            if (doubleProps.TryGetValue(PropertyType.SpotlightOpacity, out var opacity)) Spotlight_Opacity = opacity * 100;
+            if (doubleProps.TryGetValue(PropertyType.SpotlightFocus, out var focus)) Spotlight_Focus = focus * 100;
+            if (doubleProps.TryGetValue(PropertyType.SpotlightBrightness, out var brightness)) Spotlight_Brightness = brightness * 10;
         }
 
         /// <summary>

@@ -36,5 +36,7 @@ namespace InteropDependencies.PropertiesPanel
 
     public partial class VisualEffectEventArgs
     {
+        /// <summary>Values of the selection's whole-number properties (modes, shapes, channels, on or off).</summary>
+        public Dictionary<PropertyType, int> IntProperties { get; set; } = new Dictionary<PropertyType, int>();
     }
 }
