@@ -1,6 +1,7 @@
 // Stand-in for the maker's WPFCommonControls.AttachedBehaviors: a text box behavior that checks the text with a rule
-// and marks the text box invalid while the rule fails.
-using System.Globalization;
+// among its Text binding's ValidationRules, so text the rule fails marks the text box invalid and does not reach the
+// binding's source.
+using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Data;
 using Microsoft.Xaml.Behaviors;
@@ -9,36 +10,18 @@ namespace WPFCommonControls.AttachedBehaviors
 {
     public abstract class BaseValidationRuleTextBoxBehavior : Behavior<TextBox>
     {
-        private ValidationRule _rule;
-
         protected abstract ValidationRule CreateValidationRule();
 
         protected override void OnAttached()
         {
-            _rule = CreateValidationRule();
-            AssociatedObject.TextChanged += OnTextChanged;
-        }
-
-        protected override void OnDetaching()
-        {
-            AssociatedObject.TextChanged -= OnTextChanged;
-        }
-
-        private void OnTextChanged(object sender, TextChangedEventArgs e)
-        {
-            var expression = AssociatedObject.GetBindingExpression(TextBox.TextProperty);
-            if (expression == null)
+            var rule = CreateValidationRule();
+            // The text the binding brings from its source is checked too, so the text box shows invalid while it fails.
+            rule.ValidatesOnTargetUpdated = true;
+            var rules = BindingOperations.GetBinding(AssociatedObject, TextBox.TextProperty).ValidationRules;
+            // A binding in a template is shared by every text box made from it: it takes the rule once.
+            if (!rules.Any(r => r.GetType() == rule.GetType()))
             {
-                return;
-            }
-            var result = _rule.Validate(AssociatedObject.Text, CultureInfo.CurrentCulture);
-            if (result.IsValid)
-            {
-                System.Windows.Controls.Validation.ClearInvalid(expression);
-            }
-            else
-            {
-                System.Windows.Controls.Validation.MarkInvalid(expression, new ValidationError(_rule, expression, result.ErrorContent, null));
+                rules.Add(rule);
             }
         }
     }

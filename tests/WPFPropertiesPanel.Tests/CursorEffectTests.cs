@@ -6,6 +6,8 @@ using InteropDependencies.Project;
 using InteropDependencies.PropertiesPanel;
 using Prism.Events;
 using Theming.Colors;
+using WPFCommonFiles.DataTypes;
+using WPFCommonFiles.Effects;
 using WPFCommonFiles.ViewModel;
 using WPFPropertiesPanel.Presets;
 using WPFPropertiesPanel.SelectionLogic;
@@ -81,6 +83,21 @@ namespace WPFPropertiesPanel.Tests
             magnify.UpdateEaseInOutProperties(new EaseInOutEventArgs { CursorMagnifyEaseIn = Panel.EaseIn["CursorMagnify"], CursorMagnifyEaseOut = 2 });
             Assert.False(magnify.IsEaseInRevertable);
             Assert.True(magnify.IsEaseOutRevertable);
+        }
+
+        [Fact]
+        public void TheCursorHighlightShowsAndItsEaseComesBackUnderTheNameItsViewModelWrites()
+        {
+            // CursorHighlightViewModel holds a Color and cannot load here: it writes its ease under "CursorHilight" (read).
+            var joined = new JoinedPanel();
+            var panel = joined.Editor.PropertiesPanel;
+            panel.Effects.Add(EffectCollections.CursorHighlightDef);
+            EaseInOutEventArgs ease = null;
+            panel.UpdateUI += (sender, e) => ease = e.EaseInOutArgs;
+            panel.ChangeEffectEaseIn("CursorHilight", 1.5);
+            joined.Editor.Selection.Select(EditorHost.SelectionKind.VideoClip);
+            Assert.Equal(new[] { EffectType.CursorHighlight }, joined.Panel.ListEffectsOnSelectedMedia);
+            Assert.Equal(1.5, ease.CursorHighlightEaseIn);
         }
 
         [Fact]

@@ -179,7 +179,7 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects
 				{
 					// Ease values are addressed by the effect name string, not a PropertyType, so
 					// they are outside RevertAll and UpdateRevertableProperties.
-					_propertiesPanel.ChangeEffectEaseIn("CursorHighlight", _easeIn);
+					_propertiesPanel.ChangeEffectEaseIn("CursorHilight", _easeIn);
 					// IsEaseInRevertable is computed from EaseIn, so it must be raised whenever
 					// EaseIn changes.
 					OnPropertyChanged(nameof(IsEaseInRevertable));
@@ -202,7 +202,7 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects
 			{
 				if (SetProperty(ref _easeOut, value))
 				{
-					_propertiesPanel.ChangeEffectEaseOut("CursorHighlight", _easeOut);
+					_propertiesPanel.ChangeEffectEaseOut("CursorHilight", _easeOut);
 					OnPropertyChanged(nameof(IsEaseOutRevertable));
 				}
 			}
@@ -230,7 +230,7 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects
 				PropertyType.CursorHighlightSoftness
 			}.Concat(ColorProperties());
 
-			_propertiesPanel.RevertEffect("CursorHighlight", revertableProperties, _getPropertySetterProvider.GetRevertPropertySetter());
+			_propertiesPanel.RevertEffect("CursorHilight", revertableProperties, _getPropertySetterProvider.GetRevertPropertySetter());
 		}
 
 		private System.Windows.Input.ICommand _revertAllCommand;
@@ -271,14 +271,14 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects
 		{
 			// Only the panel is told to reset; EaseIn itself changes when
 			// UpdateEaseInOutProperties receives the new value.
-			_propertiesPanel.ChangeEffectEaseIn("CursorHighlight", 0);
+			_propertiesPanel.ChangeEffectEaseIn("CursorHilight", 0);
 		}, () => true));
 
 		private System.Windows.Input.ICommand _revertEaseOutCommand;
 
 		public System.Windows.Input.ICommand RevertEaseOutCommand => _revertEaseOutCommand ?? (_revertEaseOutCommand = new RelayCommand(() =>
 		{
-			_propertiesPanel.ChangeEffectEaseOut("CursorHighlight", 0);
+			_propertiesPanel.ChangeEffectEaseOut("CursorHilight", 0);
 		}, () => true));
 
 		/// <summary>

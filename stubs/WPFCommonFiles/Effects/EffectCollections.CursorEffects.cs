@@ -8,7 +8,7 @@ namespace WPFCommonFiles.Effects
         public const string Cursor = "categoryCursorEffects";
         public const string Click = "categoryClickEffects";
 
-        public static EffectDef CursorHighlightDef { get; } = new EffectDef { ModelName = "CursorHighlight", Category = Cursor };
+        public static EffectDef CursorHighlightDef { get; } = new EffectDef { ModelName = "CursorHilight", Category = Cursor };
         public static EffectDef CursorMagnifyDef { get; } = new EffectDef { ModelName = "CursorMagnify", Category = Cursor };
         public static EffectDef CursorSpotlightDef { get; } = new EffectDef { ModelName = "CursorSpotlight", Category = Cursor };
         public static EffectDef LeftClickRingsDef { get; } = new EffectDef { ModelName = "LeftClickRings", Category = Click };

@@ -10,6 +10,7 @@ namespace WPFCommonFiles.Helpers
         /// <summary>Model names that differ from the name of their effect type.</summary>
         private static readonly Dictionary<string, EffectType> ModelNameTypes = new Dictionary<string, EffectType>
         {
+            ["CursorHilight"] = EffectType.CursorHighlight,
             ["DeviceFrameEffect"] = EffectType.DeviceFrame,
             ["Hot Spot"] = EffectType.Hotspot,
             ["WinCompression"] = EffectType.VolumeLeveling
