@@ -18,6 +18,8 @@ namespace WPFPropertiesPanel.Example
     public partial class Host
     {
         public DeviceFrameImporter DeviceFrameImporter { get; private set; }
+        /// <summary>The editor's asset store tells the panel through it when it has downloaded a device-frame package.</summary>
+        public AssetStoreDownloadMediator AssetStoreDownloads { get; } = new AssetStoreDownloadMediator();
         public DeviceFramesViewModel DeviceFrames { get; private set; }
         public PlaceholderMediaPropertiesViewModel PlaceholderMedia { get; private set; }
 
@@ -30,7 +32,7 @@ namespace WPFPropertiesPanel.Example
             new DeviceFrameMigrator(directory, new HardLink(), new DeviceFramePathProvider(Editor.ProgramInfo), new ErrorLogger(),
                                     Editor.ShouldMigrateBasedOnLocation).Migrate();
             DeviceFrameImporter = new DeviceFrameImporter(new ZipSlipChecker(), Editor.ProgramInfo, directory, file, new ZipFileWrap(),
-                                                          new AssetStoreDownloadMediator());
+                                                          AssetStoreDownloads);
             DeviceFrames = new DeviceFramesViewModel(panel, PropertySetterProvider, new DeviceFramePopulator(directory, panel, Editor.ProgramInfo),
                                                      DeviceFrameImporter, new DeviceFrameDialogDisplayer(file));
             DeviceFrames.Initialize();
@@ -69,6 +71,18 @@ namespace WPFPropertiesPanel.Example
                 }
             };
             views.Children.Add(import);
+
+            // The editor's asset store: it downloads a device-frame package (here the package the person picks) and says so.
+            var download = new Button { Content = "Asset store: download a device-frame package..." };
+            download.Click += (sender, e) =>
+            {
+                var dialog = new Microsoft.Win32.OpenFileDialog { Filter = "Device-frame packages (*.zip)|*.zip" };
+                if (dialog.ShowDialog() == true)
+                {
+                    AssetStoreDownloads.DeviceFrameDownloadFinished(dialog.FileName);
+                }
+            };
+            views.Children.Add(download);
         }
     }
 }

@@ -6,7 +6,10 @@ using System.Windows.Data;
 using System.Windows.Threading;
 using EditorHost;
 using InteropDependencies.Effects;
+using InteropDependencies.PropertiesPanel;
+using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Effects;
+using WPFCommonFiles.Events;
 using WPFPropertiesPanel.Effects;
 using WPFPropertiesPanel.PlaceholderMedia;
 using WPFPropertiesPanel.PropertiesPanelUI;
@@ -80,7 +83,7 @@ namespace WPFPropertiesPanel.Example
             return list;
         }
 
-        private Panel PanelView(PropertiesPanelMedia media, Panel quiz, Panel quickProperties)
+        private Panel PanelView(PropertiesPanelMedia media, Panel quiz)
         {
             var view = new StackPanel();
 
@@ -105,6 +108,17 @@ namespace WPFPropertiesPanel.Example
             view.Children.Add(new TextBlock { Text = "Editor: selected on the timeline" });
             view.Children.Add(chooser);
             view.Children.Add(editingText);
+            var addMarker = new Button { Content = "Editor: add a marker" };
+            addMarker.Click += (s, e) =>
+            {
+                // The editor adds a marker and selects it (its marker selection is the first marker), then asks the panel to
+                // focus the marker's name.
+                var markers = Editor.PropertiesPanel.Markers;
+                markers.Insert(0, new Marker { Name = "Marker " + (markers.Count + 1), Id = new ObjectId(200 + markers.Count), Uuid = "marker-" + markers.Count });
+                Editor.Selection.Select(SelectionKind.Marker);
+                EventAggregator.GetEvent<FocusOnMarkerNameEvent>().Publish();
+            };
+            view.Children.Add(addMarker);
 
             var open = new ToggleButton { Content = "Properties", Command = PropertiesPanelVisualState.TogglePropertiesCommand };
             open.SetBinding(ToggleButton.IsCheckedProperty, new Binding("PropertiesPanelVisualState.IsPanelOpen") { Mode = BindingMode.OneWay });
@@ -126,9 +140,10 @@ namespace WPFPropertiesPanel.Example
             }
             panel.Children.Add(ShownWhen(new TextBlock { Text = "The selection holds an effect this panel cannot show." }, "Panel.ShowUnsupportedEffectProperties"));
             Tab(media, "TextTab").Children.Add(new ContentControl { Content = CalloutText });
+            Tab(media, "PlaceholderTab").Children.Add(new PlaceholderMediaTab { DataContext = PlaceholderMedia });
             panel.Children.Add(ShownWhen(media, "TimelineSelectionState.MediaSelected"));
 
-            // A selection of effects or behaviors without their media, a transition, a quiz, markers, or media of their own kind.
+            // A selection of effects or behaviors without their media, a transition, a quiz or markers.
             var effects = ShownWhen(new StackPanel(), "TimelineSelectionState.ShowEffectsPanel");
             foreach (var templateSelector in new[] { "VisualEffectTemplateSelector", "AudioEffectTemplateSelector", "CursorEffectTemplateSelector" })
             {
@@ -143,8 +158,6 @@ namespace WPFPropertiesPanel.Example
             var markers = new ItemsControl();
             markers.SetBinding(ItemsControl.ItemsSourceProperty, "Panel.SelectedMarkers");
             panel.Children.Add(ShownWhen(markers, "TimelineSelectionState.MarkerSelected"));
-            panel.Children.Add(ShownWhen(quickProperties, "TimelineSelectionState.MediaWithQuickPropertiesSelected"));
-            panel.Children.Add(ShownWhen(new PlaceholderMediaTab { DataContext = PlaceholderMedia }, "TimelineSelectionState.PlaceholderMediaSelected"));
             view.Children.Add(panel);
 
             // The editor selects the recording once the window shows, when the cursor images have loaded.

@@ -22,8 +22,10 @@ namespace WPFPropertiesPanel.Example
     {
         public QuickPropertyViewModelResolver QuickPropertyResolver { get; private set; }
         public QuickPropertiesViewModel QuickProperties { get; private set; }
-        /// <summary>The open-file dialog of the quick properties: it answers with the file the window's box names.</summary>
+        /// <summary>The open-file dialog of the quick properties' replace-with-file.</summary>
         public OpenFileDialogWrapper QuickPropertyFileDialog { get; } = new OpenFileDialogWrapper();
+        /// <summary>The editor's selected media or its quick properties changed since the cards were built.</summary>
+        private bool _quickPropertiesChanged;
 
         partial void CreateQuickProperties()
         {
@@ -39,11 +41,11 @@ namespace WPFPropertiesPanel.Example
             QuickProperties = new QuickPropertiesViewModel(ThemePickerFactory, launcher);
             // The panel hands each thumbnail the editor makes to its quick properties.
             Editor.PropertiesPanel.ParameterThumbnailLoaded += (sender, args) => QuickProperties.ThumbnailLoaded(args);
+            gate.Changed += (sender, args) => _quickPropertiesChanged = true;
 
             // The selected media: a group holding two texts, a shape, an arrow, an image and an audio clip; all but the second
             // text are shown.
             var logo = SampleImage();
-            QuickPropertyFileDialog.FilesToChoose = new[] { logo };
             gate.SelectMedia("Intro", new BaseQuickProperty[]
             {
                 new QuickPropertiesTextProperty
@@ -99,8 +101,15 @@ namespace WPFPropertiesPanel.Example
             return path;
         }
 
+        /// <summary>The cards are built when the selection or its quick properties change, not on every update: each text
+        /// card holds on to the font list for good.</summary>
         partial void UpdateQuickProperties(UpdateUIEventArgs args)
         {
+            if (!args.MediaSelectionChanged && !_quickPropertiesChanged)
+            {
+                return;
+            }
+            _quickPropertiesChanged = false;
             var gate = Editor.QuickProperties;
             QuickProperties.MultipleSelected = gate.MultipleSelected;
             QuickProperties.SectionHeaderTitle = gate.SelectedMediaName;
@@ -114,10 +123,6 @@ namespace WPFPropertiesPanel.Example
             var multiple = new CheckBox { Content = "Several media selected" };
             multiple.Click += (sender, e) => Editor.QuickProperties.SelectMultiple(multiple.IsChecked == true);
             views.Children.Add(multiple);
-            views.Children.Add(new TextBlock { Text = "The open-file dialog of the quick properties answers with:" });
-            var file = new TextBox { Text = QuickPropertyFileDialog.FilesToChoose.FirstOrDefault() };
-            file.TextChanged += (sender, e) => QuickPropertyFileDialog.FilesToChoose = file.Text.Length > 0 ? new[] { file.Text } : new string[0];
-            views.Children.Add(file);
         }
     }
 }

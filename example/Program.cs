@@ -124,10 +124,9 @@ namespace WPFPropertiesPanel.Example
             AddCursorPathViews(Tab(media, "CursorTab"));
             var quiz = new StackPanel();
             AddQuizViews(quiz);
-            var quickProperties = new StackPanel();
-            AddQuickPropertyViews(quickProperties);
+            AddQuickPropertyViews(Tab(media, "QuickPropertiesTab"));
             var window = new Window { Title = "Properties", Width = 380, Height = 760, DataContext = this,
-                                      Content = new ScrollViewer { Content = PanelView(media, quiz, quickProperties) } };
+                                      Content = new ScrollViewer { Content = PanelView(media, quiz) } };
             foreach (var templates in new[] { "Effects/EffectModuleTemplates.xaml", "Effects/VisualEffectTemplates.xaml", "PropertiesPanelUI/AudioAndTransitionTemplates.xaml",
                                               "Effects/CursorEffectTemplates.xaml", "CursorPath/CursorPathTemplates.xaml", "ViewModel/Annotations/AnnotationTemplates.xaml",
                                               "ViewModel/Behaviors/BehaviorTemplates.xaml", "PropertiesPanelUI/QuizTemplates.xaml", "PropertiesPanelUI/PanelTemplates.xaml" })

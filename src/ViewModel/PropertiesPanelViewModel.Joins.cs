@@ -87,11 +87,13 @@ namespace WPFPropertiesPanel.ViewModel
         /// <summary>Removes an effect (its EffectDef is the parameter) from the selected media.</summary>
         public ICommand DeleteEffectCommand => EffectModifier.DeleteEffectCommand;
 
-        /// <summary>The edit-all-animations buttons: the editor's mode, turned on (after the tip) or off.</summary>
+        /// <summary>The edit-all-animations buttons: the editor's mode, turned on (after the tip) or off. The buttons are told
+        /// the mode after every click, also when it stays (a declined tip), so the clicked one shows it again.</summary>
         public ICommand EditAllAnimationsToggledCommand => _editAllAnimationsToggledCommand ?? (_editAllAnimationsToggledCommand = new RelayCommand(() =>
         {
             EditAllAnimationsToggle.EditAllAnimationsToggledCommand.Execute(null);
             EditAllAnimations = EditAllAnimationsViewModel.EditAllAnimations;
+            OnPropertyChanged("EditAllAnimations");
         }));
 
         /// <summary>The selected markers; each shows its frame once the editor has made it.</summary>
@@ -160,19 +162,30 @@ namespace WPFPropertiesPanel.ViewModel
         private void UpdateMarkerSelectionProperties(MarkerSelectionArgs markerSelectionArgs)
         {
             TimelineSelectionState.MarkerSelected = markerSelectionArgs.MarkerSelected;
+            // Kept while the editor selects the same markers: it sends each one's frame once.
+            if (IsSameList(_SelectedMarkers.Select(m => m.MarkerId).ToList(), markerSelectionArgs.SelectedMarkerIds))
+            {
+                return;
+            }
             _SelectedMarkers.Clear();
             TimelineSelectionState.SelectedMarkers.Clear();
             foreach (var markerId in markerSelectionArgs.SelectedMarkerIds)
             {
-                _SelectedMarkers.Add(new MarkerItem { MarkerId = markerId, Name = _Markers.FirstOrDefault(m => m.MarkerId == markerId)?.Name });
-                TimelineSelectionState.SelectedMarkers.Add(new PropertiesPanelMarkerViewModel());
+                // One view model of the marker: the list shows it, and the selection state focuses its name.
+                var marker = new MarkerItem { MarkerId = markerId };
+                _SelectedMarkers.Add(marker);
+                TimelineSelectionState.SelectedMarkers.Add(marker);
             }
         }
 
         /// <summary>The timeline's markers; the list is kept while the editor reports the same markers, so a marker chosen
-        /// in a list stays chosen.</summary>
+        /// in a list stays chosen. The selected markers (handed over before) are named from it.</summary>
         private void UpdateMarkerProperties(MarkersEventArgs markersArgs)
         {
+            foreach (var selected in _SelectedMarkers)
+            {
+                selected.Name = markersArgs.Markers.FirstOrDefault(m => m.Id == selected.MarkerId)?.Name;
+            }
             if (IsSameList(_Markers.Select(m => (m.MarkerUuid, m.Name, m.Time)).ToList(), markersArgs.Markers.Select(m => (m.Uuid, m.Name, m.Time)).ToList()))
             {
                 return;
@@ -244,7 +257,6 @@ namespace WPFPropertiesPanel.ViewModel
             UnsupportedEffectSelected = UnsupportedEffectOnSelectedMedia = false;
             ListEffectsSelected = new List<EffectType>();
             ListEffectsOnSelectedMedia = new List<EffectType>();
-            _SelectedMarkers.Clear();
             if (TimelineSelectionState != null)
             {
                 UpdateUIHandler(this, new UpdateUIEventArgs

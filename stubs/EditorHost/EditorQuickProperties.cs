@@ -24,6 +24,8 @@ namespace EditorHost
         public Dictionary<ObjectId, BaseQuickProperty> Objects { get; } = new Dictionary<ObjectId, BaseQuickProperty>();
         public string SelectedMediaName { get; private set; }
         public bool MultipleSelected { get; private set; }
+        /// <summary>Raised when the selected media or its quick properties change, before the editor sends the panel its state.</summary>
+        public event EventHandler Changed;
 
         /// <summary>Selects a media with these objects; the first shownCount of them are shown.</summary>
         public void SelectMedia(string name, IEnumerable<BaseQuickProperty> objects, int shownCount)
@@ -37,13 +39,13 @@ namespace EditorHost
                 Objects[quickProperty.LinkedObjectIds.Single()] = quickProperty;
             }
             _shown.AddRange(Objects.Values.Take(shownCount).Select(o => (o.Label, o.LinkedObjectIds.ToList())));
-            _propertiesPanel.RefreshPanel();
+            Refresh();
         }
 
         public void SelectMultiple(bool multiple)
         {
             MultipleSelected = multiple;
-            _propertiesPanel.RefreshPanel();
+            Refresh();
         }
 
         public IEnumerable<BaseQuickProperty> GetQuickPropertiesForSelectedMedia() =>
@@ -62,7 +64,7 @@ namespace EditorHost
             var shown = quickProperties.Select(q => (q.Label, q.LinkedObjectIds.ToList())).ToList();
             _shown.Clear();
             _shown.AddRange(shown);
-            _propertiesPanel.RefreshPanel();
+            Refresh();
         }
 
         /// <summary>A quick property like the given one (its first object's values, its label) controlling these objects.</summary>
@@ -105,9 +107,15 @@ namespace EditorHost
             changed.ForEach(change);
             if (changed.Count > 0)
             {
-                _propertiesPanel.RefreshPanel();
+                Refresh();
             }
             return changed.Count > 0;
+        }
+
+        private void Refresh()
+        {
+            Changed?.Invoke(this, EventArgs.Empty);
+            _propertiesPanel.RefreshPanel();
         }
 
         private static BaseQuickProperty Labeled(BaseQuickProperty quickProperty, string label)

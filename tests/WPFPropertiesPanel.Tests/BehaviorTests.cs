@@ -242,6 +242,45 @@ namespace WPFPropertiesPanel.Tests
             Assert.Equal(2, dialogs.Shown.Count);
         }
 
+        /// <summary>The panel's edit-all-animations buttons and the behavior header's button run the panel's command.</summary>
+        [Fact]
+        public void AfterEachClickTheEditAllAnimationsButtonsAreToldThePanelsMode()
+        {
+            var joined = new JoinedPanel();
+            var dialogs = new TipAnswers();
+            joined.Panel.EditAllAnimationsViewModel = joined.Editor.EditAllAnimations;
+            joined.Panel.EditAllAnimationsToggle = new EditAllAnimationsToggle(joined.Editor.EditAllAnimations, dialogs);
+            var notices = new List<string>();
+            joined.Panel.PropertyChanged += (sender, args) => notices.Add(args.PropertyName);
+
+            joined.Panel.EditAllAnimationsToggledCommand.Execute(null);
+            Assert.False(joined.Panel.EditAllAnimations);
+            Assert.Contains("EditAllAnimations", notices);
+            dialogs.Answer = true;
+            joined.Panel.EditAllAnimationsToggledCommand.Execute(null);
+            Assert.True(joined.Panel.EditAllAnimations);
+        }
+
+        /// <summary>The editor hands the counts with each update; the header is told its count also when the ids stay.</summary>
+        [Fact]
+        public void TheSectionHeaderIsToldItsCountOnEveryUpdate()
+        {
+            var joined = new JoinedPanel();
+            var editor = joined.Editor.PropertiesPanel;
+            joined.Panel.Behaviors = new BehaviorsViewModel(editor, new EffectModifier(editor), joined.Editor.HistoryFreezer, joined.Editor.ProjectRates,
+                                                            new GetPropertySetterProvider(joined.Editor.EditAllAnimations), joined.Selection, new PresetStandIn());
+            editor.AddBehavior(1, "sliding", false);
+            joined.Editor.Selection.Select(SelectionKind.Behavior);
+            var section = joined.Panel.Behaviors.BehaviorSections.Single();
+            var notices = new List<string>();
+            section.PropertyChanged += (sender, args) => notices.Add(args.PropertyName);
+
+            editor.ForceUIUpdate();
+            Assert.Same(section, joined.Panel.Behaviors.BehaviorSections.Single());
+            Assert.Contains("PanelTypeSelectedTotal", notices);
+            Assert.Equal(1, section.PanelTypeSelectedTotal);
+        }
+
         /// <summary>The tip's dialog: answers as set and ticks the check box when asked to.</summary>
         private class TipAnswers : IReusableDialogDisplayer
         {

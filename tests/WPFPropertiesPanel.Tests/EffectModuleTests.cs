@@ -12,7 +12,6 @@ using SystemWrapper.IO;
 using Theming.Colors;
 using WPFCommonFiles.BlendingRange;
 using WPFCommonFiles.Interfaces;
-using WPFSharedFiles.Dialogs;
 using WPFCommonFiles.ViewModel;
 using WPFCommonFiles.LUTs;
 using WPFPropertiesPanel.BackgroundRemoval;
@@ -215,13 +214,13 @@ namespace WPFPropertiesPanel.Tests
             Assert.False(bypass.IsBypassed);
         }
 
-        private (LUTViewModel Lut, OpenFileDialogWrapper Dialog, string UserFolder) CreateLut(Func<IReadOnlyList<LUTFileSource>, IEnumerable<LUTFileSource>> choose)
+        private (LUTViewModel Lut, FileDialogAnswer Dialog, string UserFolder) CreateLut(Func<IReadOnlyList<LUTFileSource>, IEnumerable<LUTFileSource>> choose)
         {
             var builtIn = Path.Combine(_folder, "builtin");
             var user = Path.Combine(_folder, "user");
             Directory.CreateDirectory(builtIn);
             File.WriteAllText(Path.Combine(builtIn, "Warm.cube"), "LUT_3D_SIZE 2");
-            var dialog = new OpenFileDialogWrapper();
+            var dialog = new FileDialogAnswer();
             var populator = new LUTFileSourcePopulator(new DirectoryWrap(), builtIn, user);
             var lut = new LUTViewModel(_modifier, _selection, new PresetStandIn(), _editor.HistoryFreezer, _editor.ProgramInfo,
                                        _editor.PropertiesPanel, _setters, populator,

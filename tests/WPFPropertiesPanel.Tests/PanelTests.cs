@@ -6,6 +6,7 @@ using Prism.Events;
 using WPFCommonFiles.CursorPath;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Effects;
+using WPFCommonFiles.Events;
 using WPFPropertiesPanel.Effects;
 using WPFPropertiesPanel.SelectionLogic;
 using WPFPropertiesPanel.ViewModel;
@@ -21,10 +22,11 @@ namespace WPFPropertiesPanel.Tests
         public readonly PropertiesPanelViewModel Panel;
         public readonly TimelineSelectionState Selection;
         public readonly PropertiesPanelVisualStateViewModel VisualState;
+        public readonly EventAggregator Events = new EventAggregator();
 
         public JoinedPanel()
         {
-            var events = new EventAggregator();
+            var events = Events;
             Panel = new PropertiesPanelViewModel(Editor.PropertiesPanel, Editor.ProgramInfo, Editor.UrlLauncher, Editor.Interop);
             var callouts = new CalloutSelectionStateViewModel();
             Selection = new TimelineSelectionState(callouts, Editor.PropertiesPanel, events);
@@ -42,6 +44,38 @@ namespace WPFPropertiesPanel.Tests
     internal class PresetStandIn : WPFPropertiesPanel.Presets.IPresetableEffectViewModel
     {
         public System.Windows.Input.ICommand MakeEffectPresetCommand => null;
+    }
+
+    /// <summary>The open-file dialog as the person answers it (the program's wrapper holds WPF's dialog): the files to
+    /// choose, none for a cancel.</summary>
+    internal class FileDialogAnswer : WPFSharedFiles.Dialogs.IOpenFileDialogWrapper
+    {
+        public string[] FilesToChoose { get; set; } = new string[0];
+        public bool Multiselect { get; set; }
+        public string Filter { get; set; }
+        public int FilterIndex { get; set; }
+        public string[] FileNames { get; private set; } = new string[0];
+        public string FileName => FileNames.FirstOrDefault();
+
+        public object CreateFileDialog()
+        {
+            ResetFileDialog();
+            return this;
+        }
+
+        public bool ShowDialog()
+        {
+            FileNames = Multiselect ? FilesToChoose.ToArray() : FilesToChoose.Take(1).ToArray();
+            return FileNames.Length > 0;
+        }
+
+        public void ResetFileDialog()
+        {
+            Multiselect = false;
+            Filter = null;
+            FilterIndex = 0;
+            FileNames = new string[0];
+        }
     }
 
     /// <summary>The panel's jobs for the editor's selection. (Callouts and texts carry WPF colours: read through.)</summary>
@@ -78,6 +112,32 @@ namespace WPFPropertiesPanel.Tests
             Editor.Selection.Select(SelectionKind.Nothing);
             Assert.True(Selection.NothingSelected);
             Assert.Empty(Panel.SelectedMarkers);
+        }
+
+        /// <summary>As the example's editor adds a marker: first in its list, selected, then it asks for the marker's name.</summary>
+        [Fact]
+        public void AnAddedMarkerIsSelectedUnderItsNameWhichTakesTheFocus()
+        {
+            Editor.Selection.Select(SelectionKind.Marker);
+            Editor.PropertiesPanel.Markers.Insert(0, new InteropDependencies.PropertiesPanel.Marker { Name = "Outro", Id = new ObjectId(8), Uuid = "outro" });
+            Editor.Selection.Select(SelectionKind.Marker);
+            _joined.Events.GetEvent<FocusOnMarkerNameEvent>().Publish();
+            var marker = Assert.Single(Panel.SelectedMarkers);
+            Assert.Equal("Outro", marker.Name);
+            Assert.True(marker.IsMarkerNameFocused);
+            Assert.True(_joined.VisualState.IsPanelOpen);
+        }
+
+        /// <summary>The editor sends a selected marker's frame once: the marker shown keeps it over later updates.</summary>
+        [Fact]
+        public void TheSelectedMarkerIsKeptOverUpdatesAndNamedFromTheCurrentList()
+        {
+            Editor.Selection.Select(SelectionKind.Marker);
+            var marker = Assert.Single(Panel.SelectedMarkers);
+            Editor.PropertiesPanel.Markers[0].Name = "Opening";
+            Editor.PropertiesPanel.ForceUIUpdate();
+            Assert.Same(marker, Assert.Single(Panel.SelectedMarkers));
+            Assert.Equal("Opening", marker.Name);
         }
 
         [Fact]

@@ -11,7 +11,6 @@ using WPFCommonControls.ExtensionMethods;
 using WPFCommonFiles.DataTypes;
 using WPFElementsRes.Properties;
 using WPFPropertiesPanel.QuickProperties;
-using WPFSharedFiles.Dialogs;
 
 namespace WPFPropertiesPanel.Tests
 {
@@ -24,7 +23,7 @@ namespace WPFPropertiesPanel.Tests
     public class QuickPropertyTests
     {
         private readonly Editor _editor = new Editor();
-        private readonly OpenFileDialogWrapper _dialog = new OpenFileDialogWrapper();
+        private readonly FileDialogAnswer _dialog = new FileDialogAnswer();
         private readonly AudioCreator _creator;
         private readonly QuickPropertyLinkingService _linking;
         private readonly Launcher _launcher = new Launcher();
@@ -37,10 +36,17 @@ namespace WPFPropertiesPanel.Tests
             _linking = new QuickPropertyLinkingService(_creator, Gate);
             _quickProperties = new QuickPropertiesViewModel(new ThemePickerFactory(), _launcher);
             var resolver = new QuickPropertyViewModelResolver(_creator);
-            // As the example: on each UpdateUI the panel shows the editor's quick properties.
+            // As the example: on an UpdateUI for a new selection, or after its quick properties changed, the panel shows them.
+            var changed = false;
+            Gate.Changed += (sender, args) => changed = true;
             _editor.PropertiesPanel.UpdateUI += (sender, args) =>
             {
                 _updates++;
+                if (!args.MediaSelectionChanged && !changed)
+                {
+                    return;
+                }
+                changed = false;
                 _editor.PropertiesPanel.UIUpdating = true;
                 _quickProperties.MultipleSelected = Gate.MultipleSelected;
                 _quickProperties.SectionHeaderTitle = Gate.SelectedMediaName;

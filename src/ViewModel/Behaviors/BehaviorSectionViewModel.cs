@@ -181,6 +181,8 @@ namespace WPFPropertiesPanel.ViewModel.Behaviors
         public void UpdateProperties(List<BehaviorPropertyArgs> argsList)
         {
             UpdatePropertiesEvent?.Invoke(this, new UpdateBehaviorPropertiesEventArgs(argsList));
+            // The selection's counts come with the same update, also when the ids stay: the header reads its count again.
+            OnPropertyChanged(nameof(PanelTypeSelectedTotal));
         }
 
         /// <summary>

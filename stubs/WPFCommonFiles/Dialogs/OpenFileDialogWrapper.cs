@@ -1,6 +1,6 @@
-// Stand-in for the maker's open-file dialog wrapper (WPFSharedFiles.Dialogs): a plain stand-in with no window;
-// the files it answers with are set by the host (the example) or a test.
-using System.Linq;
+// Stand-in for the maker's open-file dialog wrapper (WPFSharedFiles.Dialogs): it wraps WPF's own open-file dialog
+// (Microsoft.Win32.OpenFileDialog) with the options its callers set, and answers with what the person picks there.
+using Microsoft.Win32;
 
 namespace WPFSharedFiles.Dialogs
 {
@@ -18,33 +18,18 @@ namespace WPFSharedFiles.Dialogs
 
     public class OpenFileDialogWrapper : IOpenFileDialogWrapper
     {
-        /// <summary>The files a person would choose; none means the dialog is cancelled.</summary>
-        public string[] FilesToChoose { get; set; } = new string[0];
+        private OpenFileDialog _dialog = new OpenFileDialog();
 
-        public bool Multiselect { get; set; }
-        public string Filter { get; set; }
-        public int FilterIndex { get; set; }
-        public string[] FileNames { get; private set; } = new string[0];
-        public string FileName => FileNames.FirstOrDefault();
+        public bool Multiselect { get => _dialog.Multiselect; set => _dialog.Multiselect = value; }
+        public string Filter { get => _dialog.Filter; set => _dialog.Filter = value; }
+        public int FilterIndex { get => _dialog.FilterIndex; set => _dialog.FilterIndex = value; }
+        public string[] FileNames => _dialog.FileNames;
+        public string FileName => _dialog.FileName;
 
-        public object CreateFileDialog()
-        {
-            ResetFileDialog();
-            return this;
-        }
+        public object CreateFileDialog() => _dialog = new OpenFileDialog();
 
-        public bool ShowDialog()
-        {
-            FileNames = Multiselect ? FilesToChoose.ToArray() : FilesToChoose.Take(1).ToArray();
-            return FileNames.Length > 0;
-        }
+        public bool ShowDialog() => _dialog.ShowDialog() == true;
 
-        public void ResetFileDialog()
-        {
-            Multiselect = false;
-            Filter = null;
-            FilterIndex = 0;
-            FileNames = new string[0];
-        }
+        public void ResetFileDialog() => _dialog.Reset();
     }
 }

@@ -1,15 +1,20 @@
 // Stand-in for the maker's WPFCommonFiles.ViewModel.MarkerItem: a timeline marker as the panel's marker lists show it.
 // (Every user of MarkerItem imports WPFCommonFiles.ViewModel, and the quiz feedback options import it for nothing else.)
+// A selected marker is also the panel's view model of it, whose name box the panel can focus.
 using System.Windows.Media;
 using WPFCommonFiles.DataTypes;
-using WPFCommonViewModel.ViewModel;
 
 namespace WPFCommonFiles.ViewModel
 {
-    public class MarkerItem : ViewModelBase
+    public class MarkerItem : PropertiesPanelMarkerViewModel
     {
         private ImageSource _thumbnail;
-        public string Name { get; set; }
+        private string _name;
+        public string Name
+        {
+            get { return _name; }
+            set { SetProperty(ref _name, value); }
+        }
         public ObjectId MarkerId { get; set; }
         public string MarkerUuid { get; set; }
         public long Time { get; set; }
