@@ -63,7 +63,7 @@ namespace WPFPropertiesPanel.Example
                                    EventAggregator, new LUTFileRemover(new FileWrap(), lutPopulator, ConfirmLutRemoval));
             var dynamicEffectFactory = new DynamicEffectViewModelFactory(panel, TimelineSelectionState, history, EffectModifier, ColorPickerState,
                                                                          PropertySetterProvider, PresetableEffect, ThemeColorPaletteFactory);
-            panel.Effects.Add(new PropertiesEffectDef
+            var blinds = new PropertiesEffectDef
             {
                 ModelName = "Blinds", Category = "categoryVisualEffects",
                 Properties =
@@ -72,8 +72,9 @@ namespace WPFPropertiesPanel.Example
                     new DynamicProperty { Name = "Angle", DefaultValue = 0.0, Value = 0.0, UserInterfaceType = ParameterUserInterfaceType.Directional },
                     new DynamicProperty { Name = "Shadow", DefaultValue = true, Value = true }
                 }
-            });
-            DynamicEffects = panel.Effects.OfType<PropertiesEffectDef>().Select(dynamicEffectFactory.Create).ToList();
+            };
+            panel.Effects.Add(blinds);
+            DynamicEffects = new List<DynamicEffectViewModel> { dynamicEffectFactory.Create(blinds) };
         }
 
 
@@ -91,12 +92,7 @@ namespace WPFPropertiesPanel.Example
 
         partial void AddEffectModuleViews(Panel views)
         {
-            views.Children.Add(new BackgroundRemovalView { DataContext = BackgroundRemoval });
-            views.Children.Add(new BlendModeView { DataContext = BlendMode });
-            views.Children.Add(new ContentControl { Content = BlurRegion });
-            views.Children.Add(new FreezeRegionView { DataContext = FreezeRegion });
-            views.Children.Add(new LUTView { DataContext = LUT });
-            // The dynamic effects the selection holds.
+            // The dynamic effects the selection holds; the other effect modules are among the visual tab's sections.
             var dynamicEffects = new ItemsControl();
             dynamicEffects.SetBinding(ItemsControl.ItemsSourceProperty, "VisualEffects.VisibleDynamicEffects");
             views.Children.Add(dynamicEffects);

@@ -27,7 +27,7 @@ namespace WPFPropertiesPanel.Example
 
         partial void JoinPanel()
         {
-            VisualEffects = new PropertiesPanelVisualEffectsViewModel(Border, ChromaKey, ColorAdjustment, ColorTint, Colorize, DropShadow, Glow, Hotspot,
+            VisualEffects = new PropertiesPanelVisualEffectsViewModel(Border, ChromaKey, ClipSpeed, ColorAdjustment, ColorTint, Colorize, DropShadow, Glow, Hotspot,
                                                                       MediaMatte, MotionBlur, OutlineEdges, RoundedCorners, Spotlight, BackgroundRemoval,
                                                                       BlendMode, BlurRegion, FreezeRegion, LUT, DynamicEffects);
             Panel.HeaderTitleViewModel = HeaderTitle;
@@ -96,15 +96,22 @@ namespace WPFPropertiesPanel.Example
             var view = new StackPanel();
 
             // The editor's part: its selection on the timeline, and editing a callout's text on the canvas.
-            var chooser = new ComboBox { ItemsSource = Enum.GetValues(typeof(SelectionKind)), SelectedItem = SelectionKind.VideoClip };
-            chooser.SelectionChanged += (s, e) =>
+            void SelectOnTimeline(SelectionKind kind)
             {
-                Editor.Selection.Select((SelectionKind)chooser.SelectedItem);
-                if (Editor.Selection.Kind == SelectionKind.Effect)
+                Editor.Selection.Select(kind);
+                if (kind == SelectionKind.Effect && Editor.Selection.SelectedEffect != null)
                 {
                     // The person picked an effect on the timeline: the panel opens on its tab.
                     PropertiesPanelViewChanger.ChangeMediaViewForEffect(Editor.Selection.SelectedEffect.Category, Editor.Selection.SelectedEffect.ModelName);
                 }
+            }
+            var chooser = new ComboBox { ItemsSource = Enum.GetValues(typeof(SelectionKind)), SelectedItem = SelectionKind.VideoClip };
+            chooser.SelectionChanged += (s, e) => SelectOnTimeline((SelectionKind)chooser.SelectedItem);
+            var effect = new ComboBox { ItemsSource = Editor.PropertiesPanel.Effects, DisplayMemberPath = "ModelName" };
+            effect.SelectionChanged += (s, e) =>
+            {
+                Editor.Selection.SelectedEffect = (EffectDef)effect.SelectedItem;
+                SelectOnTimeline(SelectionKind.Effect);
             };
             Editor.PropertiesPanel.UpdateUI += (s, e) => chooser.SelectedItem = Editor.Selection.Kind;
             var editingText = new CheckBox { Content = "Editor: the person edits the callout's text" };
@@ -115,6 +122,8 @@ namespace WPFPropertiesPanel.Example
             };
             view.Children.Add(new TextBlock { Text = "Editor: selected on the timeline" });
             view.Children.Add(chooser);
+            view.Children.Add(new TextBlock { Text = "Editor: the effect picked on the timeline" });
+            view.Children.Add(effect);
             view.Children.Add(editingText);
             var addMarker = new Button { Content = "Editor: add a marker" };
             addMarker.Click += (s, e) =>

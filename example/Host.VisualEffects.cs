@@ -53,6 +53,8 @@ namespace WPFPropertiesPanel.Example
 
             // The selected clip: its effects with the clip's own value of each of their properties (the colours as channels
             // 0..1, percentages as fractions, angles in radians), markers, length and speed.
+            panel.AddEffect(EffectCollections.ClipSpeedDef);
+            panel.AddEffect(EffectCollections.HotSpotDef);
             panel.AddEffect(EffectCollections.BorderDef, (PropertyType.BorderColorR, 0.0), (PropertyType.BorderColorG, 0.0), (PropertyType.BorderColorB, 0.0),
                             (PropertyType.BorderColorA, 1.0), (PropertyType.BorderThickness, 4.0));
             panel.AddEffect(EffectCollections.ChromaKeyDef, (PropertyType.ChromaKeyUniformColorRed, 0.0), (PropertyType.ChromaKeyUniformColorGreen, 1.0),
@@ -87,11 +89,11 @@ namespace WPFPropertiesPanel.Example
 
         partial void AddVisualEffectViews(Panel views)
         {
-            // The effects VisualEffectTemplateSelector names are shown through it by the visual tab; the others through their templates.
-            foreach (var effect in new object[] { ClipSpeed, ColorTint, Glow, MediaMatte, MotionBlur, OutlineEdges, RoundedCorners, Spotlight })
-            {
-                views.Children.Add(new ContentControl { Content = effect });
-            }
+            // The effects VisualEffectTemplateSelector names are shown through it by the visual tab; the other sections (the
+            // effect modules among them) while their effect is in the selection.
+            var sections = new ItemsControl();
+            sections.SetBinding(ItemsControl.ItemsSourceProperty, "VisualEffects.VisibleEffects");
+            views.Children.Add(sections);
         }
     }
 }

@@ -15,11 +15,11 @@ namespace WPFPropertiesPanel.Effects
 {
     /// <summary>
     /// The visual part of the panel: the visual effects (with clip speed and the hotspot), the effect modules and the
-    /// dynamic effects. The panel hands it the editor's state on each UpdateUI.
+    /// dynamic effects, each shown while its effect is in the selection. The panel hands it the editor's state on each UpdateUI.
     /// </summary>
     public class PropertiesPanelVisualEffectsViewModel : IPropertiesPanelVisualEffectsViewModel
     {
-        public PropertiesPanelVisualEffectsViewModel(BorderViewModel border, ChromaKeyViewModel chromaKey, ColorAdjustmentViewModel colorAdjustment,
+        public PropertiesPanelVisualEffectsViewModel(BorderViewModel border, ChromaKeyViewModel chromaKey, ClipSpeedViewModel clipSpeed, ColorAdjustmentViewModel colorAdjustment,
                                                      ColorTintViewModel colorTint, ColorizeViewModel colorize, DropShadowViewModel dropShadow,
                                                      GlowViewModel glow, HotspotViewModel hotspot, MediaMatteViewModel mediaMatte,
                                                      MotionBlurViewModel motionBlur, OutlineEdgesViewModel outlineEdges,
@@ -30,6 +30,7 @@ namespace WPFPropertiesPanel.Effects
         {
             Border = border;
             ChromaKey = chromaKey;
+            ClipSpeed = clipSpeed;
             ColorAdjustment = colorAdjustment;
             ColorTint = colorTint;
             Colorize = colorize;
@@ -51,6 +52,7 @@ namespace WPFPropertiesPanel.Effects
 
         public BorderViewModel Border { get; }
         public ChromaKeyViewModel ChromaKey { get; }
+        public ClipSpeedViewModel ClipSpeed { get; }
         public ColorAdjustmentViewModel ColorAdjustment { get; }
         public ColorTintViewModel ColorTint { get; }
         public ColorizeViewModel Colorize { get; }
@@ -71,13 +73,34 @@ namespace WPFPropertiesPanel.Effects
         /// <summary>The dynamic effects the selection holds; the visual tab shows these.</summary>
         public ObservableCollection<DynamicEffectViewModel> VisibleDynamicEffects { get; } = new ObservableCollection<DynamicEffectViewModel>();
 
+        /// <summary>The sections the visual tab shows itself (VisualEffectTemplateSelector shows the others), while their effect is in the selection.</summary>
+        public ObservableCollection<object> VisibleEffects { get; } = new ObservableCollection<object>();
+
         public void UpdateVisibleEffects(IEnumerable<PropertiesEffectDef> effectsInSelection)
         {
             var modelNames = effectsInSelection.Select(e => e.ModelName).ToList();
-            VisibleDynamicEffects.Clear();
-            foreach (var dynamicEffect in DynamicEffects.Where(d => modelNames.Contains(d.EffectDef.ModelName)))
+            var sections = new (EffectDef Effect, object Section)[]
             {
-                VisibleDynamicEffects.Add(dynamicEffect);
+                (ClipSpeed.EffectDef, ClipSpeed), (ColorTint.EffectDef, ColorTint), (Glow.EffectDef, Glow), (MediaMatte.EffectDef, MediaMatte),
+                (MotionBlur.EffectDef, MotionBlur), (OutlineEdges.EffectDef, OutlineEdges), (RoundedCorners.EffectDef, RoundedCorners),
+                (Spotlight.EffectDef, Spotlight), (BackgroundRemoval.EffectDef, BackgroundRemoval), (BlendMode.EffectDef, BlendMode),
+                (BlurRegion.EffectDef, BlurRegion), (FreezeRegion.EffectDef, FreezeRegion), (LUT.EffectDef, LUT)
+            };
+            Show(VisibleEffects, sections.Where(s => modelNames.Contains(s.Effect.ModelName)).Select(s => s.Section));
+            Show(VisibleDynamicEffects, DynamicEffects.Where(d => modelNames.Contains(d.EffectDef.ModelName)));
+        }
+
+        /// <summary>Shows these items; the list is kept while they stay, so their views (and a slider being dragged) stay too.</summary>
+        private static void Show<T>(ObservableCollection<T> shown, IEnumerable<T> present)
+        {
+            var items = present.ToList();
+            if (!shown.SequenceEqual(items))
+            {
+                shown.Clear();
+                foreach (var item in items)
+                {
+                    shown.Add(item);
+                }
             }
         }
 

@@ -45,8 +45,13 @@ namespace EditorHost
         public bool IsEditingText { get; set; }
         /// <summary>Model names of the effects the editor's panel cannot show (a table the host sets).</summary>
         public HashSet<string> UnsupportedEffects { get; } = new HashSet<string>();
-        /// <summary>The effect the Effect selection selects.</summary>
-        public EffectDef SelectedEffect { get; set; } = EffectCollections.DropShadowDef;
+        private EffectDef _selectedEffect;
+        /// <summary>The effect the Effect selection selects: the one of the clip's effects picked on the timeline, else its first.</summary>
+        public EffectDef SelectedEffect
+        {
+            get => Panel.Effects.Contains(_selectedEffect) ? _selectedEffect : Panel.Effects.FirstOrDefault();
+            set => _selectedEffect = value;
+        }
         /// <summary>The files of the video and audio clips on the timeline (the host sets them).</summary>
         public string VideoClipFile { get; set; }
         public string AudioClipFile { get; set; }
@@ -117,7 +122,7 @@ namespace EditorHost
                             : new List<EffectDef>();
             var media = OtherSelectedMedia.Select(m => (m.Effects, m.Values)).Prepend((Effects: clipEffects, Panel.Values)).ToList();
             var mediaEffects = media.SelectMany(m => m.Effects).GroupBy(e => e.ModelName).ToDictionary(g => g.First(), g => g.Count());
-            var selectedEffects = Is(SelectionKind.Effect) ? new List<EffectDef> { SelectedEffect } : new List<EffectDef>();
+            var selectedEffects = Is(SelectionKind.Effect) ? new[] { SelectedEffect }.Where(e => e != null).ToList() : new List<EffectDef>();
             var effectsInSelection = selectedEffects.Concat(mediaEffects.Keys).ToList();
             foreach (var described in effectsInSelection.OfType<PropertiesEffectDef>())
             {

@@ -181,6 +181,15 @@ namespace WPFPropertiesPanel.Tests
         }
 
         [Fact]
+        public void TheHotspotOfTheClipCanBeTheEffectPickedOnTheTimeline()
+        {
+            Editor.PropertiesPanel.Effects.Add(EffectCollections.HotSpotDef);
+            Editor.Selection.SelectedEffect = EffectCollections.HotSpotDef;
+            Editor.Selection.Select(SelectionKind.Effect);
+            Assert.Equal(new[] { EffectType.Hotspot }, Panel.ListEffectsSelected);
+        }
+
+        [Fact]
         public void AnUnsupportedEffectShowsWhenSelectedOrWhenAllEffectsOfTheMediaShow()
         {
             Editor.Selection.Select(SelectionKind.VideoClip);

@@ -7,8 +7,8 @@ namespace WPFCommonFiles.Effects
     {
         public const string Audio = "categoryAudioEffects";
 
-        public static EffectDef AudioCompressionDef { get; } = new EffectDef { ModelName = "WinCompression", Category = Audio };
-        public static EffectDef NoiseRemovalDef { get; } = new EffectDef { ModelName = "NoiseRemoval", Category = Audio };
-        public static EffectDef EmphasizeDef { get; } = new EffectDef { ModelName = "Emphasize", Category = Audio };
+        public static EffectDef AudioCompressionDef { get; } = new PropertiesEffectDef { ModelName = "WinCompression", Category = Audio };
+        public static EffectDef NoiseRemovalDef { get; } = new PropertiesEffectDef { ModelName = "NoiseRemoval", Category = Audio };
+        public static EffectDef EmphasizeDef { get; } = new PropertiesEffectDef { ModelName = "Emphasize", Category = Audio };
     }
 }

@@ -5,6 +5,6 @@ namespace WPFCommonFiles.Effects
 {
     public static partial class EffectCollections
     {
-        public static EffectDef CursorSmoothingDef { get; } = new EffectDef { ModelName = "CursorSmoothing", Category = Cursor };
+        public static EffectDef CursorSmoothingDef { get; } = new PropertiesEffectDef { ModelName = "CursorSmoothing", Category = Cursor };
     }
 }

@@ -5,6 +5,6 @@ namespace WPFCommonFiles.Effects
 {
     public static partial class EffectCollections
     {
-        public static EffectDef DeviceFrameDef { get; } = new EffectDef { ModelName = "DeviceFrameEffect", Category = Visual };
+        public static EffectDef DeviceFrameDef { get; } = new PropertiesEffectDef { ModelName = "DeviceFrameEffect", Category = Visual };
     }
 }
