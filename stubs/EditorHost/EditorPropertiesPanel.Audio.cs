@@ -1,5 +1,5 @@
-// Plain stand-in of the editor's IPropertiesPanel: the audio of the selected clip, its transition, and the defaults of
-// the effect values it keeps.
+// Plain stand-in of the editor's IPropertiesPanel: the audio of the selected clip, its transition, and the clip's own
+// values of the properties it keeps.
 using System.Collections.Generic;
 using System.Linq;
 using InteropDependencies.Model;
@@ -9,7 +9,8 @@ namespace EditorHost
 {
     public partial class EditorPropertiesPanel
     {
-        /// <summary>The editor's default of each effect property; a value set to its default is no longer kept.</summary>
+        /// <summary>The clip's own value of each property (the host hands them with the clip's effects and its cursor); a value
+        /// set back to it is no longer kept.</summary>
         public Dictionary<PropertyType, object> Defaults { get; } = new Dictionary<PropertyType, object>();
 
         /// <summary>The value of a property: the one set, else its default.</summary>
