@@ -40,18 +40,17 @@ namespace WPFPropertiesPanel.Example
                 new Transition { Name = "Wipe", DisplayName = "Wipe", Category = TransitionCategory.Wipes },
                 new Transition { Name = "CubeRotate", DisplayName = "Cube Rotate", Category = TransitionCategory.ThreeD }
             });
-            panel.TransitionAttributes.Add(new DynamicProperty { Name = "Softness", DefaultValue = 0.5, Value = 0.5, MinValue = 0.0, MaxValue = 1.0 });
+            // A fade between the clips, which have trimmed content beside it.
+            panel.AddTransition("Fade", true, new DynamicProperty { Name = "Softness", DefaultValue = 0.5, Value = 0.5, MinValue = 0.0, MaxValue = 1.0 });
 
             AudioProperties = new AudioPropertiesViewModel(panel, Editor.Audiate, TimelineSelectionState, Editor.AudiateGate, Editor.UrlLauncher,
                                                            Editor.Interop, EventAggregator, Editor.Features, Editor.Edition);
             AudioCompression = new AudioCompressionViewModel(panel, PropertySetterProvider, EffectModifier, TimelineSelectionState, ThemeColorPaletteFactory,
                                                              ColorPickerState, Editor.HistoryFreezer, PresetableEffect);
-            AudioCompression.Clear();
             NoiseRemoval = new NoiseRemovalViewModel(panel, PropertySetterProvider);
             AudioEmphasize = new AudioEmphasizeViewModel(panel, PropertySetterProvider);
             Transitions = new TransitionsViewModel(panel, TimelineSelectionState, Editor.Transitions, Editor.HistoryFreezer, ColorPickerState,
                                                    ThemeColorPaletteFactory);
-            Transitions.ShowUseTrimmedContentCheckBox = true;
         }
 
         partial void AddAudioViews(Panel views)

@@ -32,9 +32,9 @@ namespace WPFPropertiesPanel.Example
             var coordinator = new CursorPathEditCoordinator(interop);
             Editor.Features.Switches[FeatureSwitchNames.CustomCursors] = true;
             // The recording's own cursor: fully opaque, at its size, not smoothed.
-            panel.Defaults[PropertyType.CursorMediaOpacity] = panel.Defaults[PropertyType.CursorMediaScale] = 1.0;
-            panel.Defaults[PropertyType.CursorSmoothingEasing] = panel.Defaults[PropertyType.CursorSmoothingLingering] = 0.0;
-            panel.Defaults[PropertyType.CursorSmoothingDelay] = panel.Defaults[PropertyType.CursorSmoothingDuration] = 0.0;
+            panel.SetOwnValues(EditorCursor.RecordedCursor, (PropertyType.CursorMediaOpacity, 1.0), (PropertyType.CursorMediaScale, 1.0),
+                               (PropertyType.CursorSmoothingEasing, 0.0), (PropertyType.CursorSmoothingLingering, 0.0),
+                               (PropertyType.CursorSmoothingDelay, 0.0), (PropertyType.CursorSmoothingDuration, 0.0));
 
             var images = new CursorBitmapImages(interop, dispatcher);
             var selection = new CursorSelectionViewModel(interop, images, EventAggregator, Editor.Features, filters, dialogs);

@@ -62,11 +62,13 @@ namespace WPFPropertiesPanel.Example
             Editor.PropertiesPanel.Effects.Add(unsupported);
             Editor.Selection.UnsupportedEffects.Add(unsupported.ModelName);
             Editor.PropertiesPanel.MarkerFrameFile = SampleImage();
-            // Several media: besides the recording, a second recording whose blend mode is its own, and the music clip.
-            var secondRecording = new EditorMedium();
+            // Several media: besides the recording, a second recording whose blend mode and cursor smoothing are its own, and the
+            // music clip, which AudioClip selects.
+            var secondRecording = new EditorMedium { IsRecording = true };
             secondRecording.Effects.AddRange(Editor.PropertiesPanel.Effects.Where(e => e.Category != EffectCollections.Audio));
-            secondRecording.Values[InteropDependencies.PropertiesPanel.PropertyType.BlendMode] = (int)WPFCommonFiles.BlendMode.Modes.Multiply;
-            var music = new EditorMedium();
+            secondRecording.Values[PropertyType.BlendMode] = (int)WPFCommonFiles.BlendMode.Modes.Multiply;
+            secondRecording.Values[PropertyType.CursorSmoothingEasing] = 3.0;
+            var music = Editor.Selection.AudioClip;
             music.Effects.AddRange(Editor.PropertiesPanel.Effects.Where(e => e.Category == EffectCollections.Audio));
             Editor.Selection.OtherMedia.AddRange(new[] { secondRecording, music });
             PropertiesPanelVisualState.IsPanelOpen = true;
@@ -106,14 +108,28 @@ namespace WPFPropertiesPanel.Example
                 }
             }
             var chooser = new ComboBox { ItemsSource = Enum.GetValues(typeof(SelectionKind)), SelectedItem = SelectionKind.VideoClip };
-            chooser.SelectionChanged += (s, e) => SelectOnTimeline((SelectionKind)chooser.SelectedItem);
+            chooser.SelectionChanged += (s, e) =>
+            {
+                if ((SelectionKind)chooser.SelectedItem != Editor.Selection.Kind)
+                {
+                    SelectOnTimeline((SelectionKind)chooser.SelectedItem);
+                }
+            };
             var effect = new ComboBox { ItemsSource = Editor.PropertiesPanel.Effects, DisplayMemberPath = "ModelName" };
             effect.SelectionChanged += (s, e) =>
             {
-                Editor.Selection.SelectedEffect = (EffectDef)effect.SelectedItem;
-                SelectOnTimeline(SelectionKind.Effect);
+                if (effect.SelectedItem is EffectDef picked)
+                {
+                    Editor.Selection.SelectedEffect = picked;
+                    SelectOnTimeline(SelectionKind.Effect);
+                }
             };
-            Editor.PropertiesPanel.UpdateUI += (s, e) => chooser.SelectedItem = Editor.Selection.Kind;
+            // The choosers show the editor's selection and the clip's current effects.
+            Editor.PropertiesPanel.UpdateUI += (s, e) =>
+            {
+                chooser.SelectedItem = Editor.Selection.Kind;
+                effect.Items.Refresh();
+            };
             var editingText = new CheckBox { Content = "Editor: the person edits the callout's text" };
             editingText.Click += (s, e) =>
             {

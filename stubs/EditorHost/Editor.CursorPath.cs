@@ -7,6 +7,8 @@ namespace EditorHost
         {
             Cursor = new EditorCursor(PropertiesPanel, Interop);
             PropertiesPanel.Selection = Selection = new EditorSelection(this);
+            PropertiesPanel.HistoryFreezer = HistoryFreezer;
+            PlaceholderMedia = new EditorPlaceholderMedia(PropertiesPanel);
         }
 
         public EditorCursor Cursor { get; }

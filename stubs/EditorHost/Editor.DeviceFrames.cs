@@ -6,7 +6,7 @@ namespace EditorHost
 {
     public partial class Editor
     {
-        public EditorPlaceholderMedia PlaceholderMedia { get; } = new EditorPlaceholderMedia();
+        public EditorPlaceholderMedia PlaceholderMedia { get; }
 
         /// <summary>Migrate once: the previous version has the files and this version has none yet.</summary>
         public bool ShouldMigrateBasedOnLocation(string sourcePath, string destinationPath) =>

@@ -10,13 +10,11 @@ namespace EditorHost
 {
     public class EditorCursor
     {
-        /// <summary>The properties of a media with a recorded cursor; their own values are the panel's Defaults (the host sets them).</summary>
-        private static readonly PropertyType[] MediaProperties =
-        {
-            PropertyType.CursorMediaOpacity, PropertyType.CursorMediaScale, PropertyType.CursorSmoothingEasing, PropertyType.CursorSmoothingLingering,
-            PropertyType.CursorSmoothingDelay, PropertyType.CursorSmoothingDuration
-        };
+        /// <summary>The name the properties of a recorded cursor (opacity, scale, smoothing) go under, as an effect's go under its
+        /// model name: each recording carries them, with the clip's own values as the host sets them.</summary>
+        public const string RecordedCursor = "RecordedCursor";
         private readonly EditorPropertiesPanel _panel;
+        private bool _recordingLoaded;
 
         public EditorCursor(EditorPropertiesPanel panel, EditorInterop interop)
         {
@@ -29,17 +27,16 @@ namespace EditorHost
         public EditorInterop Interop { get; }
         public bool MediaWithCursorSelected { get; set; }
 
-        /// <summary>Selects a media with a recorded cursor: its path of that many points and the cursors recorded with it.</summary>
-        public void SelectMediaWithCursor(int pathPoints, params string[] recordedCursors)
+        /// <summary>Loads the recording's cursor path of that many points and the cursors recorded with it, once.</summary>
+        public void LoadRecording(int pathPoints, string[] recordedCursors)
         {
-            MediaWithCursorSelected = Interop.CursorImages.MediaWithCursorSelected = true;
-            Interop.CursorPath.SetRecordedPath(pathPoints);
-            Interop.CursorImages.SetRecordedCursors(recordedCursors);
-            _panel.RaiseSelectionChanged();
+            if (!_recordingLoaded)
+            {
+                Interop.CursorPath.SetRecordedPath(pathPoints);
+                Interop.CursorImages.SetRecordedCursors(recordedCursors);
+                _recordingLoaded = true;
+            }
         }
-
-        private IEnumerable<PropertyType> SelectedMediaProperties =>
-            MediaWithCursorSelected ? MediaProperties.Where(_panel.Defaults.ContainsKey) : Enumerable.Empty<PropertyType>();
 
         private static T Common<T>(IEnumerable<T> values, T mixed)
         {
@@ -47,7 +44,7 @@ namespace EditorHost
             return distinct.Count == 1 ? distinct[0] : mixed;
         }
 
-        /// <summary>The cursor tab's state: the properties of the selection, with those that differ from their defaults as revertable.</summary>
+        /// <summary>The cursor tab's state; the values of the recording's cursor properties are added with the effects'.</summary>
         public UpdateUIEventArgs CreateUpdateUIEventArgs(bool mediaSelectionChanged)
         {
             var path = Interop.CursorPath;
@@ -72,9 +69,9 @@ namespace EditorHost
                     SmoothCursorAcrossEdits = path.SmoothCursorAcrossEdits
                 },
                 CursorImageArgs = new CursorImageEventArgs { CursorImageReplacementType = Interop.CursorImages.ReplacementType },
-                DoubleProperties = SelectedMediaProperties.ToDictionary(p => p, p => Convert.ToDouble(_panel.GetValue(p))),
+                DoubleProperties = new Dictionary<PropertyType, double>(),
                 StringProperties = new Dictionary<PropertyType, string>(),
-                RevertableProperties = _panel.Values.Keys.ToList(),
+                RevertableProperties = new List<PropertyType>(),
                 IndeterminateProperties = new List<PropertyType>()
             };
         }

@@ -28,12 +28,13 @@ namespace EditorHost
         /// <summary>Raised after each change the editor shows in the panel.</summary>
         public event EventHandler Changed;
 
-        /// <summary>The selected media's path as recorded: that many points, straight lines.</summary>
+        /// <summary>The media's path as recorded: that many points, straight lines.</summary>
         public void SetRecordedPath(int pointCount)
         {
             _recordedPointCount = pointCount;
-            StopEditingCursorPath();
-            RestoreMediaCursorPath();
+            Points.Clear();
+            Points.AddRange(Enumerable.Range(0, pointCount).Select(i => new CursorPathPoint()));
+            IsModified = false;
         }
 
         /// <summary>Selects the points with these indices and no other; points are selected only while the path is edited.</summary>
@@ -80,9 +81,7 @@ namespace EditorHost
 
         public void RestoreMediaCursorPath()
         {
-            Points.Clear();
-            Points.AddRange(Enumerable.Range(0, _recordedPointCount).Select(i => new CursorPathPoint()));
-            IsModified = false;
+            SetRecordedPath(_recordedPointCount);
             Changed?.Invoke(this, EventArgs.Empty);
         }
 

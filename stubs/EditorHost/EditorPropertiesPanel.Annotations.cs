@@ -86,13 +86,13 @@ namespace EditorHost
         }
 
         public void ChangeAnnotationDoubleProperty(CalloutType calloutType, PropertyType property, double value, PropertySetter propertySetter) =>
-            ChangeCallout(() => SetCalloutValue(calloutType, property, value), propertySetter);
+            Change(() => SetCalloutValue(calloutType, property, value), propertySetter);
 
         public void ChangeAnnotationColorProperty(CalloutType calloutType, CalloutPropertyType property, byte a, byte r, byte g, byte b,
                                                   PropertySetter propertySetter)
         {
             var components = ColorComponents(property);
-            ChangeCallout(() =>
+            Change(() =>
             {
                 SetCalloutValue(calloutType, components[0], r);
                 SetCalloutValue(calloutType, components[1], g);
@@ -102,9 +102,9 @@ namespace EditorHost
         }
 
         public void ChangeCalloutStringPropertyValue(CalloutType calloutType, PropertyType property, string value) =>
-            ChangeCallout(() => SetCalloutValue(calloutType, property, value));
+            Change(() => SetCalloutValue(calloutType, property, value));
 
-        public void ChangeCalloutType(CalloutType calloutType, string fileName, string type) => ChangeCallout(() =>
+        public void ChangeCalloutType(CalloutType calloutType, string fileName, string type) => Change(() =>
         {
             if (CalloutDefaultShapes.GetValueOrDefault(calloutType) == (fileName, type))
             {
@@ -116,13 +116,13 @@ namespace EditorHost
             }
         });
 
-        public void RevertCalloutShape(CalloutType calloutType) => ChangeCallout(() => CalloutShapes.Remove(calloutType));
+        public void RevertCalloutShape(CalloutType calloutType) => Change(() => CalloutShapes.Remove(calloutType));
 
         public void RevertCalloutSectionPropertyValues(IEnumerable<PropertyType> properties, CalloutType calloutType, PropertySetter propertySetter) =>
             RevertCallout(false, properties, propertySetter, calloutType);
 
         public void RevertCallout(bool revertShape, IEnumerable<PropertyType> properties, PropertySetter propertySetter, CalloutType calloutType) =>
-            ChangeCallout(() =>
+            Change(() =>
             {
                 if (revertShape)
                 {
@@ -134,53 +134,38 @@ namespace EditorHost
                 }
             }, propertySetter);
 
-        public void ChangeAutoRotateText(bool autoRotate) => ChangeCallout(() => CalloutText.AutoRotate = autoRotate);
+        public void ChangeAutoRotateText(bool autoRotate) => Change(() => CalloutText.AutoRotate = autoRotate);
 
-        public void ChangeAutoResizeText(bool autoResize) => ChangeCallout(() => CalloutText.AutoResize = autoResize);
+        public void ChangeAutoResizeText(bool autoResize) => Change(() => CalloutText.AutoResize = autoResize);
 
-        public void ChangeEnableFontLigatures(bool enable) => ChangeCallout(() => CalloutText.Ligatures = enable);
+        public void ChangeEnableFontLigatures(bool enable) => Change(() => CalloutText.Ligatures = enable);
 
-        public void RevertCalloutText() => ChangeCallout(() => CalloutText = new EditorCalloutText());
+        public void RevertCalloutText() => Change(() => CalloutText = new EditorCalloutText());
 
-        public void SetSelectionFontName(string fontName) => ChangeCallout(() => CalloutText.FontName = fontName);
+        public void SetSelectionFontName(string fontName) => Change(() => CalloutText.FontName = fontName);
 
-        public void SetSelectionFontSize(int fontSize) => ChangeCallout(() => CalloutText.FontSize = fontSize);
+        public void SetSelectionFontSize(int fontSize) => Change(() => CalloutText.FontSize = fontSize);
 
-        public void SetSelectionUnderline(bool underline) => ChangeCallout(() => CalloutText.Underline = underline);
+        public void SetSelectionUnderline(bool underline) => Change(() => CalloutText.Underline = underline);
 
-        public void SetSelectionStrikethrough(bool strikethrough) => ChangeCallout(() => CalloutText.Strikethrough = strikethrough);
+        public void SetSelectionStrikethrough(bool strikethrough) => Change(() => CalloutText.Strikethrough = strikethrough);
 
-        public void SetSelectionColor(byte a, byte r, byte g, byte b) => ChangeCallout(() => CalloutText.Color = (a, r, g, b));
+        public void SetSelectionColor(byte a, byte r, byte g, byte b) => Change(() => CalloutText.Color = (a, r, g, b));
 
-        public void SetSelectionHAlign(FontHorizontalAlignment alignment) => ChangeCallout(() => CalloutText.HAlign = alignment);
+        public void SetSelectionHAlign(FontHorizontalAlignment alignment) => Change(() => CalloutText.HAlign = alignment);
 
-        public void SetSelectionVAlign(FontVerticalAlignment alignment) => ChangeCallout(() => CalloutText.VAlign = alignment);
+        public void SetSelectionVAlign(FontVerticalAlignment alignment) => Change(() => CalloutText.VAlign = alignment);
 
-        public void SetSelectionHorizontalSpace(double space) => ChangeCallout(() => CalloutText.HorizontalSpace = space);
+        public void SetSelectionHorizontalSpace(double space) => Change(() => CalloutText.HorizontalSpace = space);
 
-        public void SetSelectionVerticalSpace(double space) => ChangeCallout(() => CalloutText.VerticalSpace = space);
+        public void SetSelectionVerticalSpace(double space) => Change(() => CalloutText.VerticalSpace = space);
 
         /// <summary>Sets the selected text's font style (the panel sets it through IAvailableFontStyles).</summary>
-        public void SetSelectionFontStyle(TextFontStyle fontStyle) => ChangeCallout(() =>
+        public void SetSelectionFontStyle(TextFontStyle fontStyle) => Change(() =>
         {
             CalloutText.Bold = fontStyle == TextFontStyle.Bold || fontStyle == TextFontStyle.BoldItalic;
             CalloutText.Italic = fontStyle == TextFontStyle.Italic || fontStyle == TextFontStyle.BoldItalic;
         });
-
-        /// <summary>
-        /// A change that comes while the editor pushes its state into the panel is that state coming back, and is ignored;
-        /// any other is made and the panel refreshed.
-        /// </summary>
-        private void ChangeCallout(System.Action change, PropertySetter? propertySetter = null)
-        {
-            if (UIUpdating)
-            {
-                return;
-            }
-            change();
-            LastPropertySetter = propertySetter ?? LastPropertySetter;
-            ForceUIUpdate();
-        }
 
         /// <summary>A value equal to the default is no change, and can't be reverted.</summary>
         private void SetCalloutValue(CalloutType calloutType, PropertyType property, object value)

@@ -13,35 +13,27 @@ namespace EditorHost
         /// set back to it is no longer kept.</summary>
         public Dictionary<PropertyType, object> Defaults { get; } = new Dictionary<PropertyType, object>();
 
-        /// <summary>The value of a property: the one set, else its default.</summary>
-        public object GetValue(PropertyType property) => Values.TryGetValue(property, out var value) ? value : Defaults[property];
-
-        /// <summary>Volume of the selected clip as a factor; 1 is its own volume.</summary>
-        public double Gain { get; private set; } = 1;
-        public bool MixToMono { get; private set; }
+        /// <summary>Volume of the (first) selected medium as a factor; 1 is its own volume.</summary>
+        public double Gain => SelectedMedia[0].Gain;
+        public bool MixToMono => SelectedMedia[0].MixToMono;
         public bool CanMixToMono { get; set; }
         public bool IsLoudnessNormalizable { get; set; }
         public bool ShouldApplyLoudnessNormalization { get; private set; }
 
-        public void ChangeGain(double gain)
-        {
-            Gain = gain;
-            ForceUIUpdate();
-        }
+        public void ChangeGain(double gain) => Change(() => SelectedMedia.ForEach(m => m.Gain = gain));
 
-        public void ChangeMixToMono(bool mixToMono) => MixToMono = mixToMono;
+        public void ChangeMixToMono(bool mixToMono) => Change(() => SelectedMedia.ForEach(m => m.MixToMono = mixToMono));
 
         public bool CanSetShouldApplyLoudnessNormalization() => IsLoudnessNormalizable;
 
         /// <summary>Taken only where the clip allows it; the panel is then shown the editor's value.</summary>
-        public void SetShouldApplyLoudnessNormalization(bool shouldApply)
+        public void SetShouldApplyLoudnessNormalization(bool shouldApply) => Change(() =>
         {
             if (CanSetShouldApplyLoudnessNormalization())
             {
                 ShouldApplyLoudnessNormalization = shouldApply;
             }
-            ForceUIUpdate();
-        }
+        });
 
         /// <summary>The audio state of the selection, as the editor hands it to the panel.</summary>
         public AudioEventArgs GetAudioArgs() => new AudioEventArgs
@@ -53,24 +45,33 @@ namespace EditorHost
             IsLoudnessNormalizable = IsLoudnessNormalizable
         };
 
-        /// <summary>The attributes of the selected transition.</summary>
+        /// <summary>The attributes of the transition.</summary>
         public List<DynamicProperty> TransitionAttributes { get; } = new List<DynamicProperty>();
+        /// <summary>Whether the clips beside the transition have trimmed content it can use.</summary>
+        public bool TransitionHasTrimmedContent { get; private set; }
         public bool TransitionUseTrimmedContent { get; private set; }
         public bool TransitionReversed { get; private set; }
         public bool TransitionBypassed { get; private set; }
         public int RemovedTransitionsCount { get; private set; }
 
-        public void ChangeTransitionStyle(bool useTrimmedContent) => TransitionUseTrimmedContent = useTrimmedContent;
-
-        public void ChangeTransitionReverseFlag(bool isReversed) => TransitionReversed = isReversed;
-
-        public void SetTransitionBypassAttributeValues(bool bypass)
+        /// <summary>Puts a transition of that kind between the clips (the host hands it with the clips' trimmed content and its attributes).</summary>
+        public void AddTransition(string transitionName, bool hasTrimmedContent, params DynamicProperty[] attributes)
         {
-            TransitionBypassed = bypass;
-            ForceUIUpdate();
+            TransitionName = transitionName;
+            TransitionHasTrimmedContent = hasTrimmedContent;
+            TransitionAttributes.AddRange(attributes);
         }
 
-        public void ChangeTransitionAttributeValue(DynamicProperty attribute)
+        /// <summary>The transition's attributes as the editor hands them to the panel: copies, which the panel writes into.</summary>
+        public List<DynamicProperty> GetTransitionAttributes() => TransitionAttributes.Select(a => Copy(a, a.Value, a.IsRevertible)).ToList();
+
+        public void ChangeTransitionStyle(bool useTrimmedContent) => Change(() => TransitionUseTrimmedContent = useTrimmedContent);
+
+        public void ChangeTransitionReverseFlag(bool isReversed) => Change(() => TransitionReversed = isReversed);
+
+        public void SetTransitionBypassAttributeValues(bool bypass) => Change(() => TransitionBypassed = bypass);
+
+        public void ChangeTransitionAttributeValue(DynamicProperty attribute) => Change(() =>
         {
             var kept = TransitionAttributes.FirstOrDefault(a => a.Name == attribute.Name);
             if (kept == null)
@@ -81,7 +82,7 @@ namespace EditorHost
             {
                 kept.Value = attribute.Value;
             }
-        }
+        });
 
         /// <summary>Removes the selected transitions; nothing is selected afterwards.</summary>
         public void RemoveTransitions()
@@ -89,7 +90,7 @@ namespace EditorHost
             RemovedTransitionsCount++;
             TransitionName = null;
             TransitionAttributes.Clear();
-            Selection.Select(SelectionKind.Nothing);
+            SelectNothing();
         }
     }
 }

@@ -146,43 +146,27 @@ namespace EditorHost
             {
                 throw new ArgumentException("Unknown style " + subBehaviorName, nameof(subBehaviorName));
             }
-            var phase = Phase(behaviorId, subBehaviorType);
-            phase.StyleName = subBehaviorName;
-            phase.Parameters.Clear();
-            ForceUIUpdate();
+            Change(() =>
+            {
+                var phase = Phase(behaviorId, subBehaviorType);
+                phase.StyleName = subBehaviorName;
+                phase.Parameters.Clear();
+            });
         }
 
         public void ChangeBehaviorAttributeValue(ObjectId behaviorId, SubBehaviorType subBehaviorType, BehaviorAttributeType attributeType, double value,
-                                                 PropertySetter propertySetter)
-        {
-            Phase(behaviorId, subBehaviorType).Attributes[attributeType] = value;
-            BehaviorChanged(propertySetter);
-        }
+                                                 PropertySetter propertySetter) =>
+            Change(() => Phase(behaviorId, subBehaviorType).Attributes[attributeType] = value, propertySetter);
 
         public void ChangeBehaviorParameterValue(ObjectId behaviorId, SubBehaviorType subBehaviorType, string parameterName, double value,
-                                                 PropertySetter propertySetter)
-        {
-            Phase(behaviorId, subBehaviorType).Parameters[parameterName] = value;
-            BehaviorChanged(propertySetter);
-        }
+                                                 PropertySetter propertySetter) =>
+            Change(() => Phase(behaviorId, subBehaviorType).Parameters[parameterName] = value, propertySetter);
 
         public void RevertBehaviorAttributeValue(ObjectId behaviorId, SubBehaviorType subBehaviorType, BehaviorAttributeType attributeType,
-                                                 PropertySetter propertySetter)
-        {
-            Phase(behaviorId, subBehaviorType).Attributes.Remove(attributeType);
-            BehaviorChanged(propertySetter);
-        }
+                                                 PropertySetter propertySetter) =>
+            Change(() => Phase(behaviorId, subBehaviorType).Attributes.Remove(attributeType), propertySetter);
 
-        public void RevertBehaviorParameterValue(ObjectId behaviorId, SubBehaviorType subBehaviorType, string parameterName, PropertySetter propertySetter)
-        {
-            Phase(behaviorId, subBehaviorType).Parameters.Remove(parameterName);
-            BehaviorChanged(propertySetter);
-        }
-
-        private void BehaviorChanged(PropertySetter propertySetter)
-        {
-            LastPropertySetter = propertySetter;
-            ForceUIUpdate();
-        }
+        public void RevertBehaviorParameterValue(ObjectId behaviorId, SubBehaviorType subBehaviorType, string parameterName, PropertySetter propertySetter) =>
+            Change(() => Phase(behaviorId, subBehaviorType).Parameters.Remove(parameterName), propertySetter);
     }
 }

@@ -55,8 +55,7 @@ namespace EditorHost
         {
             if (!EqualityComparer<T>.Default.Equals(current, value))
             {
-                set(value);
-                RefreshPanel();
+                Change(() => set(value));
             }
         }
 

@@ -14,7 +14,7 @@ namespace EditorHost
         /// <summary>Speed of the selected clip; 1 is normal speed.</summary>
         public double ClipSpeed { get; private set; } = 1;
 
-        public void ChangeClipSpeedValue(double clipSpeed) => ClipSpeed = clipSpeed;
+        public void ChangeClipSpeedValue(double clipSpeed) => Change(() => ClipSpeed = clipSpeed);
 
         /// <summary>The hotspot of the selection, in the form the editor reports it back.</summary>
         public HotspotEventArgs Hotspot { get; } = new HotspotEventArgs();
@@ -28,7 +28,7 @@ namespace EditorHost
             !string.IsNullOrEmpty(Hotspot.HotspotJumpURL) || Hotspot.HotspotOpenInNewTab ||
             Hotspot.CurrentMarker != null || Hotspot.HotspotJumpTime != 0;
 
-        public void RevertHotSpot()
+        public void RevertHotSpot() => Change(() =>
         {
             Hotspot.HotspotJumpType = HotspotJumpTypes.ClickToContinue;
             Hotspot.HotspotPauseAtEnd = false;
@@ -36,42 +36,31 @@ namespace EditorHost
             Hotspot.HotspotOpenInNewTab = false;
             Hotspot.CurrentMarker = null;
             Hotspot.HotspotJumpTime = 0;
-            ForceUIUpdate();
-        }
+        });
 
-        public void ChangeHotspotType(HotspotJumpTypes jumpType) => Hotspot.HotspotJumpType = jumpType;
+        public void ChangeHotspotType(HotspotJumpTypes jumpType) => Change(() => Hotspot.HotspotJumpType = jumpType);
 
-        public void ChangeHotspotPauseAtEndValue(bool pauseAtEnd) => Hotspot.HotspotPauseAtEnd = pauseAtEnd;
+        public void ChangeHotspotPauseAtEndValue(bool pauseAtEnd) => Change(() => Hotspot.HotspotPauseAtEnd = pauseAtEnd);
 
-        public void ChangeHotspotURL(string url) => Hotspot.HotspotJumpURL = url;
+        public void ChangeHotspotURL(string url) => Change(() => Hotspot.HotspotJumpURL = url);
 
-        public void ChangeHotspotOpenInNewTab(bool openInNewTab) => Hotspot.HotspotOpenInNewTab = openInNewTab;
+        public void ChangeHotspotOpenInNewTab(bool openInNewTab) => Change(() => Hotspot.HotspotOpenInNewTab = openInNewTab);
 
         /// <summary>A marker or a time the person chooses makes the hotspot jump there.</summary>
-        public void ChangeHotspotGotoMarker(Marker marker)
+        public void ChangeHotspotGotoMarker(Marker marker) => Change(() =>
         {
             Hotspot.CurrentMarker = marker;
-            if (!UIUpdating)
-            {
-                Hotspot.HotspotJumpType = HotspotJumpTypes.Marker;
-            }
-        }
+            Hotspot.HotspotJumpType = HotspotJumpTypes.Marker;
+        });
 
-        public void ChangeHotspotGotoTime(long time)
+        public void ChangeHotspotGotoTime(long time) => Change(() =>
         {
             Hotspot.HotspotJumpTime = time;
-            if (!UIUpdating)
-            {
-                Hotspot.HotspotJumpType = HotspotJumpTypes.FrameTime;
-            }
-        }
+            Hotspot.HotspotJumpType = HotspotJumpTypes.FrameTime;
+        });
 
-        /// <summary>The hotspot jumps to the playhead, which this stand-in keeps at the start.</summary>
-        public void HotspotCurrentPosition()
-        {
-            Hotspot.HotspotJumpTime = 0;
-            ForceUIUpdate();
-        }
+        /// <summary>The hotspot jumps to where the editor's playhead stands.</summary>
+        public void HotspotCurrentPosition() => Change(() => Hotspot.HotspotJumpTime = Selection.Playhead);
 
         public void TestHotspot()
         {

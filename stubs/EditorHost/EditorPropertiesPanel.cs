@@ -12,10 +12,12 @@ namespace EditorHost
 {
     public partial class EditorPropertiesPanel : IPropertiesPanel
     {
-        /// <summary>Effects on the selected media.</summary>
-        public List<EffectDef> Effects { get; } = new List<EffectDef>();
-        /// <summary>Property values that differ from their defaults; a revert removes them.</summary>
-        public Dictionary<PropertyType, object> Values { get; } = new Dictionary<PropertyType, object>();
+        /// <summary>The clip on the timeline, a screen recording with its cursor.</summary>
+        public EditorMedium Recording { get; } = new EditorMedium { IsRecording = true };
+        /// <summary>Effects on the clip.</summary>
+        public List<EffectDef> Effects => Recording.Effects;
+        /// <summary>The clip's property values that differ from their defaults; a revert removes them.</summary>
+        public Dictionary<PropertyType, object> Values => Recording.Values;
         public Dictionary<string, double> EaseIn { get; } = new Dictionary<string, double>();
         public Dictionary<string, double> EaseOut { get; } = new Dictionary<string, double>();
         public int AnnotationPresetCount { get; private set; }
@@ -28,46 +30,63 @@ namespace EditorHost
         /// <summary>The effect each property of Defaults belongs to, by model name.</summary>
         public Dictionary<PropertyType, string> PropertyEffects { get; } = new Dictionary<PropertyType, string>();
 
-        /// <summary>Puts an effect on the selected clip with the clip's own value of each of its properties.</summary>
+        /// <summary>Puts an effect on the clip with the clip's own value of each of its properties.</summary>
         public void AddEffect(EffectDef effect, params (PropertyType Property, object Value)[] ownValues)
         {
             Effects.Add(effect);
+            SetOwnValues(effect.ModelName, ownValues);
+        }
+
+        /// <summary>The clip's own values of the properties of an effect (or of the recorded cursor), which the media carrying it share.</summary>
+        public void SetOwnValues(string effectModelName, params (PropertyType Property, object Value)[] ownValues)
+        {
             foreach (var (property, value) in ownValues)
             {
                 Defaults[property] = value;
-                PropertyEffects[property] = effect.ModelName;
+                PropertyEffects[property] = effectModelName;
             }
         }
 
-        /// <summary>The media of a several-media selection besides the clip; a change or revert reaches them too.</summary>
-        private IEnumerable<EditorMedium> OtherSelectedMedia => Selection?.OtherSelectedMedia ?? Enumerable.Empty<EditorMedium>();
+        /// <summary>The media a change, revert or removal reaches.</summary>
+        private List<EditorMedium> SelectedMedia => Selection.SelectedMedia;
 
+        /// <summary>The selected media that carry the property's effect; the first of them for a property that none carries.</summary>
+        internal List<EditorMedium> Carriers(PropertyType property, List<EditorMedium> media) =>
+            media.Where(m => m.Carries(PropertyEffects.GetValueOrDefault(property))).DefaultIfEmpty(media[0]).ToList();
+
+        /// <summary>Removing the effect selected on the timeline selects nothing.</summary>
         public void RemoveEffectsWithName(string effectModelName)
         {
-            Effects.RemoveAll(e => e.ModelName == effectModelName);
-            foreach (var medium in OtherSelectedMedia)
-            {
-                medium.Effects.RemoveAll(e => e.ModelName == effectModelName);
-            }
+            bool selectedRemoved = Selection.Kind == SelectionKind.Effect && Selection.SelectedEffect?.ModelName == effectModelName;
+            SelectedMedia.ForEach(m => m.Effects.RemoveAll(e => e.ModelName == effectModelName));
             Behaviors.RemoveAll(b => b.Def.ModelName == effectModelName);
-            ForceUIUpdate();
+            if (selectedRemoved)
+            {
+                SelectNothing();
+            }
+            else
+            {
+                RefreshPanel();
+            }
+        }
+
+        /// <summary>What was selected is gone: the open undo step takes the change, and the editor selects nothing.</summary>
+        private void SelectNothing()
+        {
+            HistoryFreezer?.Changed();
+            Selection.Select(SelectionKind.Nothing);
         }
 
         public void RevertEffect(string effectModelName, IEnumerable<PropertyType> properties, PropertySetter propertySetter) =>
             RevertPropertyValues(properties, propertySetter);
 
-        public void RevertPropertyValues(IEnumerable<PropertyType> properties, PropertySetter propertySetter)
+        public void RevertPropertyValues(IEnumerable<PropertyType> properties, PropertySetter propertySetter) => Change(() =>
         {
             foreach (var property in properties.ToList())
             {
-                foreach (var values in OtherSelectedMedia.Select(m => m.Values).Prepend(Values))
-                {
-                    values.Remove(property);
-                }
+                SelectedMedia.ForEach(m => m.Values.Remove(property));
             }
-            LastPropertySetter = propertySetter;
-            RefreshPanel();
-        }
+        }, propertySetter);
 
         public void RevertPropertyValue(PropertyType property, PropertySetter propertySetter) =>
             RevertPropertyValues(new[] { property }, propertySetter);
@@ -83,7 +102,7 @@ namespace EditorHost
 
         public void MakeAnnotationPreset() => AnnotationPresetCount++;
 
-        public void ChangeTransitionName(string transitionName) => TransitionName = transitionName;
+        public void ChangeTransitionName(string transitionName) => Change(() => TransitionName = transitionName);
 
         public void ChangeEffectIntPropertyValue(PropertyType property, int value, PropertySetter propertySetter) =>
             SetValue(property, value, propertySetter);
@@ -91,26 +110,24 @@ namespace EditorHost
         public void ChangeEffectDoublePropertyValue(PropertyType property, double value, PropertySetter propertySetter) =>
             SetValue(property, value, propertySetter);
 
-        public void ChangeEffectDoublePropertyValues(Dictionary<PropertyType, double> values, PropertySetter propertySetter)
+        /// <summary>All the values (a colour's channels) are set before the panel is sent the new state.</summary>
+        public void ChangeEffectDoublePropertyValues(Dictionary<PropertyType, double> values, PropertySetter propertySetter) => Change(() =>
         {
             foreach (var pair in values)
             {
-                SetValue(pair.Key, pair.Value, propertySetter);
+                Store(pair.Key, pair.Value);
             }
-        }
+        }, propertySetter);
 
         public void ChangeEffectStringPropertyValue(PropertyType property, string value, PropertySetter propertySetter) =>
             SetValue(property, value, propertySetter);
 
-        /// <summary>While the editor sends its state, the panel's setters write back what they were shown: that changes nothing.</summary>
-        private void SetValue(PropertyType property, object value, PropertySetter propertySetter)
+        private void SetValue(PropertyType property, object value, PropertySetter propertySetter) => Change(() => Store(property, value), propertySetter);
+
+        /// <summary>Sets the value on the selected media that carry its effect; the clip's own value is no longer kept.</summary>
+        private void Store(PropertyType property, object value)
         {
-            if (UIUpdating && Same(value, Values.TryGetValue(property, out var held) ? held : Defaults.GetValueOrDefault(property)))
-            {
-                return;
-            }
-            var carriers = OtherSelectedMedia.Where(m => m.Effects.Any(e => e.ModelName == PropertyEffects.GetValueOrDefault(property)));
-            foreach (var values in carriers.Select(m => m.Values).Prepend(Values))
+            foreach (var values in Carriers(property, SelectedMedia).Select(m => m.Values))
             {
                 if (Defaults.TryGetValue(property, out var defaultValue) && Same(defaultValue, value))
                 {
@@ -121,19 +138,36 @@ namespace EditorHost
                     values[property] = value;
                 }
             }
-            LastPropertySetter = propertySetter;
+        }
+
+        /// <summary>
+        /// A change the panel asks for. While the editor sends its state, the panel's setters write back what they were shown (or
+        /// clear what it shows as mixed): that is no change. Else it is made, the open undo step takes it, and the panel is sent the new state.
+        /// </summary>
+        internal void Change(Action change, PropertySetter? propertySetter = null)
+        {
+            if (UIUpdating)
+            {
+                return;
+            }
+            change();
+            LastPropertySetter = propertySetter ?? LastPropertySetter;
             RefreshPanel();
         }
+
+        /// <summary>The editor's undo history, which records the changes made during a control edit.</summary>
+        internal EditorHistoryFreezer HistoryFreezer { get; set; }
 
         /// <summary>Equal values; doubles that the panel's units turned back and forth count as equal.</summary>
         internal static bool Same(object value, object other) =>
             value is double number && other is double otherNumber ? Math.Abs(number - otherNumber) < 1e-9 : Equals(value, other);
 
-        /// <summary>After a change the panel made, the editor sends it its state again (not while it is sending it).</summary>
+        /// <summary>After a change the panel made, the open undo step takes it and the editor sends the panel its state again (not while it is sending it).</summary>
         internal void RefreshPanel()
         {
             if (!UIUpdating)
             {
+                HistoryFreezer?.Changed();
                 ForceUIUpdate();
             }
         }
@@ -143,7 +177,7 @@ namespace EditorHost
         public void ChangeEffectEaseOut(string effectModelName, double seconds) => ChangeEase(EaseOut, effectModelName, seconds);
 
         /// <summary>An effect's own ease is none: an ease of 0 is no longer kept.</summary>
-        private void ChangeEase(Dictionary<string, double> ease, string effectModelName, double seconds)
+        private void ChangeEase(Dictionary<string, double> ease, string effectModelName, double seconds) => Change(() =>
         {
             if (seconds == 0)
             {
@@ -153,20 +187,14 @@ namespace EditorHost
             {
                 ease[effectModelName] = seconds;
             }
-            RefreshPanel();
-        }
+        });
 
         /// <summary>Values of the properties of effects that the editor describes at run time, by effect and property name.</summary>
         public Dictionary<(string Effect, string Property), object> EffectPropertyValues { get; } = new Dictionary<(string, string), object>();
 
-        public void ChangeEffectPropertyValue(string effectModelName, DynamicProperty property, PropertySetter propertySetter)
+        public void ChangeEffectPropertyValue(string effectModelName, DynamicProperty property, PropertySetter propertySetter) => Change(() =>
         {
-            var described = DescribeProperty(effectModelName, property);
-            if (UIUpdating && Same(property.Value, described.Value))
-            {
-                return;
-            }
-            if (Same(property.Value, described.DefaultValue))
+            if (Same(property.Value, property.DefaultValue))
             {
                 EffectPropertyValues.Remove((effectModelName, property.Name));
             }
@@ -174,42 +202,37 @@ namespace EditorHost
             {
                 EffectPropertyValues[(effectModelName, property.Name)] = property.Value;
             }
-            LastPropertySetter = propertySetter;
-            RefreshPanel();
-        }
+        }, propertySetter);
 
-        public void RevertEffectPropertyValue(string effectModelName, DynamicProperty property, PropertySetter propertySetter)
-        {
-            EffectPropertyValues.Remove((effectModelName, property.Name));
-            LastPropertySetter = propertySetter;
-            RefreshPanel();
-        }
+        public void RevertEffectPropertyValue(string effectModelName, DynamicProperty property, PropertySetter propertySetter) =>
+            Change(() => EffectPropertyValues.Remove((effectModelName, property.Name)), propertySetter);
 
         /// <summary>A property of an effect described at run time as the editor holds it: the value set, else its default.</summary>
         internal DynamicProperty DescribeProperty(string effectModelName, DynamicProperty property)
         {
             var set = EffectPropertyValues.TryGetValue((effectModelName, property.Name), out var value);
-            return new DynamicProperty
-            {
-                Name = property.Name, UserInterfaceType = property.UserInterfaceType, DefaultValue = property.DefaultValue, MinValue = property.MinValue,
-                MaxValue = property.MaxValue, Value = set ? value : property.DefaultValue, IsRevertible = set
-            };
+            return Copy(property, set ? value : property.DefaultValue, set);
         }
 
-        public void RevertAllEffectProperties(string effectModelName, PropertySetter propertySetter)
+        /// <summary>A copy of a property the editor holds, for the panel to write into.</summary>
+        internal static DynamicProperty Copy(DynamicProperty property, object value, bool isRevertible) => new DynamicProperty
+        {
+            Name = property.Name, UserInterfaceType = property.UserInterfaceType, DefaultValue = property.DefaultValue, MinValue = property.MinValue,
+            MaxValue = property.MaxValue, Value = value, IsRevertible = isRevertible
+        };
+
+        public void RevertAllEffectProperties(string effectModelName, PropertySetter propertySetter) => Change(() =>
         {
             foreach (var key in EffectPropertyValues.Keys.Where(k => k.Effect == effectModelName).ToList())
             {
                 EffectPropertyValues.Remove(key);
             }
-            LastPropertySetter = propertySetter;
-            RefreshPanel();
-        }
+        }, propertySetter);
 
         /// <summary>Model names of the bypassed effects.</summary>
         public HashSet<string> BypassedEffects { get; } = new HashSet<string>();
 
-        public void SetEffectBypassAttributeValues(string effectModelName, bool bypass)
+        public void SetEffectBypassAttributeValues(string effectModelName, bool bypass) => Change(() =>
         {
             if (bypass)
             {
@@ -219,8 +242,7 @@ namespace EditorHost
             {
                 BypassedEffects.Remove(effectModelName);
             }
-            ForceUIUpdate();
-        }
+        });
 
         public bool IsEffectBypassed(string effectModelName) => BypassedEffects.Contains(effectModelName);
 

@@ -22,12 +22,21 @@ namespace EditorHost
         QuickPropertiesMedia, PlaceholderMedia
     }
 
-    /// <summary>A medium of the several-media selection besides the clip: its effects and the values set on it.</summary>
+    /// <summary>A medium on the timeline: its effects, the values set on it, and its audio.</summary>
     public class EditorMedium
     {
         public List<EffectDef> Effects { get; } = new List<EffectDef>();
         /// <summary>Property values that differ from their defaults (the clip's own values).</summary>
         public Dictionary<PropertyType, object> Values { get; } = new Dictionary<PropertyType, object>();
+        /// <summary>A screen recording carries the properties of its recorded cursor.</summary>
+        public bool IsRecording { get; set; }
+        /// <summary>Volume as a factor; 1 is its own volume.</summary>
+        public double Gain { get; set; } = 1;
+        public bool MixToMono { get; set; }
+
+        /// <summary>Whether the medium carries the effect (or, for a recording, the recorded cursor) of that model name.</summary>
+        internal bool Carries(string effectModelName) =>
+            effectModelName == EditorCursor.RecordedCursor ? IsRecording : Effects.Any(e => e.ModelName == effectModelName);
     }
 
     public class EditorSelection
@@ -46,10 +55,11 @@ namespace EditorHost
         /// <summary>Model names of the effects the editor's panel cannot show (a table the host sets).</summary>
         public HashSet<string> UnsupportedEffects { get; } = new HashSet<string>();
         private EffectDef _selectedEffect;
-        /// <summary>The effect the Effect selection selects: the one of the clip's effects picked on the timeline, else its first.</summary>
+        /// <summary>The effect the Effect selection selects: the one of the clip's effects picked on the timeline (none once it is
+        /// removed), else the clip's first.</summary>
         public EffectDef SelectedEffect
         {
-            get => Panel.Effects.Contains(_selectedEffect) ? _selectedEffect : Panel.Effects.FirstOrDefault();
+            get => _selectedEffect == null ? Panel.Effects.FirstOrDefault() : Panel.Effects.Contains(_selectedEffect) ? _selectedEffect : null;
             set => _selectedEffect = value;
         }
         /// <summary>The files of the video and audio clips on the timeline (the host sets them).</summary>
@@ -58,25 +68,30 @@ namespace EditorHost
         /// <summary>The recording's cursor: the points of its path and the cursors recorded with it (the host sets them).</summary>
         public int RecordedCursorPathPoints { get; set; }
         public string[] RecordedCursors { get; set; } = new string[0];
+        /// <summary>The music clip that AudioClip selects (the host gives it its effects).</summary>
+        public EditorMedium AudioClip { get; } = new EditorMedium();
         /// <summary>The media that SeveralMedia selects besides the clip (the host sets them).</summary>
         public List<EditorMedium> OtherMedia { get; } = new List<EditorMedium>();
-        public IEnumerable<EditorMedium> OtherSelectedMedia => Kind == SelectionKind.SeveralMedia ? OtherMedia : Enumerable.Empty<EditorMedium>();
+        /// <summary>The media the selection's changes reach: the music clip for AudioClip, the clip and the other media for
+        /// SeveralMedia, else the clip.</summary>
+        public List<EditorMedium> SelectedMedia =>
+            Is(SelectionKind.AudioClip) ? new List<EditorMedium> { AudioClip }
+            : Is(SelectionKind.SeveralMedia) ? OtherMedia.Prepend(Panel.Recording).ToList() : new List<EditorMedium> { Panel.Recording };
+        /// <summary>Where the editor's playhead stands, in timeline units.</summary>
+        internal long Playhead => _editor.Interop.CursorImages.Playhead;
 
         /// <summary>Selects something on the timeline and tells the panel.</summary>
         public void Select(SelectionKind kind)
         {
             Kind = kind;
             bool withCursor = kind == SelectionKind.VideoClip || kind == SelectionKind.SeveralMedia;
-            if (withCursor && !_editor.Cursor.MediaWithCursorSelected)
+            if (withCursor)
             {
-                // The clip is a recording: selecting it selects its cursor path and cursors, and tells the panel.
-                _editor.Cursor.SelectMediaWithCursor(RecordedCursorPathPoints, RecordedCursors);
+                // The clip is a recording: its cursor path and cursors load the first time it is selected.
+                _editor.Cursor.LoadRecording(RecordedCursorPathPoints, RecordedCursors);
             }
-            else
-            {
-                _editor.Cursor.MediaWithCursorSelected = _editor.Interop.CursorImages.MediaWithCursorSelected = withCursor;
-                Panel.RaiseSelectionChanged();
-            }
+            _editor.Cursor.MediaWithCursorSelected = _editor.Interop.CursorImages.MediaWithCursorSelected = withCursor;
+            Panel.RaiseSelectionChanged();
             if (kind == SelectionKind.Marker && Panel.MarkerFrameFile != null)
             {
                 Panel.LoadMarkerThumbnail(Panel.Markers[0].Id);
@@ -117,11 +132,9 @@ namespace EditorHost
             basicArgs.HeaderTitle = Is(SelectionKind.AudioClip) ? AudioClipFile : clip || Is(SelectionKind.QuickPropertiesMedia) ? VideoClipFile
                                   : Is(SelectionKind.PlaceholderMedia) ? _editor.PlaceholderMedia.Name : null;
 
-            var clipEffects = clip ? Panel.Effects.ToList()
-                            : Is(SelectionKind.AudioClip) ? Panel.Effects.Where(e => e.Category == EffectCollections.Audio).ToList()
-                            : new List<EffectDef>();
-            var media = OtherSelectedMedia.Select(m => (m.Effects, m.Values)).Prepend((Effects: clipEffects, Panel.Values)).ToList();
-            var mediaEffects = media.SelectMany(m => m.Effects).GroupBy(e => e.ModelName).ToDictionary(g => g.First(), g => g.Count());
+            var media = SelectedMedia;
+            var mediaEffects = (clip || Is(SelectionKind.AudioClip) ? media.SelectMany(m => m.Effects) : Enumerable.Empty<EffectDef>())
+                               .GroupBy(e => e.ModelName).ToDictionary(g => g.First(), g => g.Count());
             var selectedEffects = Is(SelectionKind.Effect) ? new[] { SelectedEffect }.Where(e => e != null).ToList() : new List<EffectDef>();
             var effectsInSelection = selectedEffects.Concat(mediaEffects.Keys).ToList();
             foreach (var described in effectsInSelection.OfType<PropertiesEffectDef>())
@@ -161,15 +174,17 @@ namespace EditorHost
             };
 
             args.EaseInOutArgs = EaseInOutArgs();
-            AddEffectValues(args, effectsInSelection.Select(e => e.ModelName).ToList(), Is(SelectionKind.Effect) ? media.Take(1).ToList() : media);
+            var effectNames = effectsInSelection.Select(e => e.ModelName).Concat(clip ? new[] { EditorCursor.RecordedCursor } : new string[0]).ToList();
+            AddEffectValues(args, effectNames, media);
             args.AudioArgs = Panel.GetAudioArgs();
             args.AudioArgs.SingleSelectedMediaHasAudiateMetadata = _editor.AudiateGate.SingleMediaSelectedHasMetadata();
+            bool transition = Is(SelectionKind.Transition) && Panel.TransitionName != null;
             args.TransitionSelectionArgs = new TransitionSelectionArgs
             {
-                TransitionSelected = Is(SelectionKind.Transition), TransitionKind = Panel.TransitionName,
-                ShowUseTrimmedContentCheckBox = Is(SelectionKind.Transition),
+                TransitionSelected = transition, TransitionKind = Panel.TransitionName,
+                ShowUseTrimmedContentCheckBox = transition && Panel.TransitionHasTrimmedContent,
                 UseTrimmedContent = Panel.TransitionUseTrimmedContent, IsReversed = Panel.TransitionReversed, IsBypassed = Panel.TransitionBypassed,
-                Attributes = Panel.TransitionAttributes
+                Attributes = Panel.GetTransitionAttributes()
             };
             args.QuizSelectionArgs = new QuizSelectionArgs { NumQuizzesSelected = Is(SelectionKind.Quiz) ? 1 : 0 };
             args.QuizArgs = Panel.GetQuizArgs();
@@ -189,16 +204,16 @@ namespace EditorHost
         }
 
         /// <summary>
-        /// The value of every property of the effects in the selection, in the map of its type: the one set on the first
-        /// medium that carries its effect, else the clip's own. Revertable is what a medium holds; indeterminate is what
+        /// The value of every property of the effects (and the recorded cursor) in the selection, in the map of its type: the one set on
+        /// the first medium that carries its effect, else the clip's own. Revertable is what a medium holds; indeterminate is what
         /// the media that carry the effect disagree on. The click effects' order shows whether each shows before the click.
         /// </summary>
-        private void AddEffectValues(UpdateUIEventArgs args, List<string> effectNames, List<(List<EffectDef> Effects, Dictionary<PropertyType, object> Values)> media)
+        private void AddEffectValues(UpdateUIEventArgs args, List<string> effectNames, List<EditorMedium> media)
         {
             args.EffectArgs = new VisualEffectEventArgs();
             foreach (var property in Panel.Defaults.Keys.Where(p => effectNames.Contains(Panel.PropertyEffects.GetValueOrDefault(p))))
             {
-                var values = media.Where(m => m.Effects.Any(e => e.ModelName == Panel.PropertyEffects[property])).DefaultIfEmpty(media[0])
+                var values = Panel.Carriers(property, media)
                                   .Select(m => m.Values.TryGetValue(property, out var value) ? value : Panel.Defaults[property]).ToList();
                 if (values[0] is int number)
                 {
@@ -217,7 +232,7 @@ namespace EditorHost
                     args.IndeterminateProperties.Add(property);
                 }
             }
-            args.RevertableProperties.AddRange(media.Skip(1).SelectMany(m => m.Values.Keys).Except(args.RevertableProperties).Distinct().ToList());
+            args.RevertableProperties.AddRange(media.SelectMany(m => m.Values.Keys).Distinct());
             bool? Before(PropertyType order) =>
                 args.DoubleProperties.TryGetValue(order, out var value) && !args.IndeterminateProperties.Contains(order) ? value == 25 : (bool?)null;
             args.CursorArgs = new CursorEffectEventArgs

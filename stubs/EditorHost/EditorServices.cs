@@ -44,9 +44,21 @@ namespace EditorHost
 
         public System.Collections.Generic.List<FreezeType> UndoSteps { get; } = new System.Collections.Generic.List<FreezeType>();
 
+        private bool _changed;
+
         public bool IsEditing => _openEdits.Count > 0;
 
-        public void StartControlEdit(FreezeType freezeType) => _openEdits.Push(freezeType);
+        public void StartControlEdit(FreezeType freezeType)
+        {
+            if (!IsEditing)
+            {
+                _changed = false;
+            }
+            _openEdits.Push(freezeType);
+        }
+
+        /// <summary>The editor changed something; an open edit records it.</summary>
+        public void Changed() => _changed = true;
 
         public void EndControlEdit(FreezeType freezeType, bool discard)
         {
@@ -54,7 +66,7 @@ namespace EditorHost
             {
                 _openEdits.Pop();
             }
-            if (!discard && _openEdits.Count == 0)
+            if (!discard && _openEdits.Count == 0 && _changed)
             {
                 UndoSteps.Add(freezeType);
             }

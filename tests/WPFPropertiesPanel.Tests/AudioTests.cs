@@ -41,6 +41,8 @@ namespace WPFPropertiesPanel.Tests
             Panel.AddEffect(EffectCollections.AudioCompressionDef, (PropertyType.CompressionRatio, 10.0), (PropertyType.CompressionThreshold, -20.0),
                             (PropertyType.CompressionGain, 9.0));
             Panel.AddEffect(EffectCollections.NoiseRemovalDef, (PropertyType.NoiseRemovalSensitivity, 50.0), (PropertyType.NoiseRemovalTrainingType, "default"));
+            _editor.Selection.AudioClip.Effects.AddRange(Panel.Effects);
+            Panel.AddTransition("Fade", true);
             _editor.Transitions.Transitions.AddRange(new[]
             {
                 new Transition { Name = "Fade", DisplayName = "Fade", Category = TransitionCategory.Fades },
@@ -59,6 +61,8 @@ namespace WPFPropertiesPanel.Tests
         }
 
         private EditorPropertiesPanel Panel => _editor.PropertiesPanel;
+        /// <summary>The values set on the music clip, which AudioClip selects.</summary>
+        private Dictionary<PropertyType, object> Music => _editor.Selection.AudioClip.Values;
 
         private TransitionsViewModel CreateTransitions() =>
             new TransitionsViewModel(Panel, _selection, _editor.Transitions, _editor.HistoryFreezer, new ColorPickerStateViewModel(), new ThemeColorPaletteFactory());
@@ -72,7 +76,6 @@ namespace WPFPropertiesPanel.Tests
                 SelectedTabManager = new SelectedTabManager(_selection, new AvailableTabsState()),
                 AudioProperties = _audio, AudioCompression = _compression, NoiseRemoval = _noise, Transitions = _transitions
             };
-            _compression.Clear();
             _editor.Selection.Select(SelectionKind.AudioClip);
         }
 
@@ -142,23 +145,22 @@ namespace WPFPropertiesPanel.Tests
         public void CompressionPresetSetsTheThreeValuesInOneUndoStep()
         {
             JoinLikeTheExample();
-            Assert.Equal(VariationPresets.Medium, _compression.VariationPreset);
-            Assert.Empty(Panel.Values);
+            Assert.Empty(Music);
             Assert.Equal(new[] { VariationPresets.Custom, VariationPresets.High, VariationPresets.Medium, VariationPresets.Low },
                          _compression.VolumeVariations.Select(v => v.Preset));
             var undoSteps = _editor.HistoryFreezer.UndoSteps.Count;
 
             _compression.VariationPreset = VariationPresets.High;
-            Assert.Equal(20.0, Panel.Values[PropertyType.CompressionRatio]);
-            Assert.Equal(-30.0, Panel.Values[PropertyType.CompressionThreshold]);
-            Assert.Equal(19.0, Panel.Values[PropertyType.CompressionGain]);
+            Assert.Equal(20.0, Music[PropertyType.CompressionRatio]);
+            Assert.Equal(-30.0, Music[PropertyType.CompressionThreshold]);
+            Assert.Equal(19.0, Music[PropertyType.CompressionGain]);
             Assert.Equal(undoSteps + 1, _editor.HistoryFreezer.UndoSteps.Count);
             Assert.False(_editor.HistoryFreezer.IsEditing);
             Assert.False(_compression.IsVariationPresetEditable);
 
             _compression.VariationPreset = VariationPresets.Custom;
             Assert.True(_compression.IsVariationPresetEditable);
-            Assert.Equal(3, Panel.Values.Count);
+            Assert.Equal(3, Music.Count);
         }
 
         [Fact]
@@ -170,14 +172,14 @@ namespace WPFPropertiesPanel.Tests
             Assert.True(_compression.IsRatioRevertable);
 
             _compression.RevertRatioCommand.Execute(null);
-            Assert.False(Panel.Values.ContainsKey(PropertyType.CompressionRatio));
+            Assert.False(Music.ContainsKey(PropertyType.CompressionRatio));
             Assert.Equal(10, _compression.Ratio);
             Assert.False(_compression.IsRatioRevertable);
 
             _compression.Threshold = -30;
             _compression.Gain = 19;
             _compression.RevertAllCommand.Execute(null);
-            Assert.Empty(Panel.Values);
+            Assert.Empty(Music);
             Assert.Equal(-20, _compression.Threshold);
             Assert.Equal(9, _compression.Gain);
             Assert.False(_compression.IsGainRevertable);
@@ -224,27 +226,39 @@ namespace WPFPropertiesPanel.Tests
         }
 
         [Fact]
+        public void TheMusicAndTheRecordingEachShowTheirOwnCompression()
+        {
+            JoinLikeTheExample();
+            _compression.Ratio = 15;
+            _editor.Selection.Select(SelectionKind.VideoClip);
+            Assert.Equal(10, _compression.Ratio);
+            Assert.False(_compression.IsRatioRevertable);
+            _editor.Selection.Select(SelectionKind.AudioClip);
+            Assert.Equal(15, _compression.Ratio);
+        }
+
+        [Fact]
         public void NoiseRemovalSettingsTrainingAndReverts()
         {
             JoinLikeTheExample();
             _noise.Sensitivity = 40;
             _noise.Amount = 30;
-            Assert.Equal(40.0, Panel.Values[PropertyType.NoiseRemovalSensitivity]);
-            Assert.Equal(30.0, Panel.Values[PropertyType.NoiseRemovalAmount]);
+            Assert.Equal(40.0, Music[PropertyType.NoiseRemovalSensitivity]);
+            Assert.Equal(30.0, Music[PropertyType.NoiseRemovalAmount]);
             Assert.True(_noise.IsSensitivityRevertable);
 
             _noise.AnalyzedTrainingCommand.Execute(null);
-            Assert.Equal("analyzed", Panel.Values[PropertyType.NoiseRemovalTrainingType]);
+            Assert.Equal("analyzed", Music[PropertyType.NoiseRemovalTrainingType]);
             Assert.Equal(NoiseTrainingType.Analyzed, _noise.NoiseTrainingType);
             Assert.True(_noise.IsNoiseTrainingTypeRevertable);
 
             _noise.RevertAnalyzedTrainingCommand.Execute(null);
-            Assert.False(Panel.Values.ContainsKey(PropertyType.NoiseRemovalTrainingType));
+            Assert.False(Music.ContainsKey(PropertyType.NoiseRemovalTrainingType));
             Assert.Equal(NoiseTrainingType.Default, _noise.NoiseTrainingType);
             Assert.False(_noise.IsNoiseTrainingTypeRevertable);
 
             _noise.RevertAllCommand.Execute(null);
-            Assert.Empty(Panel.Values);
+            Assert.Empty(Music);
             Assert.Equal(50, _noise.Sensitivity);
         }
 
@@ -306,6 +320,8 @@ namespace WPFPropertiesPanel.Tests
             _transitions.RemoveTransitionsCommand.Execute(null);
             Assert.Equal(1, Panel.RemovedTransitionsCount);
             Assert.Null(Panel.TransitionName);
+            Assert.False(_selection.TransitionSelected);
+            _editor.Selection.Select(SelectionKind.Transition);
             Assert.False(_selection.TransitionSelected);
             fades[1].SetTransitionKindSelectedCommand.Execute(null);
             Assert.Equal("FadeThroughBlack", Panel.TransitionName);

@@ -164,14 +164,17 @@ namespace WPFPropertiesPanel.Tests
             var warp = new RightClickWarpViewModel(Panel, _setters, _modifier, _selection, new ThemeColorPaletteFactory(), new ColorPickerStateViewModel(),
                                                    _editor.HistoryFreezer, new PresetStandIn());
             UpdateUIEventArgs shown = null;
+            // As the cursor section hands each UpdateUI on: the file name through the sound's setter, which opens an undo edit.
             Panel.UpdateUI += (s, e) =>
             {
                 shown = e;
+                left.FileName = e.StringProperties[PropertyType.LeftClickSoundResource];
                 left.UpdateRevertableProperties(e.RevertableProperties);
             };
             _editor.Selection.Select(SelectionKind.VideoClip);
-            Assert.Equal("mouse_click_single.wav", shown.StringProperties[PropertyType.LeftClickSoundResource]);
+            Assert.Equal("mouse_click_single.wav", left.FileName);
             Assert.False(left.IsFileNameRevertable);
+            Assert.Empty(_editor.HistoryFreezer.UndoSteps);
             Assert.False(shown.CursorArgs.RightClickWarpShowBefore);
             Assert.Null(shown.CursorArgs.LeftClickRingsShowBefore);
 
@@ -184,9 +187,11 @@ namespace WPFPropertiesPanel.Tests
 
             right.RevertAllCommand.Execute(null);
             Assert.Equal((0.75, 1.0), (shown.DoubleProperties[PropertyType.LeftClickSoundVolume], shown.DoubleProperties[PropertyType.RightClickSoundVolume]));
+            var undoSteps = _editor.HistoryFreezer.UndoSteps.Count;
             left.RevertVolumeCommand.Execute(null);
             Assert.Equal(1.0, shown.DoubleProperties[PropertyType.LeftClickSoundVolume]);
             Assert.False(left.IsVolumeRevertable);
+            Assert.Equal(undoSteps, _editor.HistoryFreezer.UndoSteps.Count);
         }
 
         [Fact]

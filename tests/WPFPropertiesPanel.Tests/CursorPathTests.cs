@@ -26,11 +26,8 @@ namespace WPFPropertiesPanel.Tests
         [Fact]
         public void SmoothingSettingsReachTheEditorAndRevert()
         {
-            foreach (var property in new[] { PropertyType.CursorSmoothingEasing, PropertyType.CursorSmoothingLingering, PropertyType.CursorSmoothingDelay,
-                                             PropertyType.CursorSmoothingDuration })
-            {
-                Panel.Defaults[property] = 0.0;
-            }
+            Panel.SetOwnValues(EditorCursor.RecordedCursor, (PropertyType.CursorSmoothingEasing, 0.0), (PropertyType.CursorSmoothingLingering, 0.0),
+                               (PropertyType.CursorSmoothingDelay, 0.0), (PropertyType.CursorSmoothingDuration, 0.0));
             var smoothing = Smoothing();
             UpdateUIEventArgs shown = null;
             // As the cursor section hands each UpdateUI on; its values reach the smoothing through the section's setters (WPF).
@@ -55,6 +52,25 @@ namespace WPFPropertiesPanel.Tests
             smoothing.RevertCursorSmoothingCommand.Execute(null);
             Assert.Equal(0.0, shown.DoubleProperties[PropertyType.CursorSmoothingDuration]);
             Assert.False(smoothing.IsDurationRevertable || smoothing.IsDelayRevertable);
+        }
+
+        [Fact]
+        public void TwoRecordingsWithOtherSmoothingShowItMixedAndBothTakeAChange()
+        {
+            Panel.SetOwnValues(EditorCursor.RecordedCursor, (PropertyType.CursorSmoothingEasing, 0.0));
+            var second = new EditorMedium { IsRecording = true };
+            second.Values[PropertyType.CursorSmoothingEasing] = 3.0;
+            _editor.Selection.OtherMedia.AddRange(new[] { second, new EditorMedium() });
+            var smoothing = Smoothing();
+            // As the cursor section hands each UpdateUI on (WPF).
+            Panel.UpdateUI += (s, e) => smoothing.IsEasingIndeterminate = e.IndeterminateProperties.Contains(PropertyType.CursorSmoothingEasing);
+            _editor.Selection.Select(SelectionKind.SeveralMedia);
+            Assert.Null(smoothing.Easing);
+
+            smoothing.Easing = true;
+            smoothing.Easing = false;
+            Assert.False(smoothing.Easing);
+            Assert.Empty(second.Values);
         }
 
         [Fact]

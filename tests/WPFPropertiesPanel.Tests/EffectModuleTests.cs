@@ -81,14 +81,19 @@ namespace WPFPropertiesPanel.Tests
         public void ChosenBlendModeIsShownBackAndARevertShowsTheClipsOwn()
         {
             var blendMode = JoinedBlendMode();
+            var other = new EditorMedium();
+            other.Effects.Add(EffectCollections.BlendModeDef);
+            _editor.Selection.OtherMedia.Add(other);
             _editor.Selection.Select(SelectionKind.VideoClip);
             Assert.Equal(Modes.Over, Shown(blendMode));
             Assert.Equal(100, blendMode.Intensity);
 
             blendMode.BlendMode = blendMode.BlendModes.OfType<WPFCommonFiles.BlendMode.BlendMode>().First(b => b.Mode == Modes.Multiply);
             blendMode.Invert = true;
-            _editor.Selection.Select(SelectionKind.AudioClip);
+            _editor.Selection.Select(SelectionKind.SeveralMedia);
+            Assert.Null(blendMode.Invert);
             _editor.Selection.Select(SelectionKind.VideoClip);
+            Assert.True(blendMode.Invert);
             Assert.Equal(Modes.Multiply, Shown(blendMode));
             Assert.True(blendMode.IsBlendModeRevertable && blendMode.IsInvertRevertable);
 

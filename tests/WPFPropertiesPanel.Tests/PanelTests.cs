@@ -91,6 +91,7 @@ namespace WPFPropertiesPanel.Tests
             Editor.PropertiesPanel.Effects.AddRange(new[] { EffectCollections.DropShadowDef, EffectCollections.DeviceFrameDef, EffectCollections.AudioCompressionDef,
                                                             new EffectDef { ModelName = "ZoomAndPan", Category = EffectCollections.Visual } });
             Editor.Selection.UnsupportedEffects.Add("ZoomAndPan");
+            Editor.PropertiesPanel.AddTransition("Fade", true);
             Editor.PropertiesPanel.AddBehavior(1, "sliding", false);
             Editor.PropertiesPanel.AddBehavior(2, "sliding", false);
             Editor.PropertiesPanel.Markers.Add(new InteropDependencies.PropertiesPanel.Marker { Name = "Intro", Id = new ObjectId(7), Uuid = "intro" });
@@ -213,6 +214,17 @@ namespace WPFPropertiesPanel.Tests
         }
 
         [Fact]
+        public void RemovingTheEffectPickedOnTheTimelineSelectsNothing()
+        {
+            Editor.Selection.SelectedEffect = EffectCollections.DropShadowDef;
+            Editor.Selection.Select(SelectionKind.Effect);
+            Panel.DeleteEffectCommand.Execute(EffectCollections.DropShadowDef);
+            Assert.True(Selection.NothingSelected);
+            Editor.Selection.Select(SelectionKind.Effect);
+            Assert.Empty(Panel.ListEffectsSelected);
+        }
+
+        [Fact]
         public void SeveralMediaCountEachEffectOnEveryMediumThatCarriesIt()
         {
             var recording = new EditorMedium();
@@ -250,6 +262,8 @@ namespace WPFPropertiesPanel.Tests
         public void ClearForgetsTheSelection()
         {
             Editor.Selection.Select(SelectionKind.VideoClip);
+            // The editor clears the panel as it sends its state: what the panel writes back then is no change.
+            Editor.PropertiesPanel.UIUpdating = true;
             Panel.Clear();
             Assert.True(Selection.NothingSelected);
             Assert.Empty(Panel.ListEffectsOnSelectedMedia);
