@@ -166,6 +166,13 @@ namespace WPFPropertiesPanel.Example
             {
                 effects.Children.Add(EffectList("Panel.ListEffectsSelected", templateSelector));
             }
+            // The other sections and the dynamic effects of the picked effect, as the visual tab shows them.
+            foreach (var path in new[] { "VisualEffects.VisibleEffects", "VisualEffects.VisibleDynamicEffects" })
+            {
+                var sections = new ItemsControl();
+                sections.SetBinding(ItemsControl.ItemsSourceProperty, path);
+                effects.Children.Add(sections);
+            }
             panel.Children.Add(effects);
             var behaviors = new ContentControl();
             behaviors.SetBinding(ContentControl.ContentProperty, "Panel.Behaviors");

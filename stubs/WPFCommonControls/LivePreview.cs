@@ -1,7 +1,8 @@
 // Stand-in for the maker's live-preview combo box of WPFCommonControls: an attached behavior that drives a ComboBox's
 // ILivePreviewable view model (its DataContext). While the list is open the view model is in live preview and applies
-// each item the person highlights; when the list closes it applies the item the combo box holds (the one picked, or the
-// one it had), leaves live preview and refreshes its view.
+// each item the person highlights (none while the combo box held no item when the list opened); when the list closes it
+// applies the held item again, then the one the combo box holds now (the one picked), leaves live preview and refreshes
+// its view. So a list closed without a pick, or with a pick the view model passes over, leaves the held item applied.
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -24,8 +25,10 @@ namespace WPFCommonControls
             {
                 return;
             }
+            object held = null;
             comboBox.DropDownOpened += (sender, args) =>
             {
+                held = comboBox.SelectedItem;
                 if (comboBox.DataContext is ILivePreviewable previewable)
                 {
                     previewable.IsLivePreviewActive = true;
@@ -34,7 +37,7 @@ namespace WPFCommonControls
             // The combo box moves keyboard focus to the item the mouse or the arrow keys highlight.
             comboBox.AddHandler(UIElement.GotKeyboardFocusEvent, new KeyboardFocusChangedEventHandler((sender, args) =>
             {
-                if (comboBox.IsDropDownOpen && args.OriginalSource is ComboBoxItem item && comboBox.DataContext is ILivePreviewable previewable)
+                if (comboBox.IsDropDownOpen && held != null && args.OriginalSource is ComboBoxItem item && comboBox.DataContext is ILivePreviewable previewable)
                 {
                     previewable.RunLivePreview(comboBox.ItemContainerGenerator.ItemFromContainer(item));
                 }
@@ -43,6 +46,7 @@ namespace WPFCommonControls
             {
                 if (comboBox.DataContext is ILivePreviewable previewable)
                 {
+                    previewable.RunLivePreview(held);
                     previewable.RunLivePreview(comboBox.SelectedItem);
                     // Out of live preview first, so that the refresh reaches the view.
                     previewable.IsLivePreviewActive = false;
