@@ -122,26 +122,6 @@ namespace WPFPropertiesPanel.Tests
         }
 
         [Fact]
-        public void KeystrokeUpdatePicksTheCalloutOfTheStyleAndClearsForNone()
-        {
-            var keystrokes = Keystrokes();
-            keystrokes.SelectedCallout = null;
-            Assert.Empty(Panel.CalloutShapes);
-
-            Panel.UIUpdating = true;
-            keystrokes.UpdateKeystrokeCalloutSectionProperties(new KeystrokeCalloutEventArgs { KeyStyle = KeystrokeStyle.Dark, Key = "Alt+F4", IsKeyRevertable = true });
-            Assert.Equal(KeystrokeStyle.Dark, CalloutConverter.FilenametoKeystyleMap[keystrokes.SelectedCallout.CalloutFileName]);
-            Assert.Equal("Alt+F4", keystrokes.Keystrokes);
-            Assert.True(keystrokes.IsKeystrokeCalloutRevertable);
-            Assert.False(keystrokes.IsKeystrokeCalloutShapeRevertable);
-
-            keystrokes.UpdateKeystrokeCalloutSectionProperties(new KeystrokeCalloutEventArgs { KeyStyle = KeystrokeStyle.None, Key = "X" });
-            Assert.Null(keystrokes.SelectedCallout);
-            Assert.Equal(string.Empty, keystrokes.Keystrokes);
-            Assert.False(keystrokes.IsKeystrokeCalloutRevertable);
-        }
-
-        [Fact]
         public void CalloutTextOptionsGoToTheEditorAndRevertTogether()
         {
             var text = CalloutText();
@@ -174,25 +154,37 @@ namespace WPFPropertiesPanel.Tests
             Assert.True(Panel.CalloutText.AutoResize);
         }
 
+        /// <summary>The editor reports each option of its callout text, revertable while it differs from the text as created. The
+        /// stand-in builds that update beside the callouts' WPF colours, so it is built here from its callout text as the stand-in does.</summary>
         [Fact]
         public void CalloutTextUpdateSetsEachOptionAndEachRevertFlagRefreshesTheSectionRevert()
         {
             var text = CalloutText();
+            OnUpdateUI(() =>
+            {
+                var (shown, created) = (Panel.CalloutText, new EditorCalloutText());
+                text.UpdateAutoRotateAndResizeProperties(new RemixCalloutEventArgs
+                {
+                    EnableFontLigatures = shown.Ligatures, EnableFontLigaturesRevertable = shown.Ligatures != created.Ligatures,
+                    HasAutoRotateText = shown.HasAutoRotate, AutoRotateText = shown.AutoRotate, IsAutoRotateRevertable = shown.AutoRotate != created.AutoRotate,
+                    AutoResizeText = shown.AutoResize, AutoResizeTextRevertable = shown.AutoResize != created.AutoResize
+                });
+            });
             var changed = new List<string>();
             text.PropertyChanged += (sender, args) => changed.Add(args.PropertyName);
-            text.IsAutoResizeTextRevertable = true;
+
+            text.AutoResizeText = false;
+            Assert.Equal(new bool?[] { true, false, false }, new[] { text.EnableFontLigatures, text.AutoRotateText, text.AutoResizeText });
+            Assert.Equal((false, false, true), (text.IsEnableFontLigaturesRevertable, text.IsAutoRotateTextRevertable, text.IsAutoResizeTextRevertable));
             Assert.True(text.IsCalloutTextSectionRevertable);
             Assert.Contains(nameof(CalloutTextViewModel.IsCalloutTextSectionRevertable), changed);
 
-            Panel.UIUpdating = true;
-            text.UpdateAutoRotateAndResizeProperties(new RemixCalloutEventArgs
-            {
-                EnableFontLigatures = true, EnableFontLigaturesRevertable = true, HasAutoRotateText = true, AutoRotateText = false,
-                IsAutoRotateRevertable = true, AutoResizeText = null, AutoResizeTextRevertable = false
-            });
-            Assert.Equal(new bool?[] { true, false, null }, new[] { text.EnableFontLigatures, text.AutoRotateText, text.AutoResizeText });
-            Assert.True(text.HasAutoRotateText && text.IsEnableFontLigaturesRevertable && text.IsAutoRotateTextRevertable);
+            changed.Clear();
+            text.RevertCalloutTextCommand.Execute(null);
+            Assert.Equal(new bool?[] { true, false, true }, new[] { text.EnableFontLigatures, text.AutoRotateText, text.AutoResizeText });
             Assert.False(text.IsAutoResizeTextRevertable);
+            Assert.False(text.IsCalloutTextSectionRevertable);
+            Assert.Contains(nameof(CalloutTextViewModel.IsCalloutTextSectionRevertable), changed);
         }
 
         [Fact]

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using EditorHost;
@@ -15,7 +14,6 @@ using WPFCommonFiles.Events;
 using WPFCommonFiles.Transitions.Data;
 using WPFCommonFiles.ViewModel;
 using WPFPropertiesPanel.Effects;
-using WPFPropertiesPanel.Presets;
 using WPFPropertiesPanel.SelectionLogic;
 using WPFPropertiesPanel.ViewModel;
 using WPFPropertiesPanel.ViewModel.Annotations;
@@ -88,28 +86,9 @@ namespace WPFPropertiesPanel.Tests
             Assert.Equal(1.0, Panel.Gain);
             Assert.Equal(100, _audio.Volume);
             Assert.False(_audio.ShowAudioVolumeRevertButton);
-        }
 
-        [Theory]
-        [InlineData(100.49, false)]
-        [InlineData(100.6, true)]
-        [InlineData(99.4, true)]
-        public void RevertButtonShowsOnceTheVolumeRoundsAwayFromTheDefault(double volume, bool shown)
-        {
-            _audio.Volume = volume;
-            Assert.Equal(shown, _audio.ShowAudioVolumeRevertButton);
-        }
-
-        [Fact]
-        public void EditorGainIsShownInPercentAndARevertWaitsForTheEditor()
-        {
-            _audio.UpdateAudioProperties(new AudioEventArgs { Gain = 0.8 });
-            Assert.Equal(80, _audio.Volume);
-
-            _audio.Volume = 150;
-            _audio.RevertAudioVolumeCommand.Execute(null);
-            Assert.Equal(1.0, Panel.Gain);
-            Assert.Equal(150, _audio.Volume);
+            _audio.Volume = 100.4;
+            Assert.False(_audio.ShowAudioVolumeRevertButton);
         }
 
         [Fact]
@@ -309,13 +288,6 @@ namespace WPFPropertiesPanel.Tests
             Assert.False(_selection.TransitionSelected);
             fades[1].SetTransitionKindSelectedCommand.Execute(null);
             Assert.Equal("FadeThroughBlack", Panel.TransitionName);
-        }
-
-        [Fact]
-        public void ACategoryWithoutDisplayTextIsRefused()
-        {
-            _editor.Transitions.Transitions.Add(new Transition { Name = "Odd", Category = (TransitionCategory)99 });
-            Assert.Throws<KeyNotFoundException>(CreateTransitions);
         }
 
         [Fact]

@@ -3,14 +3,11 @@ using System.Linq;
 using EditorHost;
 using InteropDependencies.Effects;
 using InteropDependencies.PropertiesPanel;
-using Prism.Events;
 using WPFCommonFiles.DataTypes;
 using WPFElementsRes.Properties;
 using WPFPropertiesPanel.Effects;
-using WPFPropertiesPanel.Presets;
 using WPFPropertiesPanel.SelectionLogic;
 using WPFPropertiesPanel.ViewModel;
-using WPFPropertiesPanel.ViewModel.Annotations;
 using WPFPropertiesPanel.ViewModel.Behaviors;
 using WPFSharedFiles.Dialogs;
 using Block = WPFPropertiesPanel.ViewModel.BehaviorControlBlockViewModel;
@@ -18,31 +15,26 @@ using Block = WPFPropertiesPanel.ViewModel.BehaviorControlBlockViewModel;
 namespace WPFPropertiesPanel.Tests
 {
     /// <summary>
-    /// The behaviors as the example joins them with the editor stand-in: each UpdateUI hands the editor's behaviors to
-    /// the selection state and the behaviors view model. The blocks are made as the section view makes them.
+    /// The behaviors as the example joins them with the editor stand-in: the panel's view model holds the behaviors view
+    /// model, and on each UpdateUI it hands the editor's behaviors to the selection state and to the behaviors view model.
+    /// The behaviors are selected on the timeline. The blocks are made as the section view makes them.
     /// </summary>
     public class BehaviorTests
     {
         private static readonly ObjectId First = new ObjectId(1), Second = new ObjectId(2);
-        private readonly Editor _editor = new Editor();
+        private readonly JoinedPanel _joined = new JoinedPanel();
+        private readonly Editor _editor;
         private readonly TimelineSelectionState _selection;
         private readonly BehaviorsViewModel _behaviors;
 
         public BehaviorTests()
         {
-            _selection = new TimelineSelectionState(new CalloutSelectionStateViewModel(), Panel, new EventAggregator());
+            _editor = _joined.Editor;
+            _selection = _joined.Selection;
             _behaviors = new BehaviorsViewModel(Panel, new EffectModifier(Panel), _editor.HistoryFreezer, _editor.ProjectRates,
                                                 new GetPropertySetterProvider(_editor.EditAllAnimations), _selection, new PresetStandIn());
-            Panel.UpdateUI += (sender, args) =>
-            {
-                var behaviors = Panel.GetBehaviorPropertyArgs();
-                _selection.UpdateBehaviorSelectionProperties(new EffectSelectionArgs
-                {
-                    BehaviorsSelected = behaviors.GroupBy(b => b.BehaviorDef.ModelName).ToDictionary(g => g.First().BehaviorDef, g => g.Count())
-                });
-                _behaviors.PopulateBehaviorSections(behaviors);
-                _behaviors.UpdateBehaviorProperties(behaviors);
-            };
+            _joined.Panel.Behaviors = _behaviors;
+            _editor.Selection.Select(SelectionKind.Behavior);
         }
 
         private EditorPropertiesPanel Panel => _editor.PropertiesPanel;
@@ -248,37 +240,31 @@ namespace WPFPropertiesPanel.Tests
         [Fact]
         public void AfterEachClickTheEditAllAnimationsButtonsAreToldThePanelsMode()
         {
-            var joined = new JoinedPanel();
             var dialogs = new TipAnswers();
-            joined.Panel.EditAllAnimationsViewModel = joined.Editor.EditAllAnimations;
-            joined.Panel.EditAllAnimationsToggle = new EditAllAnimationsToggle(joined.Editor.EditAllAnimations, dialogs);
+            _joined.Panel.EditAllAnimationsViewModel = _editor.EditAllAnimations;
+            _joined.Panel.EditAllAnimationsToggle = new EditAllAnimationsToggle(_editor.EditAllAnimations, dialogs);
             var notices = new List<string>();
-            joined.Panel.PropertyChanged += (sender, args) => notices.Add(args.PropertyName);
+            _joined.Panel.PropertyChanged += (sender, args) => notices.Add(args.PropertyName);
 
-            joined.Panel.EditAllAnimationsToggledCommand.Execute(null);
-            Assert.False(joined.Panel.EditAllAnimations);
+            _joined.Panel.EditAllAnimationsToggledCommand.Execute(null);
+            Assert.False(_joined.Panel.EditAllAnimations);
             Assert.Contains("EditAllAnimations", notices);
             dialogs.Answer = true;
-            joined.Panel.EditAllAnimationsToggledCommand.Execute(null);
-            Assert.True(joined.Panel.EditAllAnimations);
+            _joined.Panel.EditAllAnimationsToggledCommand.Execute(null);
+            Assert.True(_joined.Panel.EditAllAnimations);
         }
 
         /// <summary>The editor hands the counts with each update; the header is told its count also when the ids stay.</summary>
         [Fact]
         public void TheSectionHeaderIsToldItsCountOnEveryUpdate()
         {
-            var joined = new JoinedPanel();
-            var editor = joined.Editor.PropertiesPanel;
-            joined.Panel.Behaviors = new BehaviorsViewModel(editor, new EffectModifier(editor), joined.Editor.HistoryFreezer, joined.Editor.ProjectRates,
-                                                            new GetPropertySetterProvider(joined.Editor.EditAllAnimations), joined.Selection, new PresetStandIn());
-            editor.AddBehavior(1, "sliding", false);
-            joined.Editor.Selection.Select(SelectionKind.Behavior);
-            var section = joined.Panel.Behaviors.BehaviorSections.Single();
+            Panel.AddBehavior(1, "sliding", false);
+            var section = _behaviors.BehaviorSections.Single();
             var notices = new List<string>();
             section.PropertyChanged += (sender, args) => notices.Add(args.PropertyName);
 
-            editor.ForceUIUpdate();
-            Assert.Same(section, joined.Panel.Behaviors.BehaviorSections.Single());
+            Panel.ForceUIUpdate();
+            Assert.Same(section, _behaviors.BehaviorSections.Single());
             Assert.Contains("PanelTypeSelectedTotal", notices);
             Assert.Equal(1, section.PanelTypeSelectedTotal);
         }

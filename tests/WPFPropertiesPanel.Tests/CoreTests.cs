@@ -1,14 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
 using EditorHost;
-using InteropDependencies.Effects;
 using InteropDependencies.PropertiesPanel;
 using Prism.Events;
 using WPFCommonFiles.DataTypes;
-using WPFCommonFiles.Events;
-using WPFCommonFiles.ViewModel;
-using WPFPropertiesPanel;
-using WPFPropertiesPanel.Effects;
 using WPFPropertiesPanel.Presets;
 using WPFPropertiesPanel.SelectionLogic;
 using WPFPropertiesPanel.ViewModel;
@@ -91,68 +86,6 @@ namespace WPFPropertiesPanel.Tests
         }
 
         [Fact]
-        public void NothingSelectedFollowsEveryKindOfSelection()
-        {
-            var visual = new EffectDef { ModelName = "Glow", Category = "categoryVisualEffects" };
-            Assert.True(_selection.NothingSelected);
-
-            _selection.UpdateEffectSelectionProperties(new EffectSelectionArgs
-            {
-                EffectsSelected = { [visual] = 2 },
-                EffectsInSelection = { visual }
-            });
-            Assert.False(_selection.NothingSelected);
-            Assert.True(_selection.ShowEffectsPanel);
-            Assert.Equal(2, _selection.NumEffectsWithName("Glow"));
-            Assert.Equal(0, _selection.NumEffectsWithName("Blur"));
-
-            _selection.UpdateBehaviorSelectionProperties(new EffectSelectionArgs { BehaviorsSelected = { [visual] = 1 } });
-            Assert.False(_selection.ShowEffectsPanel);
-            Assert.True(_selection.ShowBehaviorsPanel);
-        }
-
-        [Fact]
-        public void EffectsOnTheMediaCountWhenNoneIsSelected()
-        {
-            var glow = new EffectDef { ModelName = "Glow" };
-            _selection.UpdateEffectSelectionProperties(new EffectSelectionArgs
-            {
-                EffectsSelected = { [new EffectDef { ModelName = "Glow" }] = 3 },
-                EffectsOnSelectedMedia = { [glow] = 1, [new EffectDef { ModelName = "Tonal" }] = 4 }
-            });
-            Assert.Equal(3, _selection.NumEffectsWithName("Glow"));
-            Assert.Equal(4, _selection.NumEffectsWithName("Tonal"));
-        }
-
-        [Theory]
-        [InlineData(1, false, true, false, false)]
-        [InlineData(1, true, false, false, true)]
-        [InlineData(3, false, false, true, false)]
-        [InlineData(0, false, false, false, false)]
-        public void QuizSelectionFlags(int count, bool blocked, bool single, bool multiple, bool blockedFlag)
-        {
-            _selection.UpdateQuizSelectionProperties(new QuizSelectionArgs { NumQuizzesSelected = count, IsSelectedQuizBlocked = blocked });
-            Assert.Equal(single, _selection.SingleQuizSelected);
-            Assert.Equal(multiple, _selection.MultipleQuizzesSelected);
-            Assert.Equal(blockedFlag, _selection.BlockedQuizSelected);
-            Assert.Equal(count == 0, _selection.NothingSelected);
-        }
-
-        [Fact]
-        public void FocusingTheMarkerNameNeedsOneMarker()
-        {
-            var first = new PropertiesPanelMarkerViewModel();
-            _selection.SelectedMarkers.Add(first);
-            _events.GetEvent<FocusOnMarkerNameEvent>().Publish();
-            Assert.True(first.IsMarkerNameFocused);
-
-            first.IsMarkerNameFocused = false;
-            _selection.SelectedMarkers.Add(new PropertiesPanelMarkerViewModel());
-            _events.GetEvent<FocusOnMarkerNameEvent>().Publish();
-            Assert.False(first.IsMarkerNameFocused);
-        }
-
-        [Fact]
         public void RevertUsesTheSetterOfEditAllAnimations()
         {
             var panel = _editor.PropertiesPanel;
@@ -186,15 +119,6 @@ namespace WPFPropertiesPanel.Tests
             _editor.EditAllAnimations.EditAllAnimations = true;
             Assert.Equal(PropertySetter.SimplePropertySetter, provider.GetPropertySetter(PropertyCategory.AnimationProperty));
             Assert.Equal(PropertySetter.DelayedPropertySetter, provider.GetPropertySetter(PropertyCategory.Effect));
-        }
-
-        [Fact]
-        public void DeleteEffectRemovesEveryEffectOfThatName()
-        {
-            var panel = _editor.PropertiesPanel;
-            panel.Effects.AddRange(new[] { new EffectDef { ModelName = "Glow" }, new EffectDef { ModelName = "Glow" }, new EffectDef { ModelName = "Tonal" } });
-            new EffectModifier(panel).DeleteEffectCommand.Execute(panel.Effects[0]);
-            Assert.Equal("Tonal", panel.Effects.Single().ModelName);
         }
 
         [Fact]

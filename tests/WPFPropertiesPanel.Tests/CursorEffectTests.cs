@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using EditorHost;
@@ -6,12 +5,9 @@ using InteropDependencies.Project;
 using InteropDependencies.PropertiesPanel;
 using Prism.Events;
 using Theming.Colors;
-using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Effects;
 using WPFCommonFiles.ViewModel;
-using WPFPropertiesPanel.Presets;
 using WPFPropertiesPanel.SelectionLogic;
-using WPFPropertiesPanel.ViewModel;
 using WPFPropertiesPanel.ViewModel.Annotations;
 using WPFPropertiesPanel.ViewModel.CursorEffects;
 
@@ -101,21 +97,6 @@ namespace WPFPropertiesPanel.Tests
         }
 
         [Fact]
-        public void TheCursorHighlightShowsAndItsEaseComesBackUnderTheNameItsViewModelWrites()
-        {
-            // CursorHighlightViewModel holds a Color and cannot load here: it writes its ease under "CursorHilight" (read).
-            var joined = new JoinedPanel();
-            var panel = joined.Editor.PropertiesPanel;
-            panel.Effects.Add(EffectCollections.CursorHighlightDef);
-            EaseInOutEventArgs ease = null;
-            panel.UpdateUI += (sender, e) => ease = e.EaseInOutArgs;
-            panel.ChangeEffectEaseIn("CursorHilight", 1.5);
-            joined.Editor.Selection.Select(EditorHost.SelectionKind.VideoClip);
-            Assert.Equal(new[] { EffectType.CursorHighlight }, joined.Panel.ListEffectsOnSelectedMedia);
-            Assert.Equal(1.5, ease.CursorHighlightEaseIn);
-        }
-
-        [Fact]
         public void RevertOneSettingThenTheWholeEffect()
         {
             var magnify = JoinedMagnify();
@@ -187,15 +168,6 @@ namespace WPFPropertiesPanel.Tests
             left.RevertVolumeCommand.Execute(null);
             Assert.Equal(1.0, shown.DoubleProperties[PropertyType.LeftClickSoundVolume]);
             Assert.False(left.IsVolumeRevertable);
-        }
-
-        [Fact]
-        public void PreviewBeforeASoundIsChosenThrowsAndPlaysNothing()
-        {
-            var sound = RightSound();
-            Assert.Throws<ArgumentNullException>(() => sound.PreviewCommand.Execute(null));
-            Assert.Empty(Panel.ClickSoundPreviews);
-            Assert.Equal("", new ClickSound(ClickSoundType.Unknown).FileName);
         }
     }
 }

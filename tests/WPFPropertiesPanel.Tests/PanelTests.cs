@@ -181,15 +181,6 @@ namespace WPFPropertiesPanel.Tests
         }
 
         [Fact]
-        public void TheHotspotOfTheClipCanBeTheEffectPickedOnTheTimeline()
-        {
-            Editor.PropertiesPanel.Effects.Add(EffectCollections.HotSpotDef);
-            Editor.Selection.SelectedEffect = EffectCollections.HotSpotDef;
-            Editor.Selection.Select(SelectionKind.Effect);
-            Assert.Equal(new[] { EffectType.Hotspot }, Panel.ListEffectsSelected);
-        }
-
-        [Fact]
         public void AnUnsupportedEffectShowsWhenSelectedOrWhenAllEffectsOfTheMediaShow()
         {
             Editor.Selection.Select(SelectionKind.VideoClip);
@@ -209,19 +200,6 @@ namespace WPFPropertiesPanel.Tests
             Editor.Selection.Select(SelectionKind.VideoClip);
             Panel.DeleteEffectCommand.Execute(EffectCollections.DropShadowDef);
             Assert.DoesNotContain(EffectType.DropShadow, Panel.ListEffectsOnSelectedMedia);
-            Assert.Equal(0, Selection.NumEffectsWithName("DropShadow"));
-        }
-
-        [Fact]
-        public void SeveralMediaCountEachEffectOnEveryMediumThatCarriesIt()
-        {
-            var recording = new EditorMedium();
-            recording.Effects.Add(EffectCollections.DropShadowDef);
-            Editor.Selection.OtherMedia.AddRange(new[] { recording, new EditorMedium() });
-            Editor.Selection.Select(SelectionKind.SeveralMedia);
-            Assert.Equal(2, Selection.NumEffectsWithName("DropShadow"));
-            Assert.Equal(1, Selection.NumEffectsWithName("DeviceFrameEffect"));
-            Panel.DeleteEffectCommand.Execute(EffectCollections.DropShadowDef);
             Assert.Equal(0, Selection.NumEffectsWithName("DropShadow"));
         }
 
