@@ -101,7 +101,6 @@ namespace EditorHost
             if (shapeCallout || text)
             {
                 var calloutText = panel.CalloutText;
-                var created = new EditorCalloutText();
                 args.TextUpdateArgs = new TextUpdateEventArgs
                 {
                     IsBold = calloutText.Bold, IsItalic = calloutText.Italic, IsUnderline = calloutText.Underline, IsStrikethrough = calloutText.Strikethrough,
@@ -110,13 +109,7 @@ namespace EditorHost
                     FontFamily = calloutText.FontName, FontSize = calloutText.FontSize, FontColor = ColorOf(calloutText.Color),
                     IsRevertable = calloutText.IsTextChanged
                 };
-                annotationArgs.RemixCalloutArgs = new RemixCalloutEventArgs
-                {
-                    EnableFontLigatures = calloutText.Ligatures, EnableFontLigaturesRevertable = calloutText.Ligatures != created.Ligatures,
-                    HasAutoRotateText = calloutText.HasAutoRotate, AutoRotateText = calloutText.AutoRotate,
-                    IsAutoRotateRevertable = calloutText.AutoRotate != created.AutoRotate,
-                    AutoResizeText = calloutText.AutoResize, AutoResizeTextRevertable = calloutText.AutoResize != created.AutoResize
-                };
+                annotationArgs.RemixCalloutArgs = calloutText.RemixCalloutArgs();
             }
         }
     }

@@ -209,5 +209,17 @@ namespace EditorHost
                 return this with { AutoRotate = created.AutoRotate, AutoResize = created.AutoResize, Ligatures = created.Ligatures } != created;
             }
         }
+
+        /// <summary>The three options as the editor reports them with the callouts: revertable where they differ from the text as created.</summary>
+        public RemixCalloutEventArgs RemixCalloutArgs()
+        {
+            var created = new EditorCalloutText();
+            return new RemixCalloutEventArgs
+            {
+                EnableFontLigatures = Ligatures, EnableFontLigaturesRevertable = Ligatures != created.Ligatures,
+                HasAutoRotateText = HasAutoRotate, AutoRotateText = AutoRotate, IsAutoRotateRevertable = AutoRotate != created.AutoRotate,
+                AutoResizeText = AutoResize, AutoResizeTextRevertable = AutoResize != created.AutoResize
+            };
+        }
     }
 }

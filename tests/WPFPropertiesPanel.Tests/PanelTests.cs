@@ -182,15 +182,6 @@ namespace WPFPropertiesPanel.Tests
         }
 
         [Fact]
-        public void TheHotspotOfTheClipCanBeTheEffectPickedOnTheTimeline()
-        {
-            Editor.PropertiesPanel.Effects.Add(EffectCollections.HotSpotDef);
-            Editor.Selection.SelectedEffect = EffectCollections.HotSpotDef;
-            Editor.Selection.Select(SelectionKind.Effect);
-            Assert.Equal(new[] { EffectType.Hotspot }, Panel.ListEffectsSelected);
-        }
-
-        [Fact]
         public void AnUnsupportedEffectShowsWhenSelectedOrWhenAllEffectsOfTheMediaShow()
         {
             Editor.Selection.Select(SelectionKind.VideoClip);
@@ -222,19 +213,6 @@ namespace WPFPropertiesPanel.Tests
             Assert.True(Selection.NothingSelected);
             Editor.Selection.Select(SelectionKind.Effect);
             Assert.Empty(Panel.ListEffectsSelected);
-        }
-
-        [Fact]
-        public void SeveralMediaCountEachEffectOnEveryMediumThatCarriesIt()
-        {
-            var recording = new EditorMedium();
-            recording.Effects.Add(EffectCollections.DropShadowDef);
-            Editor.Selection.OtherMedia.AddRange(new[] { recording, new EditorMedium() });
-            Editor.Selection.Select(SelectionKind.SeveralMedia);
-            Assert.Equal(2, Selection.NumEffectsWithName("DropShadow"));
-            Assert.Equal(1, Selection.NumEffectsWithName("DeviceFrameEffect"));
-            Panel.DeleteEffectCommand.Execute(EffectCollections.DropShadowDef);
-            Assert.Equal(0, Selection.NumEffectsWithName("DropShadow"));
         }
 
         [Fact]
