@@ -118,7 +118,8 @@ namespace WPFPropertiesPanel.Example
             var effect = new ComboBox { ItemsSource = Editor.PropertiesPanel.Effects, DisplayMemberPath = "ModelName" };
             effect.SelectionChanged += (s, e) =>
             {
-                if (effect.SelectedItem is EffectDef picked)
+                // A pick the editor already shows (the list refreshed under it) selects nothing again.
+                if (effect.SelectedItem is EffectDef picked && (Editor.Selection.Kind != SelectionKind.Effect || picked != Editor.Selection.SelectedEffect))
                 {
                     Editor.Selection.SelectedEffect = picked;
                     SelectOnTimeline(SelectionKind.Effect);
