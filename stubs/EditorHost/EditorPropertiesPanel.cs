@@ -73,7 +73,7 @@ namespace EditorHost
         /// <summary>What was selected is gone: the open undo step takes the change, and the editor selects nothing.</summary>
         private void SelectNothing()
         {
-            HistoryFreezer?.Changed();
+            HistoryFreezer.Changed();
             Selection.Select(SelectionKind.Nothing);
         }
 
@@ -167,7 +167,7 @@ namespace EditorHost
         {
             if (!UIUpdating)
             {
-                HistoryFreezer?.Changed();
+                HistoryFreezer.Changed();
                 ForceUIUpdate();
             }
         }
