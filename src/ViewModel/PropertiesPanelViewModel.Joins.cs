@@ -252,19 +252,19 @@ namespace WPFPropertiesPanel.ViewModel
 
         /// <summary>
         /// Forgets the selection: the panel's own state, and (once joined) the selection logic and sections through an
-        /// empty selection.
+        /// empty selection. The transition's kind and flags are not handed on: the panel's setters would write them to the editor.
         /// </summary>
         public void Clear()
         {
             EditAllAnimationsButtonsAreVisible = EditAllAnimationsButtonIsVisibleForEffects = EditAllAnimationsButtonIsVisibleForAnnotations = false;
-            UnsupportedEffectSelected = UnsupportedEffectOnSelectedMedia = false;
+            UnsupportedEffectSelected = UnsupportedEffectOnSelectedMedia = TransitionSelected = false;
             ListEffectsSelected = new List<EffectType>();
             ListEffectsOnSelectedMedia = new List<EffectType>();
             if (TimelineSelectionState != null)
             {
                 UpdateUIHandler(this, new UpdateUIEventArgs
                 {
-                    BaseArgs = new BasicEventArgs(), EffectSelectionArgs = new EffectSelectionArgs(), TransitionSelectionArgs = new TransitionSelectionArgs(),
+                    BaseArgs = new BasicEventArgs(), EffectSelectionArgs = new EffectSelectionArgs(),
                     QuizSelectionArgs = new QuizSelectionArgs(), MarkerSelectionArgs = new MarkerSelectionArgs(),
                     EditAllAnimationsArgs = new EditAllAnimationsEventArgs()
                 });

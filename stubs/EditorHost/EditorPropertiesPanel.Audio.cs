@@ -1,5 +1,6 @@
 // Plain stand-in of the editor's IPropertiesPanel: the audio of the selected clip, its transition, and the clip's own
 // values of the properties it keeps.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using InteropDependencies.Model;
@@ -15,10 +16,13 @@ namespace EditorHost
 
         /// <summary>Volume of the (first) selected medium as a factor; 1 is its own volume.</summary>
         public double Gain => SelectedMedia[0].Gain;
-        public bool MixToMono => SelectedMedia[0].MixToMono;
+        /// <summary>The selected media's flags; null where they differ.</summary>
+        public bool? MixToMono => Agreed(m => m.MixToMono);
         public bool CanMixToMono { get; set; }
         public bool IsLoudnessNormalizable { get; set; }
-        public bool ShouldApplyLoudnessNormalization { get; private set; }
+        public bool? ShouldApplyLoudnessNormalization => Agreed(m => m.ShouldApplyLoudnessNormalization);
+
+        private bool? Agreed(Func<EditorMedium, bool> flag) => SelectedMedia.Select(flag).Distinct().Count() == 1 ? flag(SelectedMedia[0]) : (bool?)null;
 
         public void ChangeGain(double gain) => Change(() => SelectedMedia.ForEach(m => m.Gain = gain));
 
@@ -31,7 +35,7 @@ namespace EditorHost
         {
             if (CanSetShouldApplyLoudnessNormalization())
             {
-                ShouldApplyLoudnessNormalization = shouldApply;
+                SelectedMedia.ForEach(m => m.ShouldApplyLoudnessNormalization = shouldApply);
             }
         });
 

@@ -60,7 +60,7 @@ namespace EditorHost
         });
 
         /// <summary>The hotspot jumps to where the editor's playhead stands.</summary>
-        public void HotspotCurrentPosition() => Change(() => Hotspot.HotspotJumpTime = Selection.Playhead);
+        public void HotspotCurrentPosition() => ChangeHotspotGotoTime(Selection.Playhead);
 
         public void TestHotspot()
         {

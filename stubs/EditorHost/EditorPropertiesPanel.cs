@@ -52,7 +52,11 @@ namespace EditorHost
 
         /// <summary>The selected media that carry the property's effect; the first of them for a property that none carries.</summary>
         internal List<EditorMedium> Carriers(PropertyType property, List<EditorMedium> media) =>
-            media.Where(m => m.Carries(PropertyEffects.GetValueOrDefault(property))).DefaultIfEmpty(media[0]).ToList();
+            Carriers(PropertyEffects.GetValueOrDefault(property), media);
+
+        /// <summary>The selected media that carry the effect; the first of them where none carries it.</summary>
+        private static List<EditorMedium> Carriers(string effectModelName, List<EditorMedium> media) =>
+            media.Where(m => m.Carries(effectModelName)).DefaultIfEmpty(media[0]).ToList();
 
         /// <summary>Removing the effect selected on the timeline selects nothing.</summary>
         public void RemoveEffectsWithName(string effectModelName)
@@ -229,22 +233,23 @@ namespace EditorHost
             }
         }, propertySetter);
 
-        /// <summary>Model names of the bypassed effects.</summary>
-        public HashSet<string> BypassedEffects { get; } = new HashSet<string>();
-
+        /// <summary>The bypass reaches the selected media that carry the effect; the first of them answers.</summary>
         public void SetEffectBypassAttributeValues(string effectModelName, bool bypass) => Change(() =>
         {
-            if (bypass)
+            foreach (var bypassed in Carriers(effectModelName, SelectedMedia).Select(m => m.BypassedEffects))
             {
-                BypassedEffects.Add(effectModelName);
-            }
-            else
-            {
-                BypassedEffects.Remove(effectModelName);
+                if (bypass)
+                {
+                    bypassed.Add(effectModelName);
+                }
+                else
+                {
+                    bypassed.Remove(effectModelName);
+                }
             }
         });
 
-        public bool IsEffectBypassed(string effectModelName) => BypassedEffects.Contains(effectModelName);
+        public bool IsEffectBypassed(string effectModelName) => Carriers(effectModelName, SelectedMedia)[0].BypassedEffects.Contains(effectModelName);
 
         /// <summary>Raised with the editor's state of the selection after a change the panel shows, and when the panel asks for it.</summary>
         public event EventHandler<UpdateUIEventArgs> UpdateUI;

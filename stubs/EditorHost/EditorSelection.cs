@@ -33,6 +33,9 @@ namespace EditorHost
         /// <summary>Volume as a factor; 1 is its own volume.</summary>
         public double Gain { get; set; } = 1;
         public bool MixToMono { get; set; }
+        public bool ShouldApplyLoudnessNormalization { get; set; }
+        /// <summary>Model names of the medium's bypassed effects.</summary>
+        public HashSet<string> BypassedEffects { get; } = new HashSet<string>();
 
         /// <summary>Whether the medium carries the effect (or, for a recording, the recorded cursor) of that model name.</summary>
         internal bool Carries(string effectModelName) =>

@@ -49,12 +49,7 @@ namespace WPFPropertiesPanel.Tests
                                      new ThemeColorPaletteFactory(), _presets, new TextSectionStandIn());
 
         /// <summary>Hands the editor's state to the view model on each UpdateUI, as the example does.</summary>
-        private void OnUpdateUI(Action update) => Panel.UpdateUI += (sender, args) =>
-        {
-            Panel.UIUpdating = true;
-            update();
-            Panel.UIUpdating = false;
-        };
+        private void OnUpdateUI(Action update) => Panel.UpdateUI += (sender, args) => update();
 
         private bool Changed(CalloutType callout, PropertyType property) => Panel.IsCalloutValueChanged(callout, new[] { property });
 

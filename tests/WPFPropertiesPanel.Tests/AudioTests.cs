@@ -95,14 +95,19 @@ namespace WPFPropertiesPanel.Tests
         }
 
         [Fact]
-        public void MixToMonoSendsOnlyADecidedValue()
+        public void MixToMonoSendsOnlyADecidedValueAndShowsMixedWhereTheMediaDiffer()
         {
+            JoinLikeTheExample();
             _audio.MixToMono = true;
-            Assert.True(Panel.MixToMono);
             _audio.MixToMono = null;
             Assert.True(Panel.MixToMono);
+
+            // Mono is on for the music clip only: several media show it mixed, and a decided value reaches them all.
+            _editor.Selection.OtherMedia.Add(_editor.Selection.AudioClip);
+            _editor.Selection.Select(SelectionKind.SeveralMedia);
+            Assert.Null(_audio.MixToMono);
             _audio.MixToMono = false;
-            Assert.False(Panel.MixToMono);
+            Assert.False(_audio.MixToMono);
         }
 
         [Fact]
@@ -118,6 +123,8 @@ namespace WPFPropertiesPanel.Tests
             Assert.True(_audio.CanApplyLoudnessNormalization);
             _audio.ShouldApplyLoudnessNormalization = true;
             Assert.True(Panel.ShouldApplyLoudnessNormalization);
+            _editor.Selection.Select(SelectionKind.VideoClip);
+            Assert.False(_audio.ShouldApplyLoudnessNormalization);
         }
 
         [Fact]
@@ -205,13 +212,16 @@ namespace WPFPropertiesPanel.Tests
         }
 
         [Fact]
-        public void TheMusicAndTheRecordingEachShowTheirOwnCompression()
+        public void TheMusicAndTheRecordingEachShowTheirOwnCompressionAndItsBypass()
         {
             JoinLikeTheExample();
             _compression.Ratio = 15;
+            _compression.BypassableEffectViewModel.SetBypassAttributeValuesCommand.Execute(null);
+            Assert.True(_compression.BypassableEffectViewModel.IsBypassed);
             _editor.Selection.Select(SelectionKind.VideoClip);
             Assert.Equal(10, _compression.Ratio);
             Assert.False(_compression.IsRatioRevertable);
+            Assert.False(_compression.BypassableEffectViewModel.IsBypassed);
             _editor.Selection.Select(SelectionKind.AudioClip);
             Assert.Equal(15, _compression.Ratio);
         }

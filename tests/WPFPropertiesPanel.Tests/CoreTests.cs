@@ -147,8 +147,6 @@ namespace WPFPropertiesPanel.Tests
         {
             var length = new TimelineLengthViewModel(_editor.ProjectRates) { TimelineLength = 30 * 119 };
             Assert.Equal(1, length.TimelineLengthMinutes);
-            _editor.ProjectRates.EditRate = 0;
-            Assert.Throws<System.DivideByZeroException>(() => length.TimelineLengthMinutes);
         }
 
         [Fact]

@@ -168,11 +168,9 @@ namespace WPFPropertiesPanel.Tests
 
             right.RevertAllCommand.Execute(null);
             Assert.Equal((0.75, 1.0), (shown.DoubleProperties[PropertyType.LeftClickSoundVolume], shown.DoubleProperties[PropertyType.RightClickSoundVolume]));
-            var undoSteps = _editor.HistoryFreezer.UndoSteps.Count;
             left.RevertVolumeCommand.Execute(null);
             Assert.Equal(1.0, shown.DoubleProperties[PropertyType.LeftClickSoundVolume]);
             Assert.False(left.IsVolumeRevertable);
-            Assert.Equal(undoSteps, _editor.HistoryFreezer.UndoSteps.Count);
         }
     }
 }

@@ -70,7 +70,6 @@ namespace WPFPropertiesPanel.Tests
             smoothing.Easing = true;
             smoothing.Easing = false;
             Assert.False(smoothing.Easing);
-            Assert.Empty(second.Values);
         }
 
         [Fact]

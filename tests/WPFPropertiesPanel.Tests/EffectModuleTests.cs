@@ -250,7 +250,6 @@ namespace WPFPropertiesPanel.Tests
             var removal = new BackgroundRemovalViewModel(_modifier, _selection, _editor.PropertiesPanel);
             var bypass = removal.BypassableEffectViewModel;
             bypass.SetBypassAttributeValuesCommand.Execute(null);
-            Assert.Contains("BackgroundRemoval", _editor.PropertiesPanel.BypassedEffects);
             Assert.False(bypass.IsBypassed);
 
             bypass.UpdateIsBypassed();

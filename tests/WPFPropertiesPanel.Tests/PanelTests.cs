@@ -237,12 +237,14 @@ namespace WPFPropertiesPanel.Tests
         }
 
         [Fact]
-        public void ClearForgetsTheSelection()
+        public void ClearForgetsTheSelectionAndChangesNothingInTheEditor()
         {
-            Editor.Selection.Select(SelectionKind.VideoClip);
-            // The editor clears the panel as it sends its state: what the panel writes back then is no change.
-            Editor.PropertiesPanel.UIUpdating = true;
+            Editor.PropertiesPanel.AddTransition("Fade", false);
+            Editor.Selection.Select(SelectionKind.Transition);
+            var updates = 0;
+            Editor.PropertiesPanel.UpdateUI += (s, e) => updates++;
             Panel.Clear();
+            Assert.Equal(("Fade", 0), (Editor.PropertiesPanel.TransitionName, updates));
             Assert.True(Selection.NothingSelected);
             Assert.Empty(Panel.ListEffectsOnSelectedMedia);
             Assert.False(Panel.EditAllAnimationsButtonsAreVisible);

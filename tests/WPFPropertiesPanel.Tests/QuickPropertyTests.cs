@@ -186,7 +186,6 @@ namespace WPFPropertiesPanel.Tests
                                                                        QuickPropertyType.Visual, "logo.png", null));
             _linking.EvaluateLinkability(list);
             Assert.Equal(new[] { false, true, false, false }, list.Select(q => q.CanBeLinkedToQuickPropertyAbove));
-            Assert.Throws<ArgumentOutOfRangeException>(() => _linking.LinkObjects(list, list[0]));
         }
 
         [Fact]

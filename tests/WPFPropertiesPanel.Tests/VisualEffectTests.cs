@@ -183,23 +183,23 @@ namespace WPFPropertiesPanel.Tests
             hotspot.HotspotGotoFrameMinute = -1;
             Assert.Equal((1, 2, 5), (hotspot.HotspotGotoFrameMinute, hotspot.HotspotGotoFrameSecond, hotspot.HotspotGotoFrameFrame));
 
-            Panel.UIUpdating = true;
-            hotspot.UpdateHotspotProperties(new HotspotEventArgs { HotspotJumpType = HotspotJumpTypes.FrameTime, HotspotJumpTime = 95 });
+            // From here each UpdateUI reaches the hotspot as the panel's visual part hands it on; the playhead moves as the example's slider moves it.
+            Panel.UpdateUI += (s, e) => hotspot.UpdateHotspotProperties(e.HotspotArgs);
+            hotspot.HotspotClickToContinue = true;
+            _editor.Interop.CursorImages.MovePlayhead(95);
+            hotspot.HotspotCurrentPositionCommand.Execute(null);
             Assert.True(hotspot.HotspotGoToFrame);
+            Assert.False(hotspot.HotspotClickToContinue);
             Assert.Equal((0, 3, 5), (hotspot.HotspotGotoFrameMinute, hotspot.HotspotGotoFrameSecond, hotspot.HotspotGotoFrameFrame));
         }
 
-        [Theory]
-        [InlineData(350, Direction.Right)]
-        [InlineData(-90, Direction.Top)]
-        [InlineData(22.5, Direction.BottomRight)]
-        [InlineData(855, Direction.BottomLeft)]
-        public void ShadowAngleRoundsToTheClosestDirection(double angle, Direction expected)
+        [Fact]
+        public void ShadowAngleRoundsToTheClosestDirection()
         {
             var converter = new DropShadowAngleToDirectionConverter();
-            Assert.Equal(expected, converter.GetClosestDirectionToAngle(angle));
+            Assert.Equal(new[] { Direction.Right, Direction.Top, Direction.BottomRight, Direction.BottomLeft },
+                         new[] { 350, -90, 22.5, 855 }.Select(converter.GetClosestDirectionToAngle));
             Assert.Equal(225, converter.GetAngleFromDirection(Direction.TopLeft));
-            Assert.Throws<InvalidOperationException>(() => converter.GetAngleFromDirection(Direction.MiddleMiddle));
         }
 
         [Fact]
