@@ -288,7 +288,7 @@ namespace WPFPropertiesPanel.BlendMode
             BlendingRangeViewModel.UpdateIndeterminateProperties(indeterminateProperties);
 
             if (indeterminateProperties.Contains(PropertyType.Invert))
-                Invert = null;
+                SetProperty(ref _invert, null, nameof(Invert));
         }
         #endregion
 
