@@ -80,8 +80,7 @@ namespace WPFPropertiesPanel.BlurRegion
         {
             get => _invert; set
             {
-                // A null (mixed) value is sent as 0, so assigning null to clear the mixed state
-                // writes "not inverted" to the effect.
+                // A null value is sent as 0, "not inverted"; a mixed state is shown without this setter.
                 if (SetProperty(ref _invert, value))
                 {
                     _propertiesPanel.ChangeEffectIntPropertyValue(
@@ -395,10 +394,10 @@ namespace WPFPropertiesPanel.BlurRegion
                 }
             }
 
-            // This goes through the setter, so besides showing a mixed state it also writes 0 to
-            // the effect whenever the value was not already null.
+            // The field is written directly instead of through the setter so the mixed state is
+            // only shown and never sent to the effect.
             if (indeterminateProperties.Contains(PropertyType.BlurRegionInvertRegion))
-                Invert = null;
+                SetProperty(ref _invert, null, nameof(Invert));
         }
 
         /// <summary>
