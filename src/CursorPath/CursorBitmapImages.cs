@@ -111,7 +111,7 @@ namespace WPFPropertiesPanel.CursorPath
                 {
                     foreach (var cursorBitmapData in customCursorBitmapCache)
                     {
-                        _customCursorBitmapCache.Add(cursorBitmapData.Key, cursorBitmapData.Value);
+                        _customCursorBitmapCache[cursorBitmapData.Key] = cursorBitmapData.Value;
                     }
                 });
             });
