@@ -289,9 +289,9 @@ namespace WPFPropertiesPanel.FreezeRegion
             }
 
             if (indeterminateProperties.Contains(PropertyType.FreezeRegionIntInvert))
-                Invert = null;
+                SetProperty(ref _invert, null, nameof(Invert));
             if (indeterminateProperties.Contains(PropertyType.FreezeRegionIntFreezeEndFrame))
-                FreezeEndFrame = null;
+                SetProperty(ref _freezeEndFrame, null, nameof(FreezeEndFrame));
         }
 
         /// <summary>
