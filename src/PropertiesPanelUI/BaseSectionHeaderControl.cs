@@ -100,8 +100,8 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
         #region TitleExtension
 
         public static readonly DependencyProperty TitleExtensionProperty =
-            DependencyProperty.Register("TitleExtension", typeof(string), typeof(BaseSectionHeaderControl),
-            new PropertyMetadata("", OnBindingChanged));
+            DependencyProperty.Register("TitleExtension", typeof(bool), typeof(BaseSectionHeaderControl),
+            new PropertyMetadata(false, OnBindingChanged));
 
         public bool TitleExtension
         {
