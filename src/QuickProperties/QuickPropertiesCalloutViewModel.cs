@@ -153,7 +153,7 @@ namespace WPFPropertiesPanel.QuickProperties
             {
                 // The gate is told only when the value actually changes, so setting the same shape
                 // again sends nothing.
-                if (SetProperty(ref _selectedRemixShapeNoText, value))
+                if (SetProperty(ref _selectedRemixShapeNoText, value) && value != null)
                 {
                     _ = _quickPropertiesGate.ChangeQuickPropertiesShape(
                        Index,
