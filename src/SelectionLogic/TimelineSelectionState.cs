@@ -176,7 +176,7 @@ namespace WPFPropertiesPanel.SelectionLogic
 		}
 
 		/// <summary>
-		/// Unlike the other media flags, this one raises MediaSelected but not NothingSelected.
+		/// Like the other media flags, this one raises MediaSelected and NothingSelected.
 		/// </summary>
 		public bool CursorPathEffectOnlySelected
 		{
@@ -186,6 +186,7 @@ namespace WPFPropertiesPanel.SelectionLogic
 				if (SetProperty(ref _cursorPathEffectOnlySelected, value))
 				{
 					OnPropertyChanged(nameof(MediaSelected));
+					OnPropertyChanged(nameof(NothingSelected));
 				}
 			}
 		}
