@@ -59,7 +59,7 @@ namespace WPFPropertiesPanel.ViewModel.Annotations
                 // An unchanged value returns early, so no redundant update reaches the panel.
                 if (SetProperty(ref _intensity, value))
                 {
-                    if (_propertiesPanel.IsReady)
+                    if (_propertiesPanel.IsReady && !_propertiesPanel.IsUIUpdating())
                     {
                         // The UI holds a percentage and the annotation a fraction: a slider value
                         // of 40 is stored as 0.4.
@@ -98,8 +98,7 @@ namespace WPFPropertiesPanel.ViewModel.Annotations
         }
 
         /// <summary>
-        /// Runs the Intensity setter, so an incoming value also flows back through the /100
-        /// conversion when the panel is ready.
+        /// Runs the Intensity setter without sending the incoming value back to the panel.
         /// </summary>
         public void UpdateProperties(SpotlightOrPixelateEventArgs args)
         {
