@@ -133,6 +133,9 @@ namespace WPFPropertiesPanel.Tests
 
             speed.ClipSpeedValue = 0;
             Assert.Equal(1000.0 / 260, Panel.ClipSpeed, 10);
+            speed.MediaDurationFramesPart = 0;
+            speed.MediaDurationSecondsPart = 0;
+            Assert.Equal(1000.0 / 240, Panel.ClipSpeed, 10);
 
             speed.RevertClipSpeedCommand.Execute(null);
             Assert.Equal(1, speed.ClipSpeedValue);

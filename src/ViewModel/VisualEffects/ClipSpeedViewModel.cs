@@ -127,11 +127,13 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
 
         /// <summary>
         /// This inverts the duration formula: speed = original duration / new duration in time
-        /// units. For example, original 1000 and new 250 give speed 4.0. A frame count of 0 divides
-        /// by zero and gives infinity, and the speed setter does not reject that.
+        /// units. For example, original 1000 and new 250 give speed 4.0. A frame count of 0 gives
+        /// 0, which the speed setter ignores.
         /// </summary>
         private double CalculateClipSpeedFromFrames(long frameCount)
         {
+            if (frameCount == 0)
+                return 0;
             return (double)ClipSpeedOriginalDuration / (double)TimeHelper.FrameToTimeUnits(frameCount, _projectRatesProvider.DurationPerFrame);
         }
 
