@@ -348,7 +348,8 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
                 return;
             }
 
-            QuickDropShadowAngle = _dropShadowAngleToDirectionConverter.GetClosestDirectionToAngle(direction);
+            _quickDropShadowAngle = _dropShadowAngleToDirectionConverter.GetClosestDirectionToAngle(direction);
+            OnPropertyChanged("QuickDropShadowAngle");
         }
 
         /// <summary>
