@@ -79,7 +79,7 @@ namespace WPFPropertiesPanel.ViewModel
         private bool IsDeviceFrameTypeIndeterminate { set { if (DeviceFrames != null) DeviceFrames.IsDeviceFrameTypeIndeterminate = value; } }
         private void SetDeviceFrame(string deviceFrameNameInModel) => DeviceFrames?.SetDeviceFrame(deviceFrameNameInModel);
 
-        // Only the first commit's UpdateUI steps (.3.cs) write and read these.
+        // Only the UpdateUI handler (PropertiesPanelViewModel.UpdateUI.cs) writes and reads these.
         private bool MultipleVisualEffectsSelected, MultipleVisualEffectsOnSelectedMedia, MultipleAudioEffectsSelected, MultipleAudioEffectsOnSelectedMedia,
                      ScaleRevertable, OpacityRevertable, PositionXRevertable, PositionYRevertable, PositionZRevertable, RotationXRevertable,
                      RotationYRevertable, RotationZRevertable, BasicRevertable;
