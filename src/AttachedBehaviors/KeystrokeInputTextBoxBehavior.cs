@@ -170,7 +170,7 @@ namespace WPFPropertiesPanel.AttachedBehaviors
             char ch = '\0';
 
             int virtualKey = KeyInterop.VirtualKeyFromKey(key);
-            const int virtualKeyNumber = 0x02;
+            const int unicodeBufferLength = 0x02;
             const int virtualKeyCTRL = 0x11;
             byte[] keyboardState = new byte[256];
             GetKeyboardState(keyboardState);
@@ -180,7 +180,7 @@ namespace WPFPropertiesPanel.AttachedBehaviors
             var scanCode = MapVirtualKey((uint)virtualKey, MapType.MAPVK_VK_TO_VSC);
 
             // Capacity 2 is also the buffer length passed to ToUnicode.
-            var bufferCharKey = new StringBuilder(virtualKeyNumber);
+            var bufferCharKey = new StringBuilder(unicodeBufferLength);
             var result = ToUnicode((uint)virtualKey, scanCode, keyboardState, bufferCharKey, bufferCharKey.Capacity,0);
 
             switch (result)

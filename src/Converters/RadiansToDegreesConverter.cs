@@ -12,11 +12,11 @@ namespace WPFPropertiesPanel.Converters
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            var corner = 0.0;
+            var angle = 0.0;
             try
             {
                 // A null value becomes 0. Strings are parsed with the current culture.
-                corner = System.Convert.ToDouble(value);
+                angle = System.Convert.ToDouble(value);
             }
             catch (Exception e) when (e is FormatException || e is InvalidCastException)
             {
@@ -25,15 +25,15 @@ namespace WPFPropertiesPanel.Converters
             }
 
             // For example Math.PI gives 180, and Math.PI / 2 gives 90.
-            return ( corner / Math.PI) * 180d;
+            return ( angle / Math.PI) * 180d;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            var corner = 0.0;
+            var angle = 0.0;
             try
             {
-                corner = System.Convert.ToDouble(value);
+                angle = System.Convert.ToDouble(value);
 
             }
             catch (Exception e) when (e is FormatException || e is InvalidCastException)
@@ -42,7 +42,7 @@ namespace WPFPropertiesPanel.Converters
                 return DependencyProperty.UnsetValue;
             }
             // For example 90 gives Math.PI / 2, about 1.5708.
-            return (corner * Math.PI) / 180;
+            return (angle * Math.PI) / 180;
         }
     }
 }

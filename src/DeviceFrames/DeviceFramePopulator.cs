@@ -69,10 +69,10 @@ namespace WPFPropertiesPanel.DeviceFrames
                 // Files whose metadata cannot be cached are left out of the list entirely.
                 if (result)
                 {
-                    var lang = GetDeviceFrameNameForCurrentCulture(dffile);
+                    var displayName = GetDeviceFrameNameForCurrentCulture(dffile);
                     var vm = new DeviceFrameViewModel
                     {
-                        Name = lang,
+                        Name = displayName,
                         Source = dffile,
                         IsDefaultDeviceFrame = isDefaultDeviceFrame
                     };
@@ -84,14 +84,14 @@ namespace WPFPropertiesPanel.DeviceFrames
 
         private string GetDeviceFrameNameForCurrentCulture(string deviceFramePathOnDisk)
         {
-            string fileName = Thread.CurrentThread.CurrentUICulture.Name;
+            string metadataPrefix = Thread.CurrentThread.CurrentUICulture.Name;
             // The culture name is swapped for the metadata prefix; an unmapped culture sets it to
             // null, which gives an empty display name.
-            SupportedDeviceFrameLanguages.CulturePrefixToMetadataPrefixDictionary.TryGetValue(fileName, out fileName);
-            if (string.IsNullOrEmpty(fileName))
+            SupportedDeviceFrameLanguages.CulturePrefixToMetadataPrefixDictionary.TryGetValue(metadataPrefix, out metadataPrefix);
+            if (string.IsNullOrEmpty(metadataPrefix))
                 return string.Empty;
 
-            var displayName = _propertiesPanel.GetDeviceFrameDisplayName(fileName, deviceFramePathOnDisk);
+            var displayName = _propertiesPanel.GetDeviceFrameDisplayName(metadataPrefix, deviceFramePathOnDisk);
             return displayName;
         }
     }

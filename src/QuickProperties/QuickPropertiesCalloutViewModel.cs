@@ -36,7 +36,7 @@ namespace WPFPropertiesPanel.QuickProperties
 
         private CalloutCategory _calloutCategory;
 
-        private CalloutShapeComboBoxItem _selectedRemixShapeNoText;
+        private CalloutShapeComboBoxItem _selectedRemixCallout;
 
         public IHistoryFreezer HistoryFreezer { get; }
 
@@ -148,16 +148,16 @@ namespace WPFPropertiesPanel.QuickProperties
 
         public CalloutShapeComboBoxItem SelectedRemixCallout
         {
-            get => _selectedRemixShapeNoText;
+            get => _selectedRemixCallout;
             set
             {
                 // The gate is told only when the value actually changes, so setting the same shape
                 // again sends nothing.
-                if (SetProperty(ref _selectedRemixShapeNoText, value) && value != null)
+                if (SetProperty(ref _selectedRemixCallout, value) && value != null)
                 {
                     _ = _quickPropertiesGate.ChangeQuickPropertiesShape(
                        Index,
-                       CalloutConverter.RemixCalloutShapeToFileMap[_selectedRemixShapeNoText.CalloutShape]);
+                       CalloutConverter.RemixCalloutShapeToFileMap[_selectedRemixCallout.CalloutShape]);
                 }
             }
         }

@@ -101,11 +101,11 @@ namespace WPFPropertiesPanel.QuickProperties
             // The font drop-down is rebuilt whenever the theming fonts change, and once now so it
             // is filled before the first binding. The subscription is never removed, so the
             // theming collection keeps this instance alive.
-            themingFontsCollection.CollectionChanged += FontFamilyMenuItemCollectionModule_CollectionChanged;
+            themingFontsCollection.CollectionChanged += ThemingFontsCollection_CollectionChanged;
             GenerateFontFamilyDropDownCollection();
         }
 
-        private void FontFamilyMenuItemCollectionModule_CollectionChanged(object sender, EventArgs e)
+        private void ThemingFontsCollection_CollectionChanged(object sender, EventArgs e)
         {
             GenerateFontFamilyDropDownCollection();
         }

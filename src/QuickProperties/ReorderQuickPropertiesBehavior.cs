@@ -50,8 +50,8 @@ namespace WPFPropertiesPanel.QuickProperties
 
         private IQuickPropertyEditorQuickProperty GetMovingItem(IDataObject dataObject)
         {
-            var eventArgs = dataObject.GetData(typeof(QuickPropertyEditorDragData)) as QuickPropertyEditorDragData;
-            return eventArgs.QuickProperty;
+            var dragData = dataObject.GetData(typeof(QuickPropertyEditorDragData)) as QuickPropertyEditorDragData;
+            return dragData.QuickProperty;
         }
 
         /// <summary>

@@ -46,7 +46,7 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
 
         public BorderViewModel(ITimelineSelectionState timelineSelectionState,
                                IPropertiesPanel propertiesPanel,
-                               IGetPropertySetterProvider getPropertySetter,
+                               IGetPropertySetterProvider getPropertySetterProvider,
                                IHistoryFreezer historyFreezer,
                                IColorPickerStateViewModel colorPickerStateViewModel,
                                IEffectModifier effectModifier,
@@ -55,7 +55,7 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
         {
             TimelineSelectionState = timelineSelectionState ?? throw new ArgumentNullException(nameof(timelineSelectionState));
             _propertiesPanel = propertiesPanel ?? throw new ArgumentNullException(nameof(propertiesPanel));
-            _getPropertySetterProvider = getPropertySetter ?? throw new ArgumentNullException(nameof(getPropertySetter));
+            _getPropertySetterProvider = getPropertySetterProvider ?? throw new ArgumentNullException(nameof(getPropertySetterProvider));
             HistoryFreezer = historyFreezer ?? throw new ArgumentNullException(nameof(historyFreezer));
             ColorPickerStateViewModel = colorPickerStateViewModel ?? throw new ArgumentNullException(nameof(colorPickerStateViewModel));
             EffectModifier = effectModifier ?? throw new ArgumentNullException(nameof(effectModifier));

@@ -105,10 +105,10 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
 
                 // The duration is converted from time units to a whole frame count, then split
                 // into minutes, seconds and frames using the project frame rate.
-                long mediaDuration = TimeHelper.TimeUnitsToFrame(_mediaDuration, _projectRatesProvider.DurationPerFrame);
-                _mediaDurationMinutesPart = TimeHelper.GetMinutesOnly(_projectRatesProvider.FrameRate, mediaDuration);
-                _mediaDurationSecondsPart = TimeHelper.GetSecondsOnly(_projectRatesProvider.FrameRate, mediaDuration);
-                _mediaDurationFramesPart = TimeHelper.GetFramesOnly(_projectRatesProvider.FrameRate, mediaDuration);
+                long frameCount = TimeHelper.TimeUnitsToFrame(_mediaDuration, _projectRatesProvider.DurationPerFrame);
+                _mediaDurationMinutesPart = TimeHelper.GetMinutesOnly(_projectRatesProvider.FrameRate, frameCount);
+                _mediaDurationSecondsPart = TimeHelper.GetSecondsOnly(_projectRatesProvider.FrameRate, frameCount);
+                _mediaDurationFramesPart = TimeHelper.GetFramesOnly(_projectRatesProvider.FrameRate, frameCount);
 
                 OnPropertyChanged(nameof(MediaDuration));
                 OnPropertyChanged(nameof(MediaDurationMinutesPart));

@@ -31,7 +31,7 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
         public ColorAdjustmentViewModel(
             ITimelineSelectionState timelineSelectionState,
             IPropertiesPanel propertiesPanel,
-            IGetPropertySetterProvider getPropertySetter,
+            IGetPropertySetterProvider getPropertySetterProvider,
             IHistoryFreezer historyFreezer,
             IProgramInfoGate programInfoGate,
             IEffectModifier effectModifier,
@@ -41,7 +41,7 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
             // rather than at the first slider move.
             TimelineSelectionState = timelineSelectionState ?? throw new ArgumentNullException(nameof(timelineSelectionState));
             _propertiesPanel = propertiesPanel ?? throw new ArgumentNullException(nameof(propertiesPanel));
-            _getPropertySetterProvider = getPropertySetter ?? throw new ArgumentNullException(nameof(getPropertySetter));
+            _getPropertySetterProvider = getPropertySetterProvider ?? throw new ArgumentNullException(nameof(getPropertySetterProvider));
             HistoryFreezer = historyFreezer ?? throw new ArgumentNullException(nameof(historyFreezer));
             // The gate is only passed on to the blending-range view model and is not kept, so it
             // is checked without being assigned.

@@ -75,13 +75,13 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
         private ICommand _revertDropShadowEaseInCommand;
         private ICommand _revertDropShadowEaseOutCommand;
 
-        public DropShadowViewModel(ITimelineSelectionState timelineSelectionState, IPropertiesPanel propertiesPanel, IGetPropertySetterProvider getPropertySetter,
+        public DropShadowViewModel(ITimelineSelectionState timelineSelectionState, IPropertiesPanel propertiesPanel, IGetPropertySetterProvider getPropertySetterProvider,
             IHistoryFreezer historyFreezer, IDropShadowAngleToDirectionConverter dropShadowAngleToDirectionConverter, IColorPickerStateViewModel colorPickerStateViewModel,
             IEffectModifier effectModifier, IThemeColorPaletteFactory themeColorPaletteFactory, IPresetableEffectViewModel presetableEffectViewmodel)
         {
             TimelineSelectionState = timelineSelectionState ?? throw new ArgumentNullException(nameof(timelineSelectionState));
             _propertiesPanel = propertiesPanel ?? throw new ArgumentNullException(nameof(propertiesPanel));
-            _getPropertySetterProvider = getPropertySetter ?? throw new ArgumentNullException(nameof(getPropertySetter));
+            _getPropertySetterProvider = getPropertySetterProvider ?? throw new ArgumentNullException(nameof(getPropertySetterProvider));
             HistoryFreezer = historyFreezer ?? throw new ArgumentNullException(nameof(historyFreezer));
             _dropShadowAngleToDirectionConverter = dropShadowAngleToDirectionConverter ?? throw new ArgumentNullException(nameof(dropShadowAngleToDirectionConverter));
             ColorPickerStateViewModel = colorPickerStateViewModel ?? throw new ArgumentNullException(nameof(colorPickerStateViewModel));
@@ -337,7 +337,7 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
         /// "None". Otherwise the nearest cell to the angle in degrees is shown, so an angle between
         /// cells snaps to the closest one.
         /// </summary>
-        private void UpdateQuickDropShadowUI(double direction)
+        private void UpdateQuickDropShadowUI(double angle)
         {
             if (DropShadowOffset == 0)
             {
@@ -348,7 +348,7 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
                 return;
             }
 
-            _quickDropShadowAngle = _dropShadowAngleToDirectionConverter.GetClosestDirectionToAngle(direction);
+            _quickDropShadowAngle = _dropShadowAngleToDirectionConverter.GetClosestDirectionToAngle(angle);
             OnPropertyChanged("QuickDropShadowAngle");
         }
 

@@ -359,12 +359,12 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
 
             // Stored time is converted to a frame count, then split into parts; e.g. at 30 fps
             // frame 1865 gives 1 minute, 2 seconds, 5 frames.
-            var longTime = TimeHelper.TimeUnitsToFrame(args.HotspotJumpTime, ProjectRatesProvider.DurationPerFrame);
+            var frameCount = TimeHelper.TimeUnitsToFrame(args.HotspotJumpTime, ProjectRatesProvider.DurationPerFrame);
             // Each part setter sends the time again; an out-of-range part is rejected and keeps
             // its previous value.
-            HotspotGotoFrameMinute = TimeHelper.GetMinutesOnly(ProjectRatesProvider.FrameRate, longTime);
-            HotspotGotoFrameSecond = TimeHelper.GetSecondsOnly(ProjectRatesProvider.FrameRate, longTime);
-            HotspotGotoFrameFrame = TimeHelper.GetFramesOnly(ProjectRatesProvider.FrameRate, longTime);
+            HotspotGotoFrameMinute = TimeHelper.GetMinutesOnly(ProjectRatesProvider.FrameRate, frameCount);
+            HotspotGotoFrameSecond = TimeHelper.GetSecondsOnly(ProjectRatesProvider.FrameRate, frameCount);
+            HotspotGotoFrameFrame = TimeHelper.GetFramesOnly(ProjectRatesProvider.FrameRate, frameCount);
 
             // The frame rate may have changed with the project, so bindings reading it are
             // refreshed.
@@ -377,9 +377,9 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
         /// </summary>
         private long ConvertToTime()
         {
-            var time = TimeHelper.CalculateMediaDurationFramesFromParts(
+            var frameCount = TimeHelper.CalculateMediaDurationFramesFromParts(
                 ProjectRatesProvider.FrameRate, HotspotGotoFrameMinute, HotspotGotoFrameSecond, HotspotGotoFrameFrame);
-            var result = TimeHelper.FrameToTimeUnits(time, ProjectRatesProvider.DurationPerFrame);
+            var result = TimeHelper.FrameToTimeUnits(frameCount, ProjectRatesProvider.DurationPerFrame);
             return result;
         }
     }

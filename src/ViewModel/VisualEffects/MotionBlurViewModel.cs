@@ -94,11 +94,11 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
         #region --Command--
 
         /// <summary>
-        /// Runs the private method of the same name, which reverts through RevertEffect rather than
-        /// a single property reset.
+        /// Runs RevertMotionBlur, which reverts through RevertEffect rather than a single property
+        /// reset.
         /// </summary>
         public ICommand RevertMotionBlurCommand => _revertMotionBlurCommand ?? (_revertMotionBlurCommand =
-            new RelayCommand(() => RevertIntensityCommand(), () => true));
+            new RelayCommand(() => RevertMotionBlur(), () => true));
         #endregion
 
         #region --Method--
@@ -116,10 +116,9 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
         }
 
         /// <summary>
-        /// Despite the name this is a method, not a command; it reverts the whole effect entry
-        /// limited to intensity.
+        /// Reverts the whole effect entry limited to intensity.
         /// </summary>
-        private void RevertIntensityCommand()
+        private void RevertMotionBlur()
         {
             var propertyList = new List<PropertyType>
             {

@@ -385,8 +385,8 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
         {
             // Covers opacity, focus, brightness and the four color channels. Ease in and ease out
             // are not included and have their own revert commands.
-            var teTypes = new List<PropertyType> { PropertyType.SpotlightOpacity, PropertyType.SpotlightFocus, PropertyType.SpotlightBrightness }.Concat(SpotlightColorComponents());
-            _propertiesPanel.RevertEffect("Spotlight", teTypes, _propertySetterProvider.GetRevertPropertySetter());
+            var spotlightProperties = new List<PropertyType> { PropertyType.SpotlightOpacity, PropertyType.SpotlightFocus, PropertyType.SpotlightBrightness }.Concat(SpotlightColorComponents());
+            _propertiesPanel.RevertEffect("Spotlight", spotlightProperties, _propertySetterProvider.GetRevertPropertySetter());
         }
 
         private void RevertProperty(PropertyType propertyType)
