@@ -72,7 +72,7 @@ namespace WPFPropertiesPanel.AttachedBehaviors
             PropertiesVM.IsColorPickerOpen = false;
             // The second argument is true when the final color equals the one recorded at start.
             PropertiesVM.EndControlEdit(_FreezeType, !colorIsChanged);
-            PropertiesVM.GiveFocusBackIfInEditingMode();   // TFS #98006
+            PropertiesVM.GiveFocusBackIfInEditingMode();
         }
     }
 }

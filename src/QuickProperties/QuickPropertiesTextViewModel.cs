@@ -91,7 +91,7 @@ namespace WPFPropertiesPanel.QuickProperties
             _textColor = advancedTextProperties.Color;
             // Font name, colour, style, size, decorations and alignment are captured once here;
             // the getters below only return these fields.
-            _fontStyle = advancedTextProperties.FontStyle; ;
+            _fontStyle = advancedTextProperties.FontStyle;
             _fontSize = advancedTextProperties.FontSize;
             _textSelectionUnderline = advancedTextProperties.Underline;
             _textSelectionStrikethrough = advancedTextProperties.Strikethrough;

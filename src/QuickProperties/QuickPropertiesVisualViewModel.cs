@@ -62,7 +62,7 @@ namespace WPFPropertiesPanel.QuickProperties
             _openFileDialogWrapper = openFileDialogWrapper ?? throw new ArgumentNullException(nameof(openFileDialogWrapper));
             AssetMediaRetriever = assetMediaRetriever ?? throw new ArgumentNullException(nameof(assetMediaRetriever));
             SupportedFileExtensionChecker = supportedFileExtensionChecker ?? throw new ArgumentNullException(nameof(supportedFileExtensionChecker));
-            _supportedFileExtensionFilterBuilder = supportedFileExtensionFilterBuilder ?? throw new ArgumentNullException(nameof(supportedFileExtensionFilterBuilder)); ;
+            _supportedFileExtensionFilterBuilder = supportedFileExtensionFilterBuilder ?? throw new ArgumentNullException(nameof(supportedFileExtensionFilterBuilder));
             _dimensions = dimensions;
         }
 

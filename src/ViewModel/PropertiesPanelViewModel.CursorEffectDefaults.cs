@@ -457,7 +457,7 @@ namespace WPFPropertiesPanel.ViewModel
 		}
 
 		/// <summary>
-		/// A new dictionary is built on every call, so callers such as RevertRightClickTarget can
+		/// A new dictionary is built on every call, so callers such as RevertCursorHighlight can
 		/// add to it without changing any shared state.
 		/// </summary>
 		private Dictionary<PropertyType, double> CursorHighlightColorDefaultValuePairs()

@@ -508,8 +508,6 @@ namespace WPFPropertiesPanel.ViewModel
         private bool _textSelectionStrikethrough;
         /// <summary>
         /// Horizontal alignment is held as left and right flags, and vertical as top and bottom.
-        /// The remaining state, such as centre, is presumably shown by both flags of a pair being
-        /// false.
         /// </summary>
         private bool _textSelectionHAlignLeft;
         private bool _textSelectionHAlignRight;
@@ -558,9 +556,7 @@ namespace WPFPropertiesPanel.ViewModel
         private double _DropShadowEaseIn;
         private double _DropShadowEaseOut;
         /// <summary>
-        /// Colorize and chroma key colors have commit commands. This suggests color changes are
-        /// applied through a commit step rather than on every change, though the shown code only
-        /// declares the commands.
+        /// Colorize and chroma key colors have commit commands.
         /// </summary>
         private ICommand _CommitColorizeColorCommand;
         private double _ColorizeAmount;

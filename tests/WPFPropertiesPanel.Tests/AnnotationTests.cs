@@ -19,7 +19,7 @@ namespace WPFPropertiesPanel.Tests
     /// <summary>
     /// The annotations that load without WPF (spotlight or pixelate, keystroke callouts, callout text, the remix shape lists), as the
     /// example creates them with the editor stand-in. Remix shapes, arrows and lines, sketch motion and the text section name WPF
-    /// colours and are read through.
+    /// colours and are not loaded here.
     /// </summary>
     public class AnnotationTests
     {

@@ -78,7 +78,7 @@ namespace WPFPropertiesPanel.Tests
         }
     }
 
-    /// <summary>The panel's jobs for the editor's selection. (Callouts and texts carry WPF colours: read through.)</summary>
+    /// <summary>The panel's jobs for the editor's selection. (Callouts and texts carry WPF colours and are not loaded here.)</summary>
     public class PanelTests
     {
         private readonly JoinedPanel _joined = new JoinedPanel();

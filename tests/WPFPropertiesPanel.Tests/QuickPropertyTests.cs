@@ -18,7 +18,7 @@ namespace WPFPropertiesPanel.Tests
     /// The quick properties that load without WPF (the audio card, the resolver, the quick property editor with its linking
     /// and reordering), as the example joins them with the editor stand-in, which sends UpdateUI after each change. The
     /// creator's methods name WPF colours and sizes, so its audio branch is rebuilt here; the text, shape, arrow and image
-    /// cards, the views, the drag behaviors and the dialog window are read through.
+    /// cards, the views, the drag behaviors and the dialog window are not loaded here.
     /// </summary>
     public class QuickPropertyTests
     {

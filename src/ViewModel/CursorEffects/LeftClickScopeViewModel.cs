@@ -22,7 +22,7 @@ using WPFPropertiesPanel.Presets;
 namespace WPFPropertiesPanel.ViewModel.CursorEffects
 {
     /// <summary>
-    /// View model for the left-click ring settings. Each setter forwards a changed value to the
+    /// View model for the left-click scope settings. Each setter forwards a changed value to the
     /// properties panel using the mouse-effects setter, and the Is...Revertable flags are pushed in
     /// from outside through UpdateRevertableProperties.
     /// </summary>

@@ -224,7 +224,7 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
                     // The UI works in degrees and the engine works in radians. For example, 90 is
                     // sent as π/2 ≈ 1.5708. The backing field keeps degrees, and the picker is
                     // matched against that degree value.
-                    _propertiesPanel.ChangeEffectDoublePropertyValue(PropertyType.DropShadowAngle, value * (Math.PI / 180), _getPropertySetterProvider.GetPropertySetter(PropertyCategory.Effect)); // converting from degree to radians before setting
+                    _propertiesPanel.ChangeEffectDoublePropertyValue(PropertyType.DropShadowAngle, value * (Math.PI / 180), _getPropertySetterProvider.GetPropertySetter(PropertyCategory.Effect));
                     UpdateQuickDropShadowUI(_dropShadowAngle);
                     OnPropertyChanged("IsDropShadowAngleRevertable");
                 }

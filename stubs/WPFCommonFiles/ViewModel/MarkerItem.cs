@@ -1,5 +1,4 @@
 // Stand-in for the maker's WPFCommonFiles.ViewModel.MarkerItem: a timeline marker as the panel's marker lists show it.
-// (Every user of MarkerItem imports WPFCommonFiles.ViewModel, and the quiz feedback options import it for nothing else.)
 // A selected marker is also the panel's view model of it, whose name box the panel can focus.
 using System.Windows.Media;
 using WPFCommonFiles.DataTypes;
