@@ -228,7 +228,7 @@ namespace WPFPropertiesPanel.BlendMode
         /// <summary>
         /// Ease-in counts as changed from its default of 0 once it differs by 1e-8 or more.
         /// </summary>
-        public bool IsEaseInRevertable => !IsAlmostTheSame(EaseIn, 0d);
+        public bool IsEaseInRevertable => !IsAlmostTheSame(EaseIn, EffectPropertiesDefines.EaseInDefault);
 
 
         public double EaseOut
@@ -244,7 +244,7 @@ namespace WPFPropertiesPanel.BlendMode
             }
         }
 
-        public bool IsEaseOutRevertable => !IsAlmostTheSame(EaseOut, 0d);
+        public bool IsEaseOutRevertable => !IsAlmostTheSame(EaseOut, EffectPropertiesDefines.EaseOutDefault);
 
         /// <summary>
         /// Calculate whether it is equal.

@@ -304,7 +304,7 @@ namespace WPFPropertiesPanel.BlurRegion
             get
             {
                 // A fade counts as revertable as soon as it differs from 0 by 1E-08 or more.
-                return !this.IsAlmostTheSame(EaseIn, 0.0);
+                return !this.IsAlmostTheSame(EaseIn, EffectPropertiesDefines.EaseInDefault);
             }
         }
 
@@ -326,7 +326,7 @@ namespace WPFPropertiesPanel.BlurRegion
         {
             get
             {
-                return !this.IsAlmostTheSame(EaseOut, 0.0);
+                return !this.IsAlmostTheSame(EaseOut, EffectPropertiesDefines.EaseOutDefault);
             }
         }
 

@@ -20,6 +20,6 @@ namespace WPFPropertiesPanel.DeviceFrames
         /// <summary>
         /// Built again on every read, so it follows whatever the gate returns at that time.
         /// </summary>
-        public string FilePath => Path.Combine(_programInfoGate.GetCamtasiaLocalAppDataPath(), "DeviceFrames");
+        public string FilePath => Path.Combine(_programInfoGate.GetCamtasiaLocalAppDataPath(), DeviceFrameDefines.DeviceFrameFolder);
     }
 }

@@ -248,7 +248,7 @@ namespace WPFPropertiesPanel.FreezeRegion
                 }
             }
         }
-        public bool IsEaseInRevertable => !IsAlmostTheSame(EaseIn, 0.0);
+        public bool IsEaseInRevertable => !IsAlmostTheSame(EaseIn, EffectPropertiesDefines.EaseInDefault);
 
         public double EaseOut
         {
@@ -262,7 +262,7 @@ namespace WPFPropertiesPanel.FreezeRegion
                 }
             }
         }
-        public bool IsEaseOutRevertable => !IsAlmostTheSame(EaseOut, 0.0);
+        public bool IsEaseOutRevertable => !IsAlmostTheSame(EaseOut, EffectPropertiesDefines.EaseOutDefault);
 
         /// <summary>
         /// Uses an absolute tolerance of 1e-08, so 0.00000001 counts as different from zero but

@@ -372,13 +372,13 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
 							// Parameter names "movement" and "direction" are combo boxes and merge
 							// by enum. Every other matching name is numeric and merges by value.
 							if (blockViewModel.ParameterName == behaviorParameterInfo.Name &&
-							    behaviorParameterInfo.Name == "movement")
+							    behaviorParameterInfo.Name == ViewModel.Behaviors.BehaviorSectionViewModel.MovementParameterName)
 							{
 								UpdateMovementParameter(blockViewModel, behaviorParameterInfo.CurrentValue);
 								blockViewModel.Revertable |= behaviorParameterInfo.IsRevertable;
 							}
 							else if (blockViewModel.ParameterName == behaviorParameterInfo.Name &&
-							         behaviorParameterInfo.Name == "direction")
+							         behaviorParameterInfo.Name == ViewModel.Behaviors.BehaviorSectionViewModel.DirectionParameterName)
 							{
 								UpdateDirectionParameter(blockViewModel, behaviorParameterInfo.CurrentValue);
 								blockViewModel.Revertable |= behaviorParameterInfo.IsRevertable;

@@ -32,7 +32,7 @@ namespace WPFPropertiesPanel.ViewModel
 
                 // AudioEditingMode is set before SelectedTabManager's equality check. Re-assigning the
                 // current index still refreshes it, even though no change notification is raised.
-                if (value == 1)
+                if (value == (int)MediaTabType.AudioTab)
                 {
                     AudioEditingMode = true;
                 }

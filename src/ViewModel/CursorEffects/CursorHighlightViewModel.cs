@@ -191,7 +191,7 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects
 		/// Ease is counted as revertable whenever it is not exactly zero, the value the revert
 		/// command sets.
 		/// </summary>
-		public bool IsEaseInRevertable => EaseIn != 0.0;
+		public bool IsEaseInRevertable => EaseIn != EffectPropertiesDefines.EaseInDefault;
 
 		private double _easeOut;
 
@@ -208,7 +208,7 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects
 			}
 		}
 
-		public bool IsEaseOutRevertable => EaseOut != 0.0;
+		public bool IsEaseOutRevertable => EaseOut != EffectPropertiesDefines.EaseOutDefault;
 
 		/// <summary>
 		/// A new list on every call; the three entries are the red, green and blue channels set
@@ -271,14 +271,14 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects
 		{
 			// Only the panel is told to reset; EaseIn itself changes when
 			// UpdateEaseInOutProperties receives the new value.
-			_propertiesPanel.ChangeEffectEaseIn("CursorHilight", 0);
+			_propertiesPanel.ChangeEffectEaseIn("CursorHilight", EffectPropertiesDefines.EaseInDefault);
 		}, () => true));
 
 		private System.Windows.Input.ICommand _revertEaseOutCommand;
 
 		public System.Windows.Input.ICommand RevertEaseOutCommand => _revertEaseOutCommand ?? (_revertEaseOutCommand = new RelayCommand(() =>
 		{
-			_propertiesPanel.ChangeEffectEaseOut("CursorHilight", 0);
+			_propertiesPanel.ChangeEffectEaseOut("CursorHilight", EffectPropertiesDefines.EaseOutDefault);
 		}, () => true));
 
 		/// <summary>

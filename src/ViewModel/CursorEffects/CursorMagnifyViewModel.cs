@@ -167,7 +167,7 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects
         /// Ease-in counts as changed whenever it is non-zero, because zero is the value the reset
         /// command writes.
         /// </summary>
-        public bool IsEaseInRevertable => EaseIn != 0;
+        public bool IsEaseInRevertable => EaseIn != EffectPropertiesDefines.EaseInDefault;
         private double _easeIn;
 
         public double EaseOut
@@ -185,7 +185,7 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects
         /// <summary>
         /// Same rule as ease-in: any non-zero ease-out is revertable.
         /// </summary>
-        public bool IsEaseOutRevertable => EaseOut != 0;
+        public bool IsEaseOutRevertable => EaseOut != EffectPropertiesDefines.EaseOutDefault;
         private double _easeOut;
 
         /// <summary>
@@ -241,13 +241,13 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects
             // Ease timing is reset by writing zero directly rather than through
             // RevertPropertyValue; the local EaseIn only follows once the editor reports back
             // through UpdateEaseInOutProperties.
-            _propertiesPanel.ChangeEffectEaseIn("CursorMagnify", 0.0);
+            _propertiesPanel.ChangeEffectEaseIn("CursorMagnify", EffectPropertiesDefines.EaseInDefault);
         }, () => true));
         private ICommand _revertEaseInCommand;
 
         public ICommand RevertEaseOutCommand => _revertEaseOutCommand ?? (_revertEaseOutCommand = new RelayCommand(()=>
         {
-            _propertiesPanel.ChangeEffectEaseOut("CursorMagnify", 0.0);
+            _propertiesPanel.ChangeEffectEaseOut("CursorMagnify", EffectPropertiesDefines.EaseOutDefault);
         }, () => true));
         private ICommand _revertEaseOutCommand;
 

@@ -221,7 +221,7 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects
         /// <summary>
         /// Non-zero means revertable, because zero is what the reset command writes.
         /// </summary>
-        public bool IsEaseInRevertable => EaseIn != 0;
+        public bool IsEaseInRevertable => EaseIn != EffectPropertiesDefines.EaseInDefault;
         private double _easeIn;
 
         public double EaseOut
@@ -236,7 +236,7 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects
                 }
             }
         }
-        public bool IsEaseOutRevertable => EaseOut != 0;
+        public bool IsEaseOutRevertable => EaseOut != EffectPropertiesDefines.EaseOutDefault;
         private double _easeOut;
 
         /// <summary>
@@ -315,13 +315,13 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects
         {
             // Writes zero directly; the local EaseIn updates only when the editor reports back
             // through UpdateEaseInOutProperties.
-            _propertiesPanel.ChangeEffectEaseIn("CursorSpotlight", 0.0);
+            _propertiesPanel.ChangeEffectEaseIn("CursorSpotlight", EffectPropertiesDefines.EaseInDefault);
         }, () => true));
         private ICommand _revertEaseInCommand;
 
         public ICommand RevertEaseOutCommand => _revertEaseOutCommand ?? (_revertEaseOutCommand = new RelayCommand(()=>
         {
-            _propertiesPanel.ChangeEffectEaseOut("CursorSpotlight", 0.0);
+            _propertiesPanel.ChangeEffectEaseOut("CursorSpotlight", EffectPropertiesDefines.EaseOutDefault);
         }, () => true));
         private ICommand _revertEaseOutCommand;
 

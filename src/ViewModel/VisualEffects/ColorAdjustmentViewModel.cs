@@ -176,7 +176,7 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
         /// <summary>
         /// The button is shown only for a non-zero ease-in; this is an exact comparison with 0.0.
         /// </summary>
-        public bool ShowColorAdjustmentEaseInRevertButton => !(ColorAdjustmentEaseIn == 0.0);
+        public bool ShowColorAdjustmentEaseInRevertButton => !(ColorAdjustmentEaseIn == EffectPropertiesDefines.EaseInDefault);
 
         private double _ColorAdjustmentEaseOut;
         public double ColorAdjustmentEaseOut
@@ -192,7 +192,7 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
             }
         }
 
-        public bool ShowColorAdjustmentEaseOutRevertButton => !(ColorAdjustmentEaseOut == 0.0);
+        public bool ShowColorAdjustmentEaseOutRevertButton => !(ColorAdjustmentEaseOut == EffectPropertiesDefines.EaseOutDefault);
 
         /// <summary>
         /// These assignments send the values back to the editor through the setters unless they are
@@ -271,14 +271,14 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
         /// default. The local field updates only when the editor reports the change back.
         /// </summary>
         public ICommand RevertColorAdjustmentEaseInCommand => _RevertColorAdjustmentEaseInCommand ?? (_RevertColorAdjustmentEaseInCommand = new RelayCommand(() =>
-            _propertiesPanel.ChangeEffectEaseIn("ColorAdjustment", 0.0)));
+            _propertiesPanel.ChangeEffectEaseIn("ColorAdjustment", EffectPropertiesDefines.EaseInDefault)));
         private ICommand _RevertColorAdjustmentEaseInCommand;
 
         /// <summary>
         /// Ease-out is reverted the same way as ease-in, by writing 0.0.
         /// </summary>
         public ICommand RevertColorAdjustmentEaseOutCommand => _RevertColorAdjustmentEaseOutCommand ?? (_RevertColorAdjustmentEaseOutCommand = new RelayCommand(() =>
-            _propertiesPanel.ChangeEffectEaseOut("ColorAdjustment", 0.0)));
+            _propertiesPanel.ChangeEffectEaseOut("ColorAdjustment", EffectPropertiesDefines.EaseOutDefault)));
         private ICommand _RevertColorAdjustmentEaseOutCommand;
     }
 }

@@ -290,7 +290,7 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
         /// Ease revertability comes from the value itself, not from the engine's revertable list,
         /// so any nonzero ease counts as revertable.
         /// </summary>
-        public bool IsEaseInRevertable => EaseIn != 0;
+        public bool IsEaseInRevertable => EaseIn != EffectPropertiesDefines.EaseInDefault;
 
         public double EaseIn
         {
@@ -311,7 +311,7 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
 
         #region Ease Out
 
-        public bool IsEaseOutRevertable => EaseOut != 0;
+        public bool IsEaseOutRevertable => EaseOut != EffectPropertiesDefines.EaseOutDefault;
 
         public double EaseOut
         {

@@ -81,9 +81,9 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
 
         public IHistoryFreezer HistoryFreezer { get; }
 
-        public bool ShowColorizeEaseOutRevertButton => !(ColorizeEaseOut == 0.0);
+        public bool ShowColorizeEaseOutRevertButton => !(ColorizeEaseOut == EffectPropertiesDefines.EaseOutDefault);
 
-        public bool ShowColorizeEaseInRevertButton => !(ColorizeEaseIn == 0.0);
+        public bool ShowColorizeEaseInRevertButton => !(ColorizeEaseIn == EffectPropertiesDefines.EaseInDefault);
 
         private bool _isColorizeColorRevertable;
         public bool IsColorizeColorRevertable

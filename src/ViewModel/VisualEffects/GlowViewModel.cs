@@ -114,12 +114,12 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
         /// </summary>
         public bool IsGlowEaseInRevertable
         {
-            get { return GlowEaseIn != 0; }
+            get { return GlowEaseIn != EffectPropertiesDefines.EaseInDefault; }
         }
 
         public bool IsGlowEaseOutRevertable
         {
-            get { return GlowEaseOut != 0; }
+            get { return GlowEaseOut != EffectPropertiesDefines.EaseOutDefault; }
         }
 
         public double GlowEaseIn

@@ -206,7 +206,7 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
         /// <summary>
         /// Zero is the default ease, so any value within 1e-8 of it counts as nothing to revert.
         /// </summary>
-        public bool IsEaseInRevertable => !IsAlmostTheSame(EaseIn, 0);
+        public bool IsEaseInRevertable => !IsAlmostTheSame(EaseIn, EffectPropertiesDefines.EaseInDefault);
 
         public double EaseOut
         {
@@ -221,7 +221,7 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
                 }
             }
         }
-        public bool IsEaseOutRevertable => !IsAlmostTheSame(EaseOut, 0);
+        public bool IsEaseOutRevertable => !IsAlmostTheSame(EaseOut, EffectPropertiesDefines.EaseOutDefault);
 
         private bool IsAlmostTheSame(double value, double defaultValue)
         {

@@ -123,8 +123,8 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
         /// Ease-in counts as resettable whenever it is not exactly zero; this does not depend on
         /// the list the engine reports.
         /// </summary>
-        public bool IsEaseInRevertable => EaseIn != 0.0;
-        public bool IsEaseOutRevertable => EaseOut != 0.0;
+        public bool IsEaseInRevertable => EaseIn != EffectPropertiesDefines.EaseInDefault;
+        public bool IsEaseOutRevertable => EaseOut != EffectPropertiesDefines.EaseOutDefault;
 
         public double EaseIn
         {

@@ -291,7 +291,7 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
         /// Computed from the current value rather than stored, so it always reflects EaseIn against
         /// its default of 0.
         /// </summary>
-        public bool IsEaseInRevertable => !IsAlmostTheSame(EaseIn, defaultValue: 0.0d);
+        public bool IsEaseInRevertable => !IsAlmostTheSame(EaseIn, defaultValue: EffectPropertiesDefines.EaseInDefault);
 
         public double EaseOut
         {
@@ -305,7 +305,7 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
                 }
             }
         }
-        public bool IsEaseOutRevertable => !IsAlmostTheSame(EaseOut, defaultValue: 0.0d);
+        public bool IsEaseOutRevertable => !IsAlmostTheSame(EaseOut, defaultValue: EffectPropertiesDefines.EaseOutDefault);
 
         /// <summary>
         /// A tolerance of 1E-8 keeps tiny floating-point leftovers from showing a value as changed
