@@ -208,7 +208,7 @@ namespace WPFPropertiesPanel.Tests
             Assert.Equal(60.0, Panel.Values[PropertyType.EmphasizeAmount]);
             Assert.Equal(0.5, Panel.Values[PropertyType.EmphasizeRampInTime]);
             Assert.Equal(1.5, Panel.Values[PropertyType.EmphasizeRampOutTime]);
-            Assert.Equal(2, Panel.Values[PropertyType.EmphasizeRampPosition]);
+            Assert.Equal((int)RampPosition.Inside, Panel.Values[PropertyType.EmphasizeRampPosition]);
         }
 
         [Fact]

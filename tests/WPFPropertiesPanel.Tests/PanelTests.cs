@@ -26,12 +26,11 @@ namespace WPFPropertiesPanel.Tests
 
         public JoinedPanel()
         {
-            var events = Events;
             Panel = new PropertiesPanelViewModel(Editor.PropertiesPanel, Editor.ProgramInfo, Editor.UrlLauncher, Editor.Interop);
             var callouts = new CalloutSelectionStateViewModel();
-            Selection = new TimelineSelectionState(callouts, Editor.PropertiesPanel, events);
+            Selection = new TimelineSelectionState(callouts, Editor.PropertiesPanel, Events);
             var tabs = new SelectedTabManager(Selection, new AvailableTabsState());
-            VisualState = new PropertiesPanelVisualStateViewModel(events);
+            VisualState = new PropertiesPanelVisualStateViewModel(Events);
             Panel.TimelineSelectionState = Selection;
             Panel.CalloutSelectionState = callouts;
             Panel.SelectedTabManager = tabs;

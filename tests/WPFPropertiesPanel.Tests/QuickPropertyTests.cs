@@ -251,7 +251,7 @@ namespace WPFPropertiesPanel.Tests
         private class AudioCreator(QuickPropertyTests tests) : IQuickPropertyViewModelCreator
         {
             public IEnumerable<BaseQuickPropertyViewModel> CreatePropertiesPanelViewModels(IEnumerable<BaseQuickProperty> quickProperties) =>
-                quickProperties.Cast<QuickPropertiesAudioProperty>().Select((audio, index) => (BaseQuickPropertyViewModel)new QuickPropertiesAudioViewModel(
+                quickProperties.Cast<QuickPropertiesAudioProperty>().Select((audio, index) => new QuickPropertiesAudioViewModel(
                     tests._dialog, tests.Gate, new SupportedFileExtensionChecker(), new SupportedFileExtensionFilterBuilder(), index, audio.Label,
                     audio.Filepath, audio.Online, tests._editor.Analytics)).ToList();
 

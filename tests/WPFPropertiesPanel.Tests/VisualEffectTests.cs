@@ -102,14 +102,14 @@ namespace WPFPropertiesPanel.Tests
         public void MediaMatteModeIsPreviewedAndShownIndeterminate()
         {
             var matte = new MediaMatteViewModel(_modifier, _selection, _presets, _editor.HistoryFreezer, Panel, _setters);
-            Assert.Equal(new[] { 1, 2, 3, 4 }, matte.MediaMatteModes.Select(m => (int)m.MatteMode));
+            Assert.Equal(new[] { 1, 2, 3, 4 }, matte.MediaMatteModes.Select(m => m.MatteMode));
             matte.IsLivePreviewActive = true;
             matte.RunLivePreview(matte.MediaMatteModes.Last());
             Assert.Equal((int)MatteModes.MatteLuminanceInverted, Panel.Values[PropertyType.MatteMode]);
 
             matte.IsLivePreviewActive = false;
             matte.UpdateIndeterminateProperties(new[] { PropertyType.MatteMode });
-            Assert.Equal(0, (int)matte.Mode);
+            Assert.Equal(0, matte.Mode);
             matte.Intensity = 75;
             Assert.Equal(0.75, Panel.Values[PropertyType.MatteIntensity]);
         }
