@@ -157,9 +157,7 @@ namespace WPFPropertiesPanel.CursorPath
         {
             get
             {
-                var cursorImageGate = _editorGate.GetCursorImageGate();
-                var cursorId = cursorImageGate.GetCursorImageId();
-                return cursorId;
+                return _editorGate.GetCursorImageGate().GetCursorImageId();
             }
         }
 

@@ -619,8 +619,7 @@ namespace WPFPropertiesPanel.CursorPath
                             doubleProps[PropertyType.CursorHighlightRed],
                             doubleProps[PropertyType.CursorHighlightGreen],
                             doubleProps[PropertyType.CursorHighlightBlue]);
-                        double opacity = doubleProps[PropertyType.CursorHighlightOpacity];
-                        CursorHighlightViewModel.Opacity = opacity * 100.0;
+                        CursorHighlightViewModel.Opacity = doubleProps[PropertyType.CursorHighlightOpacity] * 100.0;
                         break;
                     case PropertyType.CursorSpotlightSize:
                         CursorSpotlightViewModel.Size = item.Value;
@@ -699,8 +698,7 @@ namespace WPFPropertiesPanel.CursorPath
                             doubleProps[PropertyType.LeftClickRingsGreen],
                             doubleProps[PropertyType.LeftClickRingsBlue]);
 
-                        double leftOpacity = doubleProps[PropertyType.LeftClickRingsOpacity];
-                        LeftClickRingsViewModel.Opacity = leftOpacity * 100.0;
+                        LeftClickRingsViewModel.Opacity = doubleProps[PropertyType.LeftClickRingsOpacity] * 100.0;
                         break;
                     case PropertyType.LeftClickRippleSize:
                         LeftClickRippleViewModel.Size = item.Value;
@@ -734,8 +732,7 @@ namespace WPFPropertiesPanel.CursorPath
                             doubleProps[PropertyType.LeftClickScopeRed],
                             doubleProps[PropertyType.LeftClickScopeGreen],
                             doubleProps[PropertyType.LeftClickScopeBlue]);
-                        double leftScopeOpacity = doubleProps[PropertyType.LeftClickScopeOpacity];
-                        LeftClickScopeViewModel.Opacity = leftScopeOpacity * 100.0;
+                        LeftClickScopeViewModel.Opacity = doubleProps[PropertyType.LeftClickScopeOpacity] * 100.0;
                         break;
                     case PropertyType.LeftClickTargetSize:
                         LeftClickTargetViewModel.Size = item.Value;
@@ -756,8 +753,7 @@ namespace WPFPropertiesPanel.CursorPath
                             doubleProps[PropertyType.LeftClickTargetRed],
                             doubleProps[PropertyType.LeftClickTargetGreen],
                             doubleProps[PropertyType.LeftClickTargetBlue]);
-                        double leftTargetOpacity = doubleProps[PropertyType.LeftClickTargetOpacity];
-                        LeftClickTargetViewModel.Opacity = leftTargetOpacity * 100.0;
+                        LeftClickTargetViewModel.Opacity = doubleProps[PropertyType.LeftClickTargetOpacity] * 100.0;
                         break;
                     case PropertyType.LeftClickSoundVolume:
                         // The volume fraction is shown as a percentage. For example, 0.4 becomes
@@ -782,8 +778,7 @@ namespace WPFPropertiesPanel.CursorPath
                             doubleProps[PropertyType.RightClickRingsGreen],
                             doubleProps[PropertyType.RightClickRingsBlue]);
 
-                        double rightOpacity = doubleProps[PropertyType.RightClickRingsOpacity];
-                        RightClickRingsViewModel.Opacity = rightOpacity * 100.0;
+                        RightClickRingsViewModel.Opacity = doubleProps[PropertyType.RightClickRingsOpacity] * 100.0;
                         break;
                     case PropertyType.RightClickRippleSize:
                         RightClickRippleViewModel.Size = item.Value;
@@ -817,8 +812,7 @@ namespace WPFPropertiesPanel.CursorPath
                             doubleProps[PropertyType.RightClickScopeRed],
                             doubleProps[PropertyType.RightClickScopeGreen],
                             doubleProps[PropertyType.RightClickScopeBlue]);
-                        double rightScopeOpacity = doubleProps[PropertyType.RightClickScopeOpacity];
-                        RightClickScopeViewModel.Opacity = rightScopeOpacity * 100;
+                        RightClickScopeViewModel.Opacity = doubleProps[PropertyType.RightClickScopeOpacity] * 100;
                         break;
                     case PropertyType.RightClickTargetSize:
                         RightClickTargetViewModel.Size = item.Value;
@@ -837,8 +831,7 @@ namespace WPFPropertiesPanel.CursorPath
                             doubleProps[PropertyType.RightClickTargetRed],
                             doubleProps[PropertyType.RightClickTargetGreen],
                             doubleProps[PropertyType.RightClickTargetBlue]);
-                        double rightTargetOpacity = doubleProps[PropertyType.RightClickTargetOpacity];
-                        RightClickTargetViewModel.Opacity = rightTargetOpacity * 100.0;
+                        RightClickTargetViewModel.Opacity = doubleProps[PropertyType.RightClickTargetOpacity] * 100.0;
                         break;
                     case PropertyType.RightClickSoundVolume:
                         RightClickSoundViewModel.Volume = item.Value * 100.0;

@@ -81,16 +81,15 @@ namespace WPFPropertiesPanel.DeviceFrames
                     // reported as successful.
                     if (!_file.Exists(destFileName))
                     {
-                        _file.Copy(file, Path.Combine(destination, Path.GetFileName(file)));
+                        _file.Copy(file, destFileName);
                     }
                 }
             };
 
-            var validDeviceFrames = deviceFrameFiles;
             var defaultDeviceFrameFolder = _programInfoGate.GetDeviceFrameFolder();
             // Lazily evaluated, so the built-in-folder check runs when RunImport enumerates it,
             // both for the message text and again for the copy.
-            var deviceFramesToProcess = validDeviceFrames.Where(dff => !_file.Exists(Path.Combine(defaultDeviceFrameFolder, Path.GetFileName(dff))));
+            var deviceFramesToProcess = deviceFrameFiles.Where(dff => !_file.Exists(Path.Combine(defaultDeviceFrameFolder, Path.GetFileName(dff))));
 
             var finishedEventArgs = RunImport(importAction, deviceFramesToProcess);
             finishedEventArgs.FromAssetStore = false;

@@ -91,8 +91,7 @@ namespace WPFPropertiesPanel.DeviceFrames
             if (string.IsNullOrEmpty(metadataPrefix))
                 return string.Empty;
 
-            var displayName = _propertiesPanel.GetDeviceFrameDisplayName(metadataPrefix, deviceFramePathOnDisk);
-            return displayName;
+            return _propertiesPanel.GetDeviceFrameDisplayName(metadataPrefix, deviceFramePathOnDisk);
         }
     }
 }

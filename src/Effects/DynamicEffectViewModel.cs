@@ -86,8 +86,7 @@ namespace WPFPropertiesPanel.Effects
 
         private void RevertEffectProperties()
         {
-            PropertySetter propertySetter = _propertySetterProvider.GetRevertPropertySetter();
-            _propertiesPanelGate.RevertAllEffectProperties(EffectDef.ModelName, propertySetter);
+            _propertiesPanelGate.RevertAllEffectProperties(EffectDef.ModelName, _propertySetterProvider.GetRevertPropertySetter());
         }
 
         public ICommand RevertEffectPropertiesCommand
@@ -113,13 +112,11 @@ namespace WPFPropertiesPanel.Effects
                 var dynamicPropertyViewModel = new DynamicPropertyViewModel(property,
                     () =>
                     {
-                        PropertySetter propertySetter = _propertySetterProvider.GetPropertySetter(PropertyCategory.EffectsControl);
-                        _propertiesPanelGate.ChangeEffectPropertyValue(EffectDef.ModelName, property, propertySetter);
+                        _propertiesPanelGate.ChangeEffectPropertyValue(EffectDef.ModelName, property, _propertySetterProvider.GetPropertySetter(PropertyCategory.EffectsControl));
                     },
                     () =>
                     {
-                        PropertySetter propertySetter = _propertySetterProvider.GetRevertPropertySetter();
-                        _propertiesPanelGate.RevertEffectPropertyValue(EffectDef.ModelName, property, propertySetter);
+                        _propertiesPanelGate.RevertEffectPropertyValue(EffectDef.ModelName, property, _propertySetterProvider.GetRevertPropertySetter());
                     },
                     _historyFreezer, _colorPickerStateViewModel, _themeColorPaletteFactory)
                 {

@@ -249,11 +249,9 @@ namespace WPFPropertiesPanel.Effects
                 !indeterminateProperties.Contains(PropertyType.ColorizeG) &&
                 !indeterminateProperties.Contains(PropertyType.ColorizeB);
 
-            var DropShadowAngleIsIndeterminate = indeterminateProperties.Contains(PropertyType.DropShadowAngle);
-
             // The angle is only cleared when it is indeterminate. A determinate angle leaves
             // QuickDropShadowAngle and its visibility as they were.
-            if (DropShadowAngleIsIndeterminate)
+            if (indeterminateProperties.Contains(PropertyType.DropShadowAngle))
             {
                 DropShadow.QuickDropShadowAngle = Direction.Unknown;
                 DropShadow.ShowQuickDropShadowAngle = false;

@@ -68,8 +68,7 @@ namespace WPFPropertiesPanel.QuickProperties
             // formatted title, not the value that was set.
             set
             {
-                var newHeaderTitle = string.Format(Resources.IDS_QuickProperties_SectionHeaderTitle, value);
-                SetProperty(ref _sectionHeaderTitle, newHeaderTitle);
+                SetProperty(ref _sectionHeaderTitle, string.Format(Resources.IDS_QuickProperties_SectionHeaderTitle, value));
             }
         }
 

@@ -207,8 +207,7 @@ namespace WPFPropertiesPanel.ViewModel
             get
             {
                 // The comparison ignores case: "Answer" matches "answer".
-                bool bResult = string.Compare(AnswerText, DefaultAnswerText, true) == 0;
-                return bResult;
+                return string.Compare(AnswerText, DefaultAnswerText, true) == 0;
             }
         }
 

@@ -233,14 +233,12 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects
         /// </summary>
         private IEnumerable<PropertyType> ColorProperties()
         {
-            List<PropertyType> colorProperties = new List<PropertyType>()
+            return new List<PropertyType>()
             {
                 PropertyType.LeftClickTargetColor_R,
                 PropertyType.LeftClickTargetColor_G,
                 PropertyType.LeftClickTargetColor_B,
             };
-
-            return colorProperties;
         }
 
         private void RevertAll()

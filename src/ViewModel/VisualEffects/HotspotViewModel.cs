@@ -379,8 +379,7 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
         {
             var frameCount = TimeHelper.CalculateMediaDurationFramesFromParts(
                 ProjectRatesProvider.FrameRate, HotspotGotoFrameMinute, HotspotGotoFrameSecond, HotspotGotoFrameFrame);
-            var result = TimeHelper.FrameToTimeUnits(frameCount, ProjectRatesProvider.DurationPerFrame);
-            return result;
+            return TimeHelper.FrameToTimeUnits(frameCount, ProjectRatesProvider.DurationPerFrame);
         }
     }
 }
