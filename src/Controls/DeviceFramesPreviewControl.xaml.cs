@@ -75,10 +75,13 @@ namespace WPFPropertiesPanel.Controls
         /// <inheritdoc/>
         protected override void ShowPreviewVideo()
         {
-            // Relies on the deferred Loaded callback having created the element.
-            // Loops until the hover ends; CleanUpAndHidePreview detaches it again.
-            _PreviewVideo.MediaEnded += OnPreviewMediaEnded;
-            _PreviewVideo.Play();
+            // Null when hover starts before the deferred Loaded callback has run.
+            if (_PreviewVideo != null)
+            {
+                // Loops until the hover ends; CleanUpAndHidePreview detaches it again.
+                _PreviewVideo.MediaEnded += OnPreviewMediaEnded;
+                _PreviewVideo.Play();
+            }
         }
 
         /// <inheritdoc/>
